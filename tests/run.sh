@@ -1,0 +1,16 @@
+#!/bin/bash
+# Builds everything and runs the tests under Mono (xvfb-run for the forms); prints "N passed, N failed".
+set -e
+cd "$(dirname "$0")/.."
+dotnet build tests/Tests.csproj -c Release -nologo -v q
+cd tests/bin/Release/net48
+export MONO_IOMAP=all
+set +e
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll -parallel none -xml results.xml "$@"
+rc=$?
+python3 - <<'PY'
+import xml.etree.ElementTree as E
+a = E.parse("results.xml").getroot().find("assembly")
+print(f"{a.get('passed')} passed, {int(a.get('failed')) + int(a.get('errors', '0'))} failed, {a.get('skipped')} skipped")
+PY
+exit $rc
