@@ -66,7 +66,7 @@ namespace PdfiumViewerTool
                     this.RenderPage(this.pdf, i, size, string.Concat(new object[]
 					{
 						ImgPath,
-						"\\",
+						Path.DirectorySeparatorChar,
 						i,
 						".jpg"
 					}), size.Width);
@@ -104,7 +104,7 @@ namespace PdfiumViewerTool
                 this.RenderPage(this.pdf, p, size, string.Concat(new object[]
 					{
 						ImgPath,
-						"\\",
+						Path.DirectorySeparatorChar,
 						p,
 						".jpg"
 					}), size.Width);
@@ -162,7 +162,7 @@ namespace PdfiumViewerTool
                         PdfiumTool.RenderPageStatic(pdfDocument, i, size, string.Concat(new object[]
 						{
 							ImgPath,
-							"\\",
+							Path.DirectorySeparatorChar,
 							i,
 							".jpg"
 						}), size.Width);
