@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using SunnyUI;
-using WinFormsUIDemo.Pages;
-using WinFormsUIDemo;
 
 namespace TalmeRio
 {

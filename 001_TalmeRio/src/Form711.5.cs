@@ -1,4 +1,3 @@
-using TalmeRio.Uc;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

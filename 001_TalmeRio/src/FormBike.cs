@@ -1,5 +1,3 @@
-using TalmeRio.sql;
-using TalmeRioCore.code_process;
 using Microsoft.Win32;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;

@@ -1,6 +1,3 @@
-using TalmeRio.sql;
-using TalmeRioCore.code_process;
-using TalmeRioCore.code_sqlserver;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

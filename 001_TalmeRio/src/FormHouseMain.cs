@@ -1,4 +1,3 @@
-using AutoUpdaterDotNET;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json.Linq;
 using PdfiumViewer;
@@ -11,7 +10,6 @@ using System.Web;
 using System.Web.UI;
 using System.Windows.Forms;
 using static TalmeRio.HtmlFunc;
-using static TalmeRio.ServerUploadMsg;
 
 namespace TalmeRio {
     public class FormHouseMain : Form {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SunnyUI;
 using System.Web;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.WinForms;
@@ -10,6 +9,7 @@ using System.Runtime.ExceptionServices;
 using QuestPDF.Infrastructure;
 using Microsoft.Data.Sqlite;
 using System.Drawing.Printing;
+using Size = System.Drawing.Size;
 
 namespace TalmeRio
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Dapper;
-using SunnyUI;
 
 namespace TalmeRio
 {

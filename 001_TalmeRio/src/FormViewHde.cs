@@ -1,10 +1,8 @@
-using AutoUpdaterDotNET;
 using TalmeRio.Properties;
 using PdfiumViewer;
 using QuestPDF.Fluent;
 using QuestPDF.Helpers;
 using QuestPDF.Infrastructure;
-using SunnyUI;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,3 @@
-using AutoUpdaterDotNET;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Data.Sqlite;
 using Newtonsoft.Json;
@@ -6,7 +5,6 @@ using PdfiumViewer;
 using QuestPDF.Fluent;
 using QuestPDF.Helpers;
 using QuestPDF.Infrastructure;
-using SunnyUI;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,6 +15,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Web.UI;
 using System.Windows.Forms;
+using Size = System.Drawing.Size;
 
 namespace TalmeRio
 {

@@ -1,4 +1,4 @@
-using SunnyUI;
+using Sunny.UI;
 
 
 using System.Web;

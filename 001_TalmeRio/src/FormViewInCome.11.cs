@@ -3,7 +3,6 @@ using QuestPDF.Fluent;
 using QuestPDF.Infrastructure;
 using QuestPDF.Previewer;
 using SkiaSharp;
-using SunnyUI;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;

@@ -1,5 +1,4 @@
 using System.Linq;
-using SunnyUI;
 using System.Windows.Forms;
 using Dapper;
 using Microsoft.Data.Sqlite;
@@ -234,7 +233,7 @@ namespace TalmeRio
                     // 3012 / 1000 = 3 puts key 3012 under kind 3. Ordering by key fixes the page
                     // order.
                     var nRows = from a in FormViewInKind.amy.onrms
-                                where SqlFunc.GetNumInt(a.Key / 1000) == kindNo
+                                where SqlFunc.GetNumInt((a.Key / 1000).ToString()) == kindNo
                                 orderby a.Key
                                 select a;
 
@@ -406,8 +405,8 @@ namespace TalmeRio
                                         // A span of 3 plus the eight digit cells completes the
                                         // eleven-column row.
                                         table.Cell().
-                                        Background("#e0e0e0").
                                         ColumnSpan(3).
+                                        Background("#e0e0e0").
                                         BorderLeft(0.25f).
                                         BorderRight(0).
                                         BorderBottom(0).

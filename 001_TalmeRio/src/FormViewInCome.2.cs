@@ -659,7 +659,7 @@ namespace TalmeRio
             }
             
 
-            string[,] pdfCfgSystemVarAndHde = SqliteFunc.GetPdfCfgShowSystemVarAndHde();
+            bool[] pdfCfgSystemVarAndHde = SqliteFunc.GetPdfCfgShowSystemVarAndHde();
             List<string[]> cheques = SqliteFunc.GetInComesFakeForC2();
             float borderArp = 1;
             string borderColor = "#000000";
@@ -819,8 +819,8 @@ namespace TalmeRio
                                         int moneySum = 0;
                                         for(int i = 0; i < 12; i++)
                                         {
-                                            countSum += SqlFunc.GetNumIntNoErr(c2SeatGGSums[i][0]);
-                                            moneySum += SqlFunc.GetNumIntNoErr(c2SeatGGSums[i][1]);
+                                            countSum += c2SeatGGSums[i][0];
+                                            moneySum += c2SeatGGSums[i][1];
                                         }
                                         
                                         months.Add(13, "小計(前年度帳目):" + countSum.ToString() + "筆 | " + SqlFunc.GetNumTag(moneySum));
@@ -1170,7 +1170,7 @@ namespace TalmeRio
                                 // Needs a1Part4 to have at least one row with five or more values.
                                 if (c3Sort[3] != "1") columnData.Item().Height(40).AlignCenter().AlignMiddle().Text(a1Part4[0][4]);
                                 columnData.Item().PaddingVertical(FormViewOutlay_BNV7 / 3).LineVertical(0.3f)
-                                .LineColor(Colors.Grey.Darken3).Debug().SkipWhenNothingToShow();
+                                .LineColor(Colors.Grey.Darken3);
 
                                 if (c3Sort[2] != "1") columnData.Item().Height(FormViewOutlay_BNV123);
                                 columnData.Item().LineHorizontal(1f).LineColor(Colors.Grey.Darken3);
@@ -1215,7 +1215,7 @@ namespace TalmeRio
                                             // IndexOutOfRangeException.
                                             for (int i = 10; i >= 7; i--)
                                             {
-                                                AddText(ref column11, 16.666666f, 21, GetNumTag(a1PartTop[i, 6]) + "、" + a1PartTop[i, 7]);
+                                                AddText(ref column11, 16.666666f, 21, SqlFunc.GetNumTag(a1PartTop[i, 6]) + "、" + a1PartTop[i, 7]);
                                             }
                                             AddText(ref column11, 16.666666f, 22, " T6項目");
                                             AddText(ref column11, 16.666666f, 22, " T7項目");
@@ -1256,14 +1256,14 @@ namespace TalmeRio
                                 columnData.Item().Height(9f);
                                 columnData.Item().Height(7, Unit.Millimetre).Row(RowData =>
                                 {
-                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(FormViewOutlay).PaddingLeft(5)
+                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(7, Unit.Millimetre).PaddingLeft(5)
                                     .Text("項目");
                                     AddHeadTable3Ox9(ref RowData, 91, "表碼");
                                 });
                                 columnData.Item().Height(2f);
                                 columnData.Item().Height(5.786f).Row(RowData =>
                                 {
-                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(FormViewOutlay).PaddingLeft(5)
+                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(5.786f).PaddingLeft(5)
                                     .AlignCenter().Text("銀行-紀錄表");
                                     AddHeadTable9ThreeCell1(ref RowData, 162, "入帳日");
                                     AddHeadTable9ThreeCell11(ref RowData, 110, "合計【 年月 】");
@@ -1305,8 +1305,8 @@ namespace TalmeRio
                                         {
                                             // The first 24 rows use the two-argument overload.
                                             // Later rows pass an extra " ".
-                                            if (i < 24) CellPnd4_1(ref table, pn4 - (2 * i), GetNumTag(a1Part4[i][1]));
-                                            else CellPnd4_1(ref table, pn4 - (2 * i), GetNumTag(a1Part4[i][1]), " ");
+                                            if (i < 24) CellPnd4_1(ref table, pn4 - (2 * i), SqlFunc.GetNumTag(a1Part4[i][1]));
+                                            else CellPnd4_1(ref table, pn4 - (2 * i), SqlFunc.GetNumTag(a1Part4[i][1]), " ");
                                         }
                                     });
                                     row.ConstantItem(FormViewOutlay_BNV2).ExtendVertical();

@@ -1,9 +1,7 @@
-using MultipleEGUI.Model;
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using QuestPDF.Fluent;
 using QuestPDF.Infrastructure;
-using SunnyUI;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ using QuestPDF.Infrastructure;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using static TalmeRio.FormProgram;
 
 namespace TalmeRio
 {
@@ -93,13 +92,13 @@ namespace TalmeRio
 									.Text(item[0]);
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
-									.Text(SqlFunc.GetStringMaxWidth(item[1], 6, showOrigin: true));
+									.Text(SqlFunc.GetStringMaxWidth(item[1], 6, true));
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
-									.Text(SqlFunc.GetStringMaxWidth(item[2], FormViewOutlay.BNV110, showOrigin: false));
+									.Text(SqlFunc.GetStringMaxWidth(item[2], FormViewOutlay_BNV110, false));
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
-									.Text(SqlFunc.GetStringMaxWidth(item[3], FormViewOutlay.BNV110, showOrigin: false));
+									.Text(SqlFunc.GetStringMaxWidth(item[3], FormViewOutlay_BNV110, false));
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
 									.Text(item[4]);
@@ -224,7 +223,7 @@ namespace TalmeRio
 								.Text(item[5]);
 							table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 								.AlignMiddle()
-								.Text(SqlFunc.GetStringMaxWidth(item[6], FormViewOutlay.BNV110, showOrigin: true));
+								.Text(SqlFunc.GetStringMaxWidth(item[6], FormViewOutlay_BNV110, true));
 						}
 					}));
 			}
@@ -255,7 +254,7 @@ namespace TalmeRio
 					// that title is rendered.
 					amo.typeName = "現金(收據)收入";
 					titleSub = "現金(收據)(含全部收據明細)";
-					column.Item().Dynamic((IDynamicComponent<int>)new PageVars("現金(收據)收入傳票", FormViewOutlay.BNV130));
+					column.Item().Dynamic((IDynamicComponent<int>)new PageVars("現金(收據)收入傳票", FormViewOutlay_BNV130));
 				}
 				else if (amo.ame.kindTypeNo == 1)
 				{

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using PdfiumViewer;
 using QuestPDF.Fluent;
 using TalmeRio.Properties;
-using ObvaTec.Class;
 
 
 namespace TalmeRio

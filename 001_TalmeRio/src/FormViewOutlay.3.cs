@@ -5,14 +5,13 @@ using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
 using QuestPDF.Fluent;
 using System.IO;
-using static SqlFunc;
+using static TalmeRio.SqlFunc;
 using System.Linq;
 using QuestPDF.Infrastructure;
 using QuestPDF.Previewer;
 using File = System.IO.File;
-using SunnyUI;
 using SkiaSharp;
-using static GlobalState;
+using static TalmeRio.GlobalState;
 using System.Drawing;
 
 namespace TalmeRio

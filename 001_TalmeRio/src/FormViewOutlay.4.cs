@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using Dapper;
-using SunnyUI;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;

@@ -375,7 +375,7 @@ namespace TalmeRio
 
         #endregion
 
-
+        private System.ComponentModel.IContainer components = null;
         /// <summary>
         /// 清理所有正在使用的資源。
         /// </summary>

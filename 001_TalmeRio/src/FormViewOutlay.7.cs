@@ -11,7 +11,7 @@ namespace TalmeRio
         /// after every payment row has been added.
         /// </summary>
         private void pdfPage(ColumnDescriptor column)
-        {
+        { int sumGolds = 0;
             column.Item().Table(table =>
             {
                 table.ColumnsDefinition(columns =>
@@ -41,12 +41,12 @@ namespace TalmeRio
                         // own formatting below.
                         for (int j = 0; j < 5; j++)
                         {
-                            table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(outlayU[j]);
+                            table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(outlayU.Value[j]);
                         }
-                        table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(SqlFunc.GetNumTag(outlayU[5], false));
+                        table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(SqlFunc.GetNumTag(outlayU.Value[5], false));
                         // Rows must be added before the total table because this running sum is
                         // what it prints.
-                        sumGolds += SqlFunc.GetNumIntNoErr(outlayU[5]);
+                        sumGolds += SqlFunc.GetNumIntNoErr(outlayU.Value[5]);
                 }
 
                 // EnsureSpace(200) moves the total table to the next page when less than 200

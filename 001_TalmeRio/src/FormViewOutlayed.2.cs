@@ -426,7 +426,7 @@ namespace TalmeRio
                                 .Text(GlobalState.cfgapp[3] + "管理委員會著領明細表").FontSize(12).FontColor("#000000");
 
                             x.Item().Height(15).Text("");
-                            x.Item().AlignCenter().Text("摘要:" + txsV1[0].Texts).FontSize(12).FontColor("#1E90FF");
+                            x.Item().AlignCenter().Text("摘要:" + txsV1[0].Text).FontSize(12).FontColor("#1E90FF");
                             x.Item().Height(10).Text("");
 
                             x.Item().Table(table =>
@@ -506,7 +506,7 @@ namespace TalmeRio
                                             // int.Parse throws on a non-integer amount string. The
                                             // amount is formatted with en-US grouping, so "12345"
                                             // becomes "$12,345".
-                                            string[] rocymd = [$"{SqlFunc.TimeToRocCYMD(user[3], true)}", user[4], user[5], "$" + int.Parse(user[2]).ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"))];
+                                            string[] rocymd = [$"{SqlFunc.TimeToRocCYMD(user[3])}", user[4], user[5], "$" + int.Parse(user[2]).ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"))];
                                             table.Cell().Element(ContentCellStyle).AlignCenter().Text(rocymd[0]);
                                             table.Cell().Element(ContentCellStyle).Text(rocymd[1]);
                                             table.Cell().Element(ContentCellStyle).Text(rocymd[2]);
@@ -568,7 +568,7 @@ namespace TalmeRio
                                             if (rowitems++ >= (FormViewOutlay_BNV140)) break;
                                             // The first column shows user[5], or user[4] when
                                             // user[5] is "-".
-                                            string[] rocymd = [$"{(user[5] == "-" ? user[4] : user[5])}", $"{SqlFunc.TimeToRocCYMD(user[3], true)}", user[4], "$" + int.Parse(user[2]).ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"))];
+                                            string[] rocymd = [$"{(user[5] == "-" ? user[4] : user[5])}", $"{SqlFunc.TimeToRocCYMD(user[3])}", user[4], "$" + int.Parse(user[2]).ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"))];
                                             table.Cell().Element(ContentCellStyle).Text(rocymd[0]);
                                             table.Cell().Element(ContentCellStyle).AlignCenter().Text(rocymd[1]);
                                             table.Cell().Element(ContentCellStyle).Text(rocymd[2]);

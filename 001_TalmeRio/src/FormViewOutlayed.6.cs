@@ -10,8 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime;
 using System.Windows.Forms;
-using static TalmeRio.clsPub;
-using static TalmeRio.FilFunc;
 
 namespace TalmeRio
 {

@@ -2,7 +2,6 @@ using QuestPDF.Fluent;
 using QuestPDF.Helpers;
 using QuestPDF.Infrastructure;
 using SkiaSharp;
-using SunnyUI;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

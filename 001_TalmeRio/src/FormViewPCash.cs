@@ -15,6 +15,7 @@ namespace TalmeRio {
 
   using TalmeRio.Properties;
   using PdfiumViewer;
+  using Size = System.Drawing.Size;
 
   /// <summary>
   /// The form draws its own image buttons over a background image beside an embedded PDF viewer,

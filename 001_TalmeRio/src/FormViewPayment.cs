@@ -15,6 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using static PdfiumViewer.PdfRenderer;
+using Size = System.Drawing.Size;
 
 namespace TalmeRio
 {

@@ -1,4 +1,3 @@
-using AutoUpdaterDotNET;
 using TalmeRio.Properties;
 using PdfiumViewer;
 using QuestPDF.Fluent;
@@ -10,6 +9,7 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Size = System.Drawing.Size;
 
 namespace TalmeRio
 {

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace TalmeRio
 {
-    public static class GlobalFunc
+    public static partial class GlobalFunc
     {
         public const string SiteRoot = "http://site.example/ma/";
 

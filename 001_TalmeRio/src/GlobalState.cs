@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace TalmeRio
 {
-    public static class GlobalState
+    public static partial class GlobalState
     {
         public const string FontName = "chinesfont";
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
-using static TalmeRio.FormMeetlogBase;
 
 namespace TalmeRio
 {

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace TalmeRio
 {
-    class SqlFunc
+    partial class SqlFunc
     {
         public static bool CheckDateTime(string txt)
         {

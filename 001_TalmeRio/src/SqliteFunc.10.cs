@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace TalmeRio
 {
-    static class SqliteFunc
+    static partial class SqliteFunc
     {
         static SqliteConnection conn;
         public static int SMBackHde(int idx)

@@ -1,4 +1,3 @@
-using TalmeRio.API;
 using Microsoft.Data.Sqlite;
 using Newtonsoft.Json.Linq;
 using System;

@@ -12,7 +12,7 @@ namespace TalmeRio
     /// (year-month-day), ROC date checking and conversion. Callers reach the control through txtBox
     /// or the forwarding properties.
     /// </summary>
-    public class TextBoxPro
+    public partial class TextBoxPro
     {
 
         public UITextBox txtBox;
