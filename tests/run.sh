@@ -6,7 +6,7 @@ dotnet build tests/Tests.csproj -c Release -nologo -v q
 cd tests/bin/Release/net48
 export MONO_IOMAP=all
 set +e
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll -parallel none -xml results.xml "$@"
+timeout 1500 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll -parallel none -noshadow -xml results.xml "$@"
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as E

@@ -1,4 +1,4 @@
--- TalmeRio: community registry (one file beside the program, for example <exe>\db\dbmain.db).
+-- TalmeRio: community registry, <exe>/db/dbmain.db (opened with the same password as efast.db).
 -- It cannot live inside efast.db: FormDbOpt lists the communities before any efast.db is opened.
 -- Used by the missing GetDbList, DbMainGetDb, DbMainFixSn, DbMainUpdateLastDb, MutiDbAdd,
 -- InitOpt and RestoreDbStart (no existing SQL reads it; the layout follows their callers).
@@ -19,5 +19,6 @@ CREATE TABLE dbmain (
 );
 
 -- Position 1 always exists: FormAdmin reads DbMainGetDb(1) for its server calls and refuses to
--- change it ("不可以修位置1").
-INSERT INTO dbmain (dbno, sn, hc, cn, state, lastdb, addtime) VALUES (1, '', '', '', -1, 1, datetime('now', 'localtime'));
+-- change it ("不可以修位置1"). lastdb stays 0 until FormMain has fully loaded a community
+-- (DbMainUpdateLastDb), so a first start shows the community menu.
+INSERT INTO dbmain (dbno, sn, hc, cn, state, lastdb, addtime) VALUES (1, '', '', '', -1, 0, datetime('now', 'localtime'));

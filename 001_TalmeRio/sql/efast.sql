@@ -419,7 +419,7 @@ CREATE TABLE meetlog (
 -- Attendance picks of the meeting being set up (GetMeetHouseAll / SaveMeet / DelMeet). [proposed]
 CREATE TABLE meethouse (
     hhni INTEGER NOT NULL UNIQUE,   -- housemain.idx
-    state INTEGER DEFAULT 0,        -- 0 absent, 1 on site, 2 proxy
+    state INTEGER DEFAULT 0,        -- 0 on site, 1 proxy, 2 absent (FormMeeting.hhnStates)
     PRIMARY KEY(hhni)
 );
 
@@ -455,7 +455,7 @@ CREATE TABLE cfgcoms (
 
 -- Expense entries. t: 0 simple, 1 vendor, 2 other, 3 subsidy advance. GetOutlayOne layout:
 -- [0] idx [1] t [2] cid [3] cn [4] vtime [5] gold [6] rgold [7] sgold [8] ptype [9] cn2 [10] note
--- [11] pack [12] oidx [13] isde [14] isc [15] pay
+-- [11] pack [12] oidx [13] pay (the paid tick) [14] isc [15] isde
 CREATE TABLE outlay (
     idx INTEGER NOT NULL UNIQUE,
     t INTEGER DEFAULT 0,            -- [proposed]

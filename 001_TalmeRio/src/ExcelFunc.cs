@@ -51,8 +51,9 @@ namespace TalmeRio
         public static void MakeExcel()
         {
             string fileName = @"D:\downloads\test";
-            Application excelApp = (Application)Activator.CreateInstance(
-                Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            // The interop's CoClass makes the same Excel.Application (CLSID 00024500-...); COM
+            // activation by CLSID is not supported off Windows, where the stand-in is built.
+            Application excelApp = new Application();
             excelApp.Visible = true;                //是否彈出檔案視窗
             excelApp.DisplayAlerts = false;         //是否啟動警告訊息視窗
             excelApp.Workbooks.Add(Type.Missing);   //增加Excel活頁
@@ -128,7 +129,7 @@ namespace TalmeRio
             workbook.Close(false, Type.Missing, Type.Missing);
             excelApp.Quit();
 
-            Marshal.ReleaseComObject(excelApp);   //釋放Excel資源
+            if (Marshal.IsComObject(excelApp)) Marshal.ReleaseComObject(excelApp);   //釋放Excel資源
 
             workbook = null;
             excelSheet = null;

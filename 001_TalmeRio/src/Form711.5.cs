@@ -446,7 +446,7 @@ namespace TalmeRio
 			sm1BnNo = n;
 			bnsB1[1 + n].SetOpted();
 			string[] arp = bnsB1[1 + n].GetArp();
-			if (arp == null)
+			if (arp == null || arp.Length == 0)
 			{
 				AreaSetLoading = false;
 				return;
@@ -466,7 +466,7 @@ namespace TalmeRio
 				arp = bnsB1[1 + n].GetArp();
 				// There is no next group, so the grid keeps its current contents and the page does
 				// not change.
-				if (arp == null)
+				if (arp == null || arp.Length == 0)
 				{
 					n--;
 					AreaSetLoading = false;

@@ -471,6 +471,7 @@ namespace TalmeRio
             if (IsUploadEmptyPay() == true && nums[3] == 1) htmlx += "已設定"; else htmlx += "未設定";
             htmlx += "</td></tr></table></td>";
             htmlx += "<td align=right width=350px><img src=\"img/bill_a1_1.png\" onclick=\"sp(5);\"  onmouseover=\"cf.call(this)\" onmouseout=\"rf.call(this)\">&nbsp;</td></tr>";
+            htmlx += "<tr><td class=main width=250px>繳費單批次</td><td> </td><td></td><td align=right width=350px><img src=\"img/bill_a1_1.png\" onclick=\"sp(9);\"  onmouseover=\"cf.call(this)\" onmouseout=\"rf.call(this)\">&nbsp;</td></tr>";
 
 
             string[] tmx = SqliteFunc.GetSM711();

@@ -74,7 +74,8 @@ namespace TalmeRio
         /// Values prepared by the last successful preview and passed whole to the save calls. Slot
         /// 0 holds the house index and acts as the completeness marker. Slots 6 to 11 hold the six
         /// fee amounts and 12 the surplus or shortfall. 16 to 18 are the month texts, 19 the pay
-        /// date, 20 the on/off string, 21 the fee and 22 the channel label. Slots 1 to 5 and 14 are
+        /// date, 20 the on/off string, 21 the fee and 22 the channel label, 2 the house tag (modes 1
+        /// and 3). Slots 1, 3 to 5 and 14 are
         /// not written by this window.
         /// </summary>
         private string[] forFixSaves = new string[36];
@@ -1176,10 +1177,9 @@ namespace TalmeRio
                         isPreviewHelping = false;
                         return;
                     }
-                    // Every branch yields payment plus fee minus either allGolds or remGold, and
-                    // realGold is then taken away again. So gold ends as tmpHandFee minus
-                    // allGolds, or minus remGold. With realGold 3000, fee 15 and allGolds 2800 it
-                    // is 215 before the subtraction and -2785 after.
+                    // Every branch yields payment plus fee minus either allGolds or remGold, the
+                    // change of the balance (as PreviewHelpYes): realGold 3000, fee 15 and
+                    // allGolds 2800 give 215.
                     if (realGold + tmpHandFee >= allGolds)
                     {
                         gold = realGold + tmpHandFee - allGolds;
@@ -1192,7 +1192,6 @@ namespace TalmeRio
                     {
                         gold = realGold + tmpHandFee - remGold;
                     }
-                    gold -= realGold;
 
                     // Slot layout shared with PreviewHelpYes: 23 is payment plus fee, 24 the
                     // payment, 25 the pay number and 26 the entry date. 33 is the main record
@@ -1200,6 +1199,7 @@ namespace TalmeRio
                     forFixSaves[33] = "" + superMainIdx;
                     forFixSaves[34] = "" + remGold;
                     forFixSaves[0] = "" + hhniNow;
+                    forFixSaves[2] = hhn;
                     forFixSaves[6] = rows[2];
                     forFixSaves[7] = rows[3];
                     forFixSaves[8] = rows[4];
@@ -1408,6 +1408,7 @@ namespace TalmeRio
                 forFixSaves[33] = "" + superMainIdx;
                 forFixSaves[34] = "" + remGold;
                 forFixSaves[0] = "" + hhniNow;
+                forFixSaves[2] = hhnNow;
                 forFixSaves[6] = rows[2];
                 forFixSaves[7] = rows[3];
                 forFixSaves[8] = rows[4];

@@ -44,6 +44,7 @@ namespace TalmeRio
             // already holds the new choice.
             nukeVer = arp;
             SqliteFunc.SetNukeArp(arp);
+            GlobalState.NukeConfig();
             this.Hide();
             if (useForFirst)
             {

@@ -2204,7 +2204,7 @@ namespace TalmeRio
             // The name HtmlCall here must match the name used with AddHostObjectToScript in
             // UpdateHtml.
             s0 += "<script type=\"text/javascript\">async function sp(n){var hobj= window.chrome.webview.hostObjects.HtmlCall;";
-            s0 += "await hobj.formCfgShow(n);";
+            s0 += "await hobj.FormCfgShow(n);";
             s0 += "}";
 
             s0 += HtmlFunc.GetScriptBind();

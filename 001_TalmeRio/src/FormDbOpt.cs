@@ -319,7 +319,7 @@ namespace TalmeRio
             // 
             // FormDbOpt
             // 
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Dpi;
             this.BackgroundImage = Properties.Resources.star_back2;
             this.BackgroundImageLayout = ImageLayout.None;
             this.ClientSize = new Size(1000, 800);

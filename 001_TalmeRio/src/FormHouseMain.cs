@@ -26,7 +26,7 @@ namespace TalmeRio {
         private System.Windows.Forms.Panel panelWeb;
         private Microsoft.Web.WebView2.WinForms.WebView2 wv1;
         bool isArea = false;
-        string sqlArp = "-1";
+        string sqlArp = "0";
         bool initOk = false;
         private System.ComponentModel.IContainer components = null;
         protected override CreateParams CreateParams {

@@ -206,21 +206,23 @@ namespace TalmeRio
             bnMenus[1][3] = new ImgBn("s2_3", new Size(108, 92), new Point(592, 47));
             bnMenus[1][4] = new ImgBn("s2_8", new Size(108, 92), new Point(716, 47));
 
-            bnMenus[2] = new ImgBn[4];
+            bnMenus[2] = new ImgBn[5];
             bnMenus[2][0] = new ImgBn("s3_1", new Size(108, 92), new Point(220, 47));
             bnMenus[2][1] = new ImgBn("s3_2", new Size(108, 92), new Point(344, 47));
             bnMenus[2][2] = new ImgBn("s3_3", new Size(108, 92), new Point(468, 47));
             bnMenus[2][3] = new ImgBn("s3_5", new Size(108, 92), new Point(592, 47));
+            bnMenus[2][4] = new ImgBn("s3_4", new Size(108, 92), new Point(716, 47));
 
             bnMenus[3] = new ImgBn[1];
             bnMenus[3][0] = new ImgBn("s4_1", new Size(108, 92), new Point(220, 47));
 
-            bnMenus[4] = new ImgBn[5];
+            bnMenus[4] = new ImgBn[6];
             bnMenus[4][0] = new ImgBn("s5_1", new Size(108, 92), new Point(220, 47));
             bnMenus[4][1] = new ImgBn("s5_2", new Size(108, 92), new Point(344, 47));
             bnMenus[4][2] = new ImgBn("s5_3", new Size(108, 92), new Point(468, 47));
             bnMenus[4][3] = new ImgBn("s1_4", new Size(108, 92), new Point(592, 47));
             bnMenus[4][4] = new ImgBn("s5_4", new Size(108, 92), new Point(716, 47));
+            bnMenus[4][5] = new ImgBn("s5_5", new Size(108, 92), new Point(840, 47));
 
             bnMenus[5] = new ImgBn[3];
             bnMenus[5][0] = new ImgBn("s6a_1", new Size(108, 92), new Point(220, 47));
@@ -252,7 +254,7 @@ namespace TalmeRio
                 Controls.Add(bnMains[i]);
             }
 
-            // The loop bounds here and below (7, 5, 4, 1, 5, 3) must match the bnMenus row sizes,
+            // The loop bounds here and below (7, 5, 5, 1, 6, 3) must match the bnMenus row sizes,
             // so adding a button means changing both. The tag is the index within the row, which
             // BnMenuAcc parses back.
             for (int i=0;i<7;i++)
@@ -285,10 +287,10 @@ namespace TalmeRio
                 Controls.Add(bnMenus[1][i]);
             }
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < 5; i++)
             {
                 bnMenus[2][i].SetCanLock();
-                for (int j = 0; j < 4; j++)
+                for (int j = 0; j < 5; j++)
                 {
                     if (i == j) continue;
                     bnMenus[2][i].AddXOR(bnMenus[2][j]);
@@ -315,10 +317,10 @@ namespace TalmeRio
                 ResBox.ImgBnAdd(ref bnMenus[3][i]);
                 Controls.Add(bnMenus[3][i]);
             }
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 6; i++)
             {
                 bnMenus[4][i].SetCanLock();
-                for (int j = 0; j < 5; j++)
+                for (int j = 0; j < 6; j++)
                 {
                     if (i == j) continue;
                     bnMenus[4][i].AddXOR(bnMenus[4][j]);
@@ -435,21 +437,20 @@ namespace TalmeRio
 
         public void CheckSubsistBn(bool isFin=false)
         {
-            for (int i = 0; i < 5; i++) bnMenus[0][5 + i].Visible = false;
+            for (int i = 5; i < bnMenus[0].Length; i++) bnMenus[0][i].Visible = false;
             subsists = SqliteFunc.GetSubsistMain();
             foreach (var kvp in subsists)
             {
                 var d = kvp.Value;
                 var s= d[1] + "\r\n預支款";
-                // Subsist key k drives menu button 6 + k; for example, key 0 labels bnMenus[0][6]
-                // with its name, a line break and 預支款.
-                bnMenus[0][6 + kvp.Key].SetLabel(s, Color.FromArgb(255, 255, 255, 255), 12);
+                // Key 0 is the fund that page 5 (FormSubsist.ShowWindow(0)) opens; its button
+                // bnMenus[0][5] is labelled with its name, a line break and 預支款.
+                if (kvp.Key == 0) bnMenus[0][5].SetLabel(s, Color.FromArgb(255, 255, 255, 255), 12);
             }
             if (optMainNow == 0)
             {
-                // Shows the six fixed buttons plus one per subsist entry; with one entry that is
-                // buttons 0 through 6. The current page keeps its selected look.
-                for (int i = 0, m = 6 + subsists.Count(); i < m; i++)
+                // Shows the group's seven buttons. The current page keeps its selected look.
+                for (int i = 0, m = bnMenus[0].Length; i < m; i++)
                 {
                     bnMenus[0][i].Visible = true;
                     if (optMenuNow==i)
@@ -664,7 +665,7 @@ namespace TalmeRio
                         if (formCompany == null) { formCompany = new FormCompany(); formCompany.MdiParent = this; }
                         formCompany.ShowWindow();
                     }
-                    else if (optMenuNow == 5)//使用記錄
+                    else if (optMenuNow == 4)//使用記錄
                     {
                         if (formCBalance == null) { formCBalance = new FormCBalance(); formCBalance.MdiParent = this; }
                         formCBalance.ShowWindow();

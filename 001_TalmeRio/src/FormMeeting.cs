@@ -1584,6 +1584,7 @@ namespace TalmeRio
             // The database gets RocToTime of the date, while meetSetup[7] keeps the RocToTimeBe
             // form. UpdateSum later reads that form with TimeToRocYMD and TimeAddMonthToRocYM.
             SqliteFunc.SaveStep1(abc, SqlFunc.RocToTime(txt));
+            meetSetup[4] = abc;
             meetSetup[7] = SqlFunc.RocToTimeBe(txt);
 
             // The discount panel starts empty for each new meeting, with both toggles cleared.

@@ -2452,11 +2452,11 @@ namespace TalmeRio
             html += "}";
             html += "async function spay(n){";
             html += "var hobj= window.chrome.webview.hostObjects.HtmlCall;";
-            html += "await hobj.OutlaySetPay(n);";
+            html += "await hobj.OutlayedSetPay(n);";
             html += "}";
             html += "async function snpay(n){";
             html += "var hobj= window.chrome.webview.hostObjects.HtmlCall;";
-            html += "await hobj.OutlaySetNoPay(n);";
+            html += "await hobj.OutlayedSetNoPay(n);";
             html += "}";
             html += "async function sk(n){";
             html += "var hobj= window.chrome.webview.hostObjects.HtmlCall;";

@@ -698,7 +698,7 @@ namespace TalmeRio
                                         // culture, and scaled by 1000. The result is added to the
                                         // row height in millimetres. Example: "0.002" gives 2, so
                                         // the row is 4.97 + 2 = 6.97 mm tall.
-                                        int tint = Convert.ToInt32(Convert.ToDouble(s[2]) * 1000);
+                                        int tint = Convert.ToInt32((double.TryParse(s[2], out double f2) ? f2 : 0) * 1000);
 
                                         string shows = s[1];
                                         // With showa1pd off, codes 8, 9, 10, 14 and 15 get a
@@ -739,7 +739,7 @@ namespace TalmeRio
                                 {
                                     // Reads sumLists[0] without checking. An empty sumLists throws
                                     // ArgumentOutOfRangeException in the non-combined layout.
-                                    int tint = Convert.ToInt32(Convert.ToDouble(sumLists[0][2]) * 1000);
+                                    int tint = Convert.ToInt32((double.TryParse(sumLists[0][2], out double f2) ? f2 : 0) * 1000);
                                     Console.Write(tint.ToString());
                                     columnD.Item().Height((7f).ToPdfMM()).AlignLeft().AlignCenter().PaddingLeft(8)
                                     .Text(sumLists[0][1]).FontSize(11).FontColor("#FF0000");

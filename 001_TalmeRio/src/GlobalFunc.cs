@@ -8,7 +8,8 @@ namespace TalmeRio
 {
     public static partial class GlobalFunc
     {
-        public const string SiteRoot = "http://site.example/ma/";
+        // The admin site: the setting TALMERIO_SITEROOT (read once at start) points it at the site on this machine.
+        public static string SiteRoot = Environment.GetEnvironmentVariable("TALMERIO_SITEROOT") is string siteRoot && siteRoot.Length > 0 ? siteRoot : "http://site.example/ma/";
 
         public static double GetLast(double v)
         {

@@ -1308,6 +1308,7 @@ namespace TalmeRio
                     //加入車位號管理表單
                     if (formSeat == null) formSeat = new FormSeat();
                     formSeat.ShowWindow(seatA);
+                    return 1;
                 }
 
                 //無車位號

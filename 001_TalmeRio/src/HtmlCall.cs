@@ -136,6 +136,17 @@ namespace TalmeRio
             FormOutLay.Core.SetNoPay(idx);
         }
 
+        public void OutlayedSetPay(int idx)
+        {
+            if (FormOutLayed.Core == null) FormOutLayed.Core = new FormOutLayed();
+            FormOutLayed.Core.SetPay(idx);
+        }
+        public void OutlayedSetNoPay(int idx)
+        {
+            if (FormOutLayed.Core == null) FormOutLayed.Core = new FormOutLayed();
+            FormOutLayed.Core.SetNoPay(idx);
+        }
+
         public void OutlaySetUnPackOne(int idx)
         {
             if (FormOutLay.Core == null) FormOutLay.Core = new FormOutLay();

@@ -34,7 +34,7 @@ namespace TalmeRio
         {
 
             // 分辨率不同,處理縮放行為
-            if (Environment.OSVersion.Version.Major >= 6)
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
                 SetProcessDPIAware();
 
             ResBox.Init();            

@@ -238,22 +238,22 @@ namespace TalmeRio {
                     seatTag = dataRdr.GetString(1);
                 string payToDateFirst = dataRdr.GetString(0);
                 string payToDateFirstNow = SqlFunc.TimeNowYM() + "-01";
-                // If payto already reaches this month, the seat row is left as it is and charging
-                // starts next month.
+                // If payto already reaches this month, payto is kept and charging starts next
+                // month; either way the seat is linked to the household.
                 if (payToDateFirst == payToDateFirstNow)
                     msg = "本月租金已繳，下月開始計費";
                 else
                 {
                     msg = "本月開始計費";
                     // Setting payto to last month makes the current month the first month owed.
-                    string payToDateFirstLast = SqlFunc.TimeAddMonth(-1);
-                    queryString = "update cfgseat set payto=@payto,hhn=@hhni where idx=@snoi";
-                    SqliteCommand cmd4 = new SqliteCommand(queryString, conn);
-                    cmd4.Parameters.AddWithValue("@payto", payToDateFirstLast);
-                    cmd4.Parameters.AddWithValue("@hhni", hhni);
-                    cmd4.Parameters.AddWithValue("@snoi", snoi);
-                    cmd4.ExecuteNonQuery();
+                    payToDateFirst = SqlFunc.TimeAddMonth(-1);
                 }
+                queryString = "update cfgseat set payto=@payto,hhn=@hhni where idx=@snoi";
+                SqliteCommand cmd4 = new SqliteCommand(queryString, conn);
+                cmd4.Parameters.AddWithValue("@payto", payToDateFirst);
+                cmd4.Parameters.AddWithValue("@hhni", hhni);
+                cmd4.Parameters.AddWithValue("@snoi", snoi);
+                cmd4.ExecuteNonQuery();
                 // 寫入租用車位，日誌
                 string hLog = "租用車位 " + seatTag;
                 queryString = "insert into houselog (hhn,t,note,addtime) values(@hhni,30,@hlog,datetime('now', 'localtime'))";

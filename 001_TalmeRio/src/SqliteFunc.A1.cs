@@ -19,6 +19,10 @@ namespace TalmeRio
             kindDetails = kd.OrderBy(k => k.Key).SelectMany(k => k.Value).ToList();
             itemOthers = io.OrderBy(k => k.Key).SelectMany(k => k.Value).ToList();
             c2SeatGGSums = Enumerable.Range(0, 12).Select(i => new int[2]).ToList();
+            // The month page lists transfers as { amount, item } and receipts as { item, number,
+            // amount } under the keys 57, 56, ... (FormViewInCome.2.cs); the day layout differs.
+            c9Part = c9Part.Select(x => new[] { x[5], x[4] }).ToList();
+            c4Part = c4Part.Values.Select((x, i) => new { k = 57 - i, v = new[] { x[5], x[1], x[8] } }).ToDictionary(x => x.k, x => x.v);
             return r;
         }
     }

@@ -158,7 +158,7 @@ namespace QuestPDF.Fluent
         public static ImageDescriptor Image(this IContainer parent, string filePath)
         {
             string path = filePath;
-            if (!File.Exists(path) && path != null && File.Exists(path.Replace('\\', '/'))) path = path.Replace('\\', '/');
+            if (path != null && path.IndexOf('\\') >= 0 && File.Exists(path.Replace('\\', '/'))) path = path.Replace('\\', '/');
             if (path == null || !File.Exists(path)) throw new FileNotFoundException("Image file not found.", filePath);
             var image = SkiaSharp.SKImage.FromEncodedData(path) ?? throw new ArgumentException("The image could not be decoded: " + filePath);
             return new ImageDescriptor(Put(parent, new ImageElement { Image = image }));

@@ -44,9 +44,22 @@ namespace Microsoft.Web.WebView2.Core
         {
             if (htmlContent == null) throw new ArgumentNullException(nameof(htmlContent));
             LastHtml = htmlContent;
+            Source = "about:blank";
             NavigationCount++;
             ScrollPosition = "top";
         }
+
+        /// <summary>The page at uri; nothing is fetched here, the address is kept (Source).</summary>
+        public void Navigate(string uri)
+        {
+            if (uri == null) throw new ArgumentNullException(nameof(uri));
+            Source = uri;
+            NavigationCount++;
+            ScrollPosition = "top";
+        }
+
+        /// <summary>The address of the last Navigate ("about:blank" after NavigateToString, as the real one).</summary>
+        public string Source { get; private set; } = "about:blank";
 
         public void AddHostObjectToScript(string name, object rawObject)
         {
