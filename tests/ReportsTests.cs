@@ -28,7 +28,6 @@ namespace TalmeRio.Tests
         static void Community()
         {
             TestDb.NewCommunity();
-            if (GlobalState.nukeSeats == null) GlobalState.Init();
             GlobalState.cfgapp[3] = "測試社區";
             string from = Path.Combine(Path.GetDirectoryName(typeof(SqliteFunc).Assembly.Location), "htm");
             foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
@@ -362,7 +361,6 @@ namespace TalmeRio.Tests
             int[] packs = Outlays(38);
             Assert.Equal(41, SqliteFunc.GetPdfOutlayCounts(packs[0], false));
             Assert.Equal(41, SqliteFunc.GetPdfOutlayCounts(packs[1], true));
-            FormViewOutlay.Core = null;
             var seen = Dialogs(() => new FormOutLay().PrintPack(packs[0]));
             Assert.Contains(seen, d => d.Contains("支出超過40筆"));
             Assert.Null(FormViewOutlay.Core);

@@ -51,6 +51,8 @@ namespace TalmeRio.Tests
             init.Close();
             SqliteFunc.CloseDb();
             SqliteFunc.DbMainClose();
+            ErrorFunc.LogForder = null;             // LoadBase pointed the log at this folder
+            GlobalState.DBNowRoot = null;
             Directory.SetCurrentDirectory(oldDir);
             try { Directory.Delete(root, true); } catch (Exception) { }
         }
