@@ -52,8 +52,10 @@ namespace TalmeRio.Tests
         {
             var seen = new List<string>();
             var t = new Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's box
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (!f.Visible || !f.Modal) continue;
@@ -75,7 +77,7 @@ namespace TalmeRio.Tests
                 }
             };
             t.Start();
-            try { act(); } finally { t.Stop(); t.Dispose(); }
+            try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
             return seen;
         }
 

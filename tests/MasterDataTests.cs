@@ -73,8 +73,10 @@ namespace TalmeRio.Tests
         {
             var texts = new List<string>();
             var t = new System.Windows.Forms.Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's alert
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (!(f is FormAlert) || !f.Visible || !f.Modal) continue;
@@ -85,7 +87,7 @@ namespace TalmeRio.Tests
             };
             t.Start();
             try { action(); }
-            finally { t.Stop(); t.Dispose(); }
+            finally { disposed = true; t.Stop(); t.Dispose(); }
             return texts;
         }
 

@@ -67,8 +67,10 @@ namespace TalmeRio.Tests
         {
             var texts = new List<string>();
             var t = new System.Windows.Forms.Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's dialog
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (!f.Visible || !f.Modal) continue;
@@ -96,7 +98,7 @@ namespace TalmeRio.Tests
             };
             t.Start();
             try { action(); }
-            finally { t.Stop(); t.Dispose(); }
+            finally { disposed = true; t.Stop(); t.Dispose(); }
             return texts;
         }
 

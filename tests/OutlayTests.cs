@@ -58,8 +58,10 @@ namespace TalmeRio.Tests
         {
             var seen = new List<string>();
             var t = new Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's alert
                 foreach (Form f in Application.OpenForms)
                 {
                     if (!(f is FormAlert a) || !a.Visible) continue;
@@ -69,7 +71,7 @@ namespace TalmeRio.Tests
                 }
             };
             t.Start();
-            try { act(); } finally { t.Stop(); t.Dispose(); }
+            try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
             return seen;
         }
 

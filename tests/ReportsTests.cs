@@ -89,8 +89,10 @@ namespace TalmeRio.Tests
             var seen = new List<string>();
             var done = new HashSet<Form>();
             var timer = new Timer { Interval = 150 };
+            bool disposed = false;
             timer.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never close a later test's dialog
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (!f.Modal || !f.Visible || !done.Add(f)) continue;
@@ -100,7 +102,7 @@ namespace TalmeRio.Tests
                 done.RemoveWhere(f => !f.Visible);
             };
             timer.Start();
-            try { act(); } finally { timer.Stop(); timer.Dispose(); }
+            try { act(); } finally { disposed = true; timer.Stop(); timer.Dispose(); }
             return seen;
         }
 

@@ -108,15 +108,17 @@ namespace TalmeRio.Tests
         {
             var seen = new List<string>();
             var t = new Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's alert
                 var form = (Form)typeof(FormAlert).GetField("form", Any).GetValue(null);
                 if (form == null || !form.Visible) return;
                 seen.Add(AlertText(form));
                 Call(form, "BnAlertAcc", "0", "");
             };
             t.Start();
-            try { act(); } finally { t.Stop(); t.Dispose(); }
+            try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
             return seen;
         }
 
@@ -383,8 +385,10 @@ namespace TalmeRio.Tests
             var seen = new List<string>();
             bool asked = false;
             var t = new Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's dialog
                 var alert = (Form)typeof(FormAlert).GetField("form", Any).GetValue(null);
                 var exit = (Form)typeof(FormAlertAdmin).GetField("form", Any).GetValue(null);
                 if (alert != null && alert.Visible) { seen.Add(AlertText(alert)); Call(alert, "BnAlertAcc", "0", ""); }
@@ -392,7 +396,7 @@ namespace TalmeRio.Tests
                 else if (exit != null && exit.Visible && seen.Count == 2) Call(exit, "BnAlertAcc", "1", "");     // then 不關閉
             };
             t.Start();
-            try { Call(main, "BnTopAcc", "1", ""); } finally { t.Stop(); t.Dispose(); }
+            try { Call(main, "BnTopAcc", "1", ""); } finally { disposed = true; t.Stop(); t.Dispose(); }
 
             Assert.Equal("確定要備份資料嗎?", seen[0]);
             Assert.Equal("資料上傳失敗!!\r\n授權伺服器拒絕: 序號 未授權!!", seen[1]);

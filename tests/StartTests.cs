@@ -88,15 +88,17 @@ namespace TalmeRio.Tests
         {
             var seen = new List<string>();
             var t = new Timer { Interval = 20 };
+            bool disposed = false;
             t.Tick += (s, e) =>
             {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's alert
                 var form = (FormAlert)typeof(FormAlert).GetField("form", Any).GetValue(null);
                 if (form == null || !form.Visible) return;
                 seen.Add(((TextBox[])F(form, "txsAlert"))[0].Text);
                 typeof(FormAlert).GetMethod("BnAlertAcc", Any).Invoke(form, new object[] { "0", "" });
             };
             t.Start();
-            try { act(); } finally { t.Stop(); t.Dispose(); }
+            try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
             return seen;
         }
 
