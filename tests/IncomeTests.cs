@@ -218,6 +218,7 @@ namespace TalmeRio.Tests
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
             Assert.Equal("3|2|場地費|500|1", Q("select t||'|'||ino||'|'||iname||'|'||gold||'|'||istmp from income"));
             Assert.Equal("500", Q($"select tmpgold from housemain where idx={a1}"));
+            Assert.Equal(Q("select idx from income"), SqliteFunc.GetHBanlanceOne(a1)[1]);   // [balance] lists it as open
             Assert.Contains("場地費-會議室", Page(f));
         }
 

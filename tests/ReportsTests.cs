@@ -197,6 +197,9 @@ namespace TalmeRio.Tests
             Assert.Contains("收據水電修理2,000", s);
             Assert.Contains("簽領單油漆1,500", s);
             Assert.Contains("合計3,500", s);
+            int[] sums = null;   // the balance the report carries equals the page's surplus: the advance counts once
+            SqliteFunc.GetPdfSubsistDat(pno, ref sums);
+            Assert.Equal(16500, sums[2]);
         }
 
         [Fact]
