@@ -1068,7 +1068,7 @@ namespace TalmeRio
                                 sumIM += sumIncomeMonth[k1];
                                 table.Cell().Border(0.25f).BorderColor("#000000").AlignRight().AlignMiddle().PaddingRight(2).Text(SqlFunc.GetNumTag(sumIncomeMonth[k1], false)).FontSize(10);
                                 //最後月收入統計
-                                sumIncomeDats[k1] = sumIncomeMonth[k1];
+                                sumIncomeDats.Add(k1, sumIncomeMonth[k1]);
 
                             }
                             table.Cell().Border(0.25f).BorderColor("#000000").AlignRight().AlignMiddle().PaddingRight(2).Text(SqlFunc.GetNumTag(sumIM, false)).FontSize(10);
@@ -1178,7 +1178,7 @@ namespace TalmeRio
                                 sumOM += sumOutlayMonth[k1];
                                 table.Cell().Border(0.25f).BorderColor("#000000").AlignRight().AlignMiddle().PaddingRight(2).Text(SqlFunc.GetNumTag(sumOutlayMonth[k1], false)).FontSize(10);
                                 //最後月支出統計
-                                sumOutlayDats[k1] = sumOutlayMonth[k1];
+                                sumOutlayDats.Add(k1, sumOutlayMonth[k1]);
                             }
                             table.Cell().Border(0.25f).BorderColor("#000000").AlignRight().AlignMiddle().PaddingRight(2).Text(SqlFunc.GetNumTag(sumOM, false)).FontSize(10);
                         });

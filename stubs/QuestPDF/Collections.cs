@@ -54,6 +54,7 @@ namespace QuestPDF.Layout
 
         public override void ApplyStyle(TextStyle style) { foreach (var i in Items) i.ApplyStyle(style); }
         public override void Repeat() { first = 0; foreach (var i in Items) i.Repeat(); }
+        public override void Reset() { first = 0; foreach (var i in Items) i.Reset(); }
     }
 
     /// <summary>Items side by side: constant widths, and relative shares of the rest.</summary>
@@ -112,6 +113,7 @@ namespace QuestPDF.Layout
 
         public override void ApplyStyle(TextStyle style) { foreach (var i in Items) i.Item.ApplyStyle(style); }
         public override void Repeat() { done = null; foreach (var i in Items) i.Item.Repeat(); }
+        public override void Reset() { done = null; foreach (var i in Items) i.Item.Reset(); }
     }
 
     /// <summary>Cells placed on a grid; bands of rows joined by row spans move to the next page together.</summary>
@@ -342,6 +344,13 @@ namespace QuestPDF.Layout
             nextBand = 0;
             started = false;
             foreach (var cell in Body.Concat(Header).Concat(Footer)) { cell.Done = false; cell.Repeat(); }
+        }
+
+        public override void Reset()
+        {
+            nextBand = 0;
+            started = false;
+            foreach (var cell in Body.Concat(Header).Concat(Footer)) { cell.Done = false; cell.Reset(); }
         }
     }
 }

@@ -32,19 +32,29 @@ namespace QuestPDF.Layout
     {
         private const int MaxPagesPerSet = 5000;
 
-        /// <summary>Lays the document out and hands each page to the callbacks; returns the page count.</summary>
-        internal static int Render(IDocument document, Func<float, float, SKCanvas> beginPage, Action endPage, int totalPages)
+        /// <summary>Builds the element tree: the document's Compose (and the page and component callbacks in it) runs here, once.</summary>
+        private static DocumentContainer Build(IDocument document)
         {
             var container = new DocumentContainer();
             document.Compose(container);
             if (container.Pages.Count == 0) container.Pages.Add(new PageSet());   // keep the PDF valid: one blank page
-            var ctx = new Ctx { KnownTotalPages = totalPages };
             foreach (var set in container.Pages)
             {
                 var style = set.Style?.Invoke(TextStyle.LibraryDefault) ?? TextStyle.LibraryDefault;
-                foreach (var part in new[] { set.Background, set.Header, set.Content, set.Footer }) part.ApplyStyle(style);
-                RenderSet(ctx, set, beginPage, endPage);
+                foreach (var part in Parts(set)) part.ApplyStyle(style);
             }
+            return container;
+        }
+
+        private static Container[] Parts(PageSet set) => new[] { set.Background, set.Header, set.Content, set.Footer };
+
+        /// <summary>One layout pass over the built tree: hands each page to the callbacks; returns the page count.</summary>
+        private static int Render(DocumentContainer container, Func<float, float, SKCanvas> beginPage, Action endPage, int totalPages)
+        {
+            foreach (var set in container.Pages)
+                foreach (var part in Parts(set)) part.Reset();   // rewind what an earlier pass left behind
+            var ctx = new Ctx { KnownTotalPages = totalPages };
+            foreach (var set in container.Pages) RenderSet(ctx, set, beginPage, endPage);
             return ctx.PageNumber;
         }
 
@@ -94,13 +104,17 @@ namespace QuestPDF.Layout
             }
         }
 
-        /// <summary>Two passes: the first (drawing nothing) counts the pages for TotalPages, the second draws.</summary>
+        /// <summary>
+        /// The tree is built once, then laid out twice: the first pass (drawing nothing) counts the pages
+        /// for TotalPages, the second draws.
+        /// </summary>
         internal static void RenderTwice(IDocument document, Func<float, float, SKCanvas> beginPage, Action endPage)
         {
+            var container = Build(document);
             SKCanvas dry = null;
-            int total = Render(document, (w, h) => dry = new SKNoDrawCanvas((int)Math.Ceiling(w), (int)Math.Ceiling(h)),
+            int total = Render(container, (w, h) => dry = new SKNoDrawCanvas((int)Math.Ceiling(w), (int)Math.Ceiling(h)),
                 () => { dry?.Dispose(); dry = null; }, 0);
-            Render(document, beginPage, endPage, Math.Max(1, total));
+            Render(container, beginPage, endPage, Math.Max(1, total));
         }
 
         internal static void WritePdf(IDocument document, Stream stream)

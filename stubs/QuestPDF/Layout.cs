@@ -6,7 +6,8 @@
 // on the next page (Partial) or cannot start here (Wrap); it changes nothing. Draw(ctx, size) draws at
 // the canvas origin and advances the element's page-flow state. Repeat() rewinds that state for
 // content drawn on every page (page header/footer/background, table header/footer), except the
-// ShowOnce/SkipOnce flags. ctx.Force is set only along the first item of a page that would not fit
+// ShowOnce/SkipOnce flags. Reset() rewinds all of it, those flags included, and is called between
+// the layout passes of one generation (the tree is built once). ctx.Force is set only along the first item of a page that would not fit
 // even on an empty page: leaves then report Full at a clipped size instead of Wrap, so layout moves on.
 using System;
 using System.Collections.Generic;
@@ -47,6 +48,9 @@ namespace QuestPDF.Layout
         public abstract void Draw(Ctx c, Size s);
         public virtual void ApplyStyle(TextStyle style) { }
         public virtual void Repeat() { }
+
+        /// <summary>Rewinds all layout state (ShowOnce/SkipOnce and dynamic components too) for a new layout pass.</summary>
+        public virtual void Reset() => Repeat();
 
         public Plan MeasureForced(Ctx c, Size s, bool force)
         {
@@ -100,6 +104,7 @@ namespace QuestPDF.Layout
         public override void Draw(Ctx c, Size s) => Child.Draw(c, s);
         public override void ApplyStyle(TextStyle style) => Child.ApplyStyle(style);
         public override void Repeat() => Child.Repeat();
+        public override void Reset() => Child.Reset();
     }
 
     internal sealed class DynamicElement : Container, IDynamicElement
@@ -280,6 +285,8 @@ namespace QuestPDF.Layout
             Child.Draw(c, s);
             if (p.Kind == Fit.Full) flipped = true;
         }
+
+        public override void Reset() { flipped = false; base.Reset(); }
     }
 
     internal sealed class ScaleToFitElement : Container
@@ -442,11 +449,13 @@ namespace QuestPDF.Layout
 
         public override void ApplyStyle(TextStyle style) { foreach (var l in Layers) l.Layer.ApplyStyle(style); }
         public override void Repeat() { foreach (var l in Layers) l.Layer.Repeat(); }
+        public override void Reset() { foreach (var l in Layers) l.Layer.Reset(); }
     }
 
     /// <summary>
     /// Hosts a dynamic component: composed once for each page it is laid out on, in each of the two
-    /// layout passes (counting, drawing). State changes made by Compose are kept only when the page is drawn.
+    /// layout passes (counting, drawing). State changes made by Compose are kept only when the page is drawn;
+    /// Reset (between passes) gives the component back the state it had when it was placed.
     /// </summary>
     internal sealed class DynamicHost<TState> : Element where TState : struct
     {
@@ -457,8 +466,13 @@ namespace QuestPDF.Layout
         private Element content;
         private bool hasMore;
         private TState stateAfter;
+        private readonly TState initialState;
 
-        public DynamicHost(IDynamicComponent<TState> component) { this.component = component; }
+        public DynamicHost(IDynamicComponent<TState> component)
+        {
+            this.component = component;
+            initialState = component.State;
+        }
 
         private void Compose(Ctx c, Size s)
         {
@@ -495,5 +509,12 @@ namespace QuestPDF.Layout
 
         public override void ApplyStyle(TextStyle style) => this.style = style ?? TextStyle.Empty;
         public override void Repeat() { done = false; content = null; }
+
+        public override void Reset()
+        {
+            Repeat();
+            cachedPage = -1;
+            component.State = initialState;
+        }
     }
 }

@@ -146,6 +146,14 @@ namespace QuestPDF.Layout
             foreach (var item in Items) item.Inline?.Repeat();
         }
 
+        public override void Reset()
+        {
+            firstLine = 0;
+            cache = null;
+            cacheKey = (-1, 0, 0);
+            foreach (var item in Items) item.Inline?.Reset();
+        }
+
         private static bool BreaksAnywhere(int cp) =>
             (cp >= 0x2E80 && cp <= 0x9FFF) || (cp >= 0xAC00 && cp <= 0xD7AF) || (cp >= 0xF900 && cp <= 0xFAFF) ||
             (cp >= 0xFF00 && cp <= 0xFFEF) || cp >= 0x20000;
