@@ -257,7 +257,8 @@ namespace TalmeRio.Tests
             Assert.Equal(sn, GlobalState.adminModeSn);
             Assert.Equal("0", Sql("select count(*) from housemain"));
             Assert.True(FormFirst.Core != null && FormFirst.Core.Visible);         // a new community: its first-run setup
-            Assert.True(ATLock.CheckLocal(true));                                  // admin mode, signed in
+            Assert.False(ATLock.CheckLocal(true));                                 // signed in: the licence server still refuses
+            Assert.Contains("未授權", ATLock.msg);
             GlobalFunc.Site_JWT = "";
             Assert.False(ATLock.CheckLocal(true));
             Assert.Equal("管理者尚未登入!!", ATLock.msg);

@@ -36,10 +36,17 @@ namespace TalmeRio
             }
             if (GlobalState.adminMode)
             {
-                // The maker's staff, signed in to the admin site, open a community downloaded from it.
+                // The maker's staff, signed in to the admin site, open a community downloaded from
+                // it; its licence is still the licence server's to grant.
                 if (string.IsNullOrEmpty(GlobalFunc.Site_JWT))
                 {
                     msg = "管理者尚未登入!!";
+                    return false;
+                }
+                string[] pp = CheckNetTool(GlobalState.adminModeSn, "", new Dictionary<string, string> { { "opt", "login" } }).Split('#');
+                if (SqlFunc.GetNumIntNoErr(pp[0]) != 1)
+                {
+                    msg = pp.Length > 1 ? pp[1] : "沒有連網路!!";
                     return false;
                 }
                 return true;
