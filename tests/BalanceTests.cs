@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Microsoft.Web.WebView2.WinForms;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -20,28 +21,9 @@ namespace TalmeRio.Tests
 
         // ---- helpers ----------------------------------------------------------------------
 
-        static T F<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (fi != null) return (T)fi.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
 
-        static SqliteConnection Conn =>
-            (SqliteConnection)typeof(SqliteFunc).GetField("conn", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-        static void Exec(string sql)
-        {
-            using (var c = new SqliteCommand(sql, Conn)) c.ExecuteNonQuery();
-        }
 
-        static string Val(string sql)
-        {
-            using (var c = new SqliteCommand(sql, Conn)) return Convert.ToString(c.ExecuteScalar());
-        }
 
         static int AddHouse(string tag, int gold)
         {
@@ -49,15 +31,8 @@ namespace TalmeRio.Tests
             return Convert.ToInt32(Val("select last_insert_rowid()"));
         }
 
-        static void Pump()
-        {
-            for (int i = 0; i < 5; i++) Application.DoEvents();
-        }
 
-        static string Html(Form f) => F<WebView2>(f, "wv1").CoreWebView2.LastHtml;
 
-        static object Page(Form f, string method, params object[] args) =>
-            F<WebView2>(f, "wv1").CoreWebView2.InvokeHost("HtmlCall", method, args);
 
         /// <summary>Answers every FormAlert shown while it lives (Yes, or No) and keeps their texts.</summary>
         sealed class Alerts : IDisposable
@@ -87,7 +62,7 @@ namespace TalmeRio.Tests
         {
             if (FormMain.Core == null) new FormMain();
             var f = new FormSubsist();
-            Pump();
+            DoEvents(5);
             f.ShowWindow(0);
             return f;
         }
@@ -102,7 +77,7 @@ namespace TalmeRio.Tests
             AddHouse("B2", 0);
             Exec($"insert into houselog (hhn,t,gold,note,addtime) values({a},100,-500,'【手動】清潔費減少[-500]',datetime('now','localtime'))");
             var f = new FormHBalance();
-            Pump();
+            DoEvents(5);
             Assert.Contains(">A1<", Html(f));
             Assert.Contains(">B2<", Html(f));
 
@@ -113,7 +88,7 @@ namespace TalmeRio.Tests
             Assert.Contains("<td class=gold>-500</td>", Html(f));
             Assert.Contains("sp(" + a + ")", Html(f));
 
-            Page(f, "FormHBalanceShow", a);
+            CallPage(f, "FormHBalanceShow", a);
             var txs = F<TextBox[]>(f, "txsHBalance");
             Assert.Equal("A1", txs[0].Text);
             Assert.Equal("-500", txs[4].Text);
@@ -127,7 +102,7 @@ namespace TalmeRio.Tests
             NewCommunity();
             int a = AddHouse("A1", 0);
             var f = new FormHBalance();
-            Pump();
+            DoEvents(5);
 
             var minus = F<TextBox[]>(f, "txsHBMinus");
             minus[0].Text = "A1"; minus[1].Text = "500"; minus[2].Text = "修繕分攤";
@@ -154,11 +129,11 @@ namespace TalmeRio.Tests
                  $"(102,3,'A1',{a},'鑰匙押金','R8','2024-05-03',3000,1)");
             SqliteFunc.UpdateHouseTmpMoney(a);
             var f = new FormHBalance();
-            Pump();
+            DoEvents(5);
             F<Dictionary<int, ImgBn>>(F<PanelLeft>(f, "panelLeft"), "entries")[2].PerformClick();
             Assert.Contains("<td class=tsum>23000</td>", Html(f));
 
-            Page(f, "FormHBalanceShow", a);
+            CallPage(f, "FormHBalanceShow", a);
             Assert.Equal("113/5/2 裝潢保證金\r\n$20,000", F<TextBox[]>(f, "txsHBalance")[1].Text);
             Assert.Equal(new[] { "101", "102", "" }, F<string[]>(f, "tmpMIdxs"));
             var slots = F<ImgBn[]>(f, "bnsHBalance");
@@ -252,7 +227,7 @@ namespace TalmeRio.Tests
             Assert.Contains("sp(" + idx + ")", Html(f));
             Assert.Contains("class=sums>8800</td>", Html(f));
 
-            Page(f, "FormSubsistShow", Convert.ToInt32(idx));
+            CallPage(f, "FormSubsistShow", Convert.ToInt32(idx));
             Assert.Equal("AB-1", txs[1].Text);
             using (var al = new Alerts())
                 F<ImgBn[]>(f, "bnsAdd")[7].PerformClick();
@@ -298,7 +273,7 @@ namespace TalmeRio.Tests
             Assert.Contains("class=sums>7800</td>", Html(f));
 
             using (new Alerts())
-                Page(f, "SubsistUnpack", Convert.ToInt32(pno));
+                CallPage(f, "SubsistUnpack", Convert.ToInt32(pno));
             Assert.Equal("0", Val("select count(*) from subsistpack"));
             Assert.Equal("0", Val("select count(*) from subsist where pack=1 or pno>0"));
         }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Microsoft.Web.WebView2.Core;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -31,18 +32,10 @@ namespace TalmeRio.Tests
             throw new MissingFieldException(name);
         }
 
-        static void Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, NP).Invoke(o, args);
         static ImgBn Bn(object o, string field, int i) => ((ImgBn[])F(o, field))[i];
         static TextBox[] Tx(object o, string field = "txsP1") => (TextBox[])F(o, field);
-        static CoreWebView2 Web(object f) => ((Microsoft.Web.WebView2.WinForms.WebView2)F(f, "wv1")).CoreWebView2;
-        // The page as the browser shows it (Mono's HtmlEncode writes CJK text as entities).
-        static string Page(object f) => System.Net.WebUtility.HtmlDecode(Web(f).LastHtml);
 
-        static SqliteConnection Conn => (SqliteConnection)typeof(SqliteFunc).GetField("conn", NP).GetValue(null);
-        static string Q(string sql) { using (var c = new SqliteCommand(sql, Conn)) return Convert.ToString(c.ExecuteScalar()); }
-        static int Add(string sql) { using (var c = new SqliteCommand(sql + "; select last_insert_rowid();", Conn)) return Convert.ToInt32(c.ExecuteScalar()); }
 
-        static void Pump() { for (int i = 0; i < 5; i++) Application.DoEvents(); }
 
         /// <summary>
         /// Runs act, answering each modal box it opens (a FormAlert with yes or no, a message box
@@ -106,7 +99,7 @@ namespace TalmeRio.Tests
         {
             FormInComeMain.Core = null;
             var f = new FormInComeMain();
-            Pump();
+            DoEvents(5);
             Bn(f, "bnsMain", main).PerformClick();       // 5 經常性 (cash), 4 收入登錄 (bank)
             return f;
         }
@@ -138,11 +131,11 @@ namespace TalmeRio.Tests
             Assert.Contains("應繳 3228", Tx(f)[8].Text);
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));       // 存檔
             Assert.Equal("0|A0001|王收|3000|-228|" + string.Join(",", new[] { 3, 4, 5 }.Select(m => (Y * 12 + m).ToString())),
-                Q("select t||'|'||vno||'|'||an||'|'||gold||'|'||hde||'|'||md from income"));
-            Assert.Equal("3", Q($"select count(*) from paymonth where t=0 and hhn={a1} and pay=1"));
-            Assert.Equal(M(5) + "|-228", Q($"select payto||'|'||gold from housemain where idx={a1}"));
-            Assert.Equal("管理費少繳[-228]", Q("select note from houselog where t=1"));
-            string page = Page(f);
+                Val("select t||'|'||vno||'|'||an||'|'||gold||'|'||hde||'|'||md from income"));
+            Assert.Equal("3", Val($"select count(*) from paymonth where t=0 and hhn={a1} and pay=1"));
+            Assert.Equal(M(5) + "|-228", Val($"select payto||'|'||gold from housemain where idx={a1}"));
+            Assert.Equal("管理費少繳[-228]", Val("select note from houselog where t=1"));
+            string page = Decoded(f);
             Assert.Contains($"管理費{Y}/3-{Y}/5", page);
             Assert.Contains("3,000", page);
             Assert.Equal(3000, PanelRight.sumIncome);
@@ -167,7 +160,7 @@ namespace TalmeRio.Tests
             Assert.Equal("3-5", Tx(f)[4].Text);
             // Without a voucher number nothing is saved.
             Assert.Equal(new[] { "請輸入收據編號!!" }, Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
-            Assert.Equal("0", Q("select count(*) from income"));
+            Assert.Equal("0", Val("select count(*) from income"));
         }
 
         [Fact]
@@ -185,10 +178,10 @@ namespace TalmeRio.Tests
             t[5].Text = "3000";
             Assert.StartsWith("3000", t[46].Text);
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
-            Assert.Equal("1|3000|0|" + seat, Q("select t||'|'||gold||'|'||hde||'|'||snoi from income"));
-            Assert.Equal("2", Q($"select count(*) from paymonth where t=1 and sno={seat} and pay=1"));
-            Assert.Equal(M(4), Q($"select payto from cfgseat where idx={seat}"));
-            Assert.Contains($"汽車租金{Y}/3-{Y}/4", Page(f));
+            Assert.Equal("1|3000|0|" + seat, Val("select t||'|'||gold||'|'||hde||'|'||snoi from income"));
+            Assert.Equal("2", Val($"select count(*) from paymonth where t=1 and sno={seat} and pay=1"));
+            Assert.Equal(M(4), Val($"select payto from cfgseat where idx={seat}"));
+            Assert.Contains($"汽車租金{Y}/3-{Y}/4", Decoded(f));
         }
 
         [Fact]
@@ -206,7 +199,7 @@ namespace TalmeRio.Tests
             Tx(k, "txsKind")[75].Text = "場地費";
             for (int i = 39; i < 45; i++) Tx(k, "txsKind")[30 + i].Text = "1";
             Assert.Empty(Answer(() => Bn(k, "bnsKind", 1).PerformClick()));
-            Assert.Equal("2|場地費", Q("select n||'|'||cn from cfgkind where idx=1001"));
+            Assert.Equal("2|場地費", Val("select n||'|'||cn from cfgkind where idx=1001"));
             Assert.Equal("場地費", Bn(f, "bnsP1", 20).GetArp()[1]);
             // Saving brings up the temporary-receipt settings: 場地費 is ticked there.
             ((Dictionary<int, CheckBox>)F(FormCfgTmpBill.Core, "cks"))[1001].Checked = true;
@@ -216,10 +209,10 @@ namespace TalmeRio.Tests
             var t = Tx(f);
             t[13].Text = "A0201"; t[14].Text = Y + "/3/10"; t[16].Text = "會議室"; t[17].Text = "500"; t[18].Text = "A1";
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
-            Assert.Equal("3|2|場地費|500|1", Q("select t||'|'||ino||'|'||iname||'|'||gold||'|'||istmp from income"));
-            Assert.Equal("500", Q($"select tmpgold from housemain where idx={a1}"));
-            Assert.Equal(Q("select idx from income"), SqliteFunc.GetHBanlanceOne(a1)[1]);   // [balance] lists it as open
-            Assert.Contains("場地費-會議室", Page(f));
+            Assert.Equal("3|2|場地費|500|1", Val("select t||'|'||ino||'|'||iname||'|'||gold||'|'||istmp from income"));
+            Assert.Equal("500", Val($"select tmpgold from housemain where idx={a1}"));
+            Assert.Equal(Val("select idx from income"), SqliteFunc.GetHBanlanceOne(a1)[1]);   // [balance] lists it as open
+            Assert.Contains("場地費-會議室", Decoded(f));
         }
 
         [Fact]
@@ -233,8 +226,8 @@ namespace TalmeRio.Tests
             Bn(f, "bnsP1", 6).PerformClick();                                  // 零元單
             Tx(f)[21].Text = "A0302"; Tx(f)[22].Text = Y + "/3/10"; Tx(f)[49].Text = "補發收據";
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
-            Assert.Equal("4:0,5:0", Q("select group_concat(t||':'||gold) from (select t,gold from income order by idx)"));
-            string page = Page(f);
+            Assert.Equal("4:0,5:0", Val("select group_concat(t||':'||gold) from (select t,gold from income order by idx)"));
+            string page = Decoded(f);
             Assert.Contains("收據作廢", page);
             Assert.Contains("補發收據", page);
         }
@@ -253,9 +246,9 @@ namespace TalmeRio.Tests
             Call(f, "FormInComeMain_LostFocus", null, EventArgs.Empty);
             t[27].Text = "1076";
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
-            Assert.Equal("6|台灣銀行|12345|1076|0", Q("select t||'|'||fd||'|'||an||'|'||gold||'|'||hde from income"));
-            Assert.Equal(M(3), Q($"select payto from housemain where idx={a1}"));
-            Assert.Contains("匯款<br>12345", Page(f));
+            Assert.Equal("6|台灣銀行|12345|1076|0", Val("select t||'|'||fd||'|'||an||'|'||gold||'|'||hde from income"));
+            Assert.Equal(M(3), Val($"select payto from housemain where idx={a1}"));
+            Assert.Contains("匯款<br>12345", Decoded(f));
         }
 
         [Fact]
@@ -265,16 +258,16 @@ namespace TalmeRio.Tests
             var f = Form();
             TypeFee(f, "A0001", "3-5", "3000");
             Answer(() => Bn(f, "bnsP1", 16).PerformClick());
-            int idx = Convert.ToInt32(Q("select idx from income"));
+            int idx = Convert.ToInt32(Val("select idx from income"));
             Web(f).InvokeHost("HtmlCall", "FormInComeShow", idx);             // sp(n) on the list page
             Assert.Equal("A0001", Tx(f)[1].Text);
             Assert.True(Tx(f)[1].ReadOnly);
             List<string> said = Answer(() => Bn(f, "bnsP1", 18).PerformClick());   // 刪除
             Assert.Equal(new[] { "確定要刪除嗎?", "刪除完成。" }, said);
-            Assert.Equal("0", Q("select count(*) from income"));
-            Assert.Equal("0", Q("select count(*) from paymonth where pay<>0"));
-            Assert.Equal(M(2) + "|0", Q($"select payto||'|'||gold from housemain where idx={a1}"));
-            Assert.DoesNotContain("A0001", Page(f));
+            Assert.Equal("0", Val("select count(*) from income"));
+            Assert.Equal("0", Val("select count(*) from paymonth where pay<>0"));
+            Assert.Equal(M(2) + "|0", Val($"select payto||'|'||gold from housemain where idx={a1}"));
+            Assert.DoesNotContain("A0001", Decoded(f));
         }
 
         [Fact]
@@ -285,7 +278,7 @@ namespace TalmeRio.Tests
             Bn(f, "bnsP1", 12).PerformClick();                                 // 收款人
             Tx(f, "txsMans")[2].Text = "陳收";
             Bn(f, "bnsMans", 0).PerformClick();
-            Assert.Equal("王收|李收|陳收", Q("select v1||'|'||v2||'|'||v3 from cfgs where cfgtype='mans'"));
+            Assert.Equal("王收|李收|陳收", Val("select v1||'|'||v2||'|'||v3 from cfgs where cfgtype='mans'"));
             Assert.Equal("陳收", Bn(f, "bnsP1", 9).GetLabelText());
         }
 
@@ -313,21 +306,21 @@ namespace TalmeRio.Tests
             Tx(f, "txsSettle")[1].Text = "2";
             Bn(f, "bnsSettle", 4).PerformClick();                              // bank data checked
             Assert.Equal(new[] { "結算完成" }, Answer(() => Bn(f, "bnsSettle", 1).PerformClick()));
-            string pno = Q("select idx from incomepack");
-            Assert.Equal("A0003,A0004", Q($"select group_concat(vno) from (select vno from income where pack=1 and pno={pno} order by vno)"));
-            Assert.Equal("A0005", Q("select vno from income where pack=0"));
-            Assert.Equal(M(DateTime.Now.Month) + "|1|2|2152", Q("select ttime||'|'||tns||'|'||ns||'|'||gs from incomepack"));
-            Assert.Contains("共2筆", Page(f));
+            string pno = Val("select idx from incomepack");
+            Assert.Equal("A0003,A0004", Val($"select group_concat(vno) from (select vno from income where pack=1 and pno={pno} order by vno)"));
+            Assert.Equal("A0005", Val("select vno from income where pack=0"));
+            Assert.Equal(M(DateTime.Now.Month) + "|1|2|2152", Val("select ttime||'|'||tns||'|'||ns||'|'||gs from incomepack"));
+            Assert.Contains("共2筆", Decoded(f));
 
             Bn(f, "bnsMain", 1).PerformClick();                                // 彙整統計表 (no outlay: confirm)
             Answer(() => Bn(f, "bnsSettle", 3).PerformClick());
-            string month = Q("select idx from incomepack where tns=999");
-            Assert.Equal("1|" + pno + "|2", Q($"select ism||'|'||icno||'|'||ns from incomepack where idx={month}"));
+            string month = Val("select idx from incomepack where tns=999");
+            Assert.Equal("1|" + pno + "|2", Val($"select ism||'|'||icno||'|'||ns from incomepack where idx={month}"));
 
             Answer(() => Web(f).InvokeHost("HtmlCall", "InComePnoDel", Convert.ToInt32(month)));   // spu: the roll-up
             Answer(() => Web(f).InvokeHost("HtmlCall", "InComePnoDel", Convert.ToInt32(pno)));     // then the day pack
-            Assert.Equal("0", Q("select count(*) from incomepack"));
-            Assert.Equal("3", Q("select count(*) from income where pack=0 and pno=0"));
+            Assert.Equal("0", Val("select count(*) from incomepack"));
+            Assert.Equal("3", Val("select count(*) from income where pack=0 and pno=0"));
         }
 
         [Fact]
@@ -343,8 +336,8 @@ namespace TalmeRio.Tests
             Bn(f, "bnsSettle", 4).PerformClick();
             List<string> said = Answer(() => Bn(f, "bnsSettle", 1).PerformClick());
             Assert.Equal("結算統計完成", said.Last());
-            Assert.Equal("999|0|3|3228", Q("select tns||'|'||ism||'|'||ns||'|'||gs from incomepack"));
-            Assert.Equal("0", Q("select count(*) from income where pack=0"));
+            Assert.Equal("999|0|3|3228", Val("select tns||'|'||ism||'|'||ns||'|'||gs from incomepack"));
+            Assert.Equal("0", Val("select count(*) from income where pack=0"));
             // The month is settled: a second settlement of it is refused.
             TypeFee(f, "A0006", "6", "1076");
             Answer(() => Bn(f, "bnsP1", 16).PerformClick());
@@ -362,37 +355,37 @@ namespace TalmeRio.Tests
             var f = Form();
             TypeFee(f, "A0001", "3", "1076", "CH01");
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
-            int chq = Convert.ToInt32(Q("select idx from income where fake=1 and ty=5"));
-            Assert.Equal("1", Q($"select count(*) from incomefake where icno={chq}"));
-            Assert.Equal("0", Q("select count(*) from paymonth"));
+            int chq = Convert.ToInt32(Val("select idx from income where fake=1 and ty=5"));
+            Assert.Equal("1", Val($"select count(*) from incomefake where icno={chq}"));
+            Assert.Equal("0", Val("select count(*) from paymonth"));
 
             GlobalState.ShowCheque();
-            Pump();
-            Assert.Contains("CH01", Page(GlobalState.formCheque));
+            DoEvents(5);
+            Assert.Contains("CH01", Decoded(GlobalState.formCheque));
             Web(GlobalState.formCheque).InvokeHost("HtmlCall", "ChequeAcc", chq);   // 兌現, then confirm
             Assert.Equal(new[] { "支票兌現完成‧" }, Answer(() => Bn(GlobalState.formCheque, "bnsAlert", 0).PerformClick()));
-            Assert.Equal("6|1", Q("select t||'|'||pt from income where fake=0"));
-            Assert.Equal(M(3), Q($"select payto from housemain where idx={a1}"));
+            Assert.Equal("6|1", Val("select t||'|'||pt from income where fake=0"));
+            Assert.Equal(M(3), Val($"select payto from housemain where idx={a1}"));
 
             // A cheque for April, then April paid in cash: cashing the cheque finds April paid and
             // offers to put the cheque into the balance instead.
             TypeFee(f, "A0002", "4", "1076", "CH02");
             Answer(() => Bn(f, "bnsP1", 16).PerformClick());
-            int chq2 = Convert.ToInt32(Q("select idx from income where fake=1 and ty=5"));
+            int chq2 = Convert.ToInt32(Val("select idx from income where fake=1 and ty=5"));
             TypeFee(f, "A0003", "4", "1076");
             Answer(() => Bn(f, "bnsP1", 16).PerformClick());
             Web(GlobalState.formCheque).InvokeHost("HtmlCall", "ChequeAcc", chq2);
             List<string> said = Answer(() => Bn(GlobalState.formCheque, "bnsAlert", 0).PerformClick());
             Assert.Contains(said, s => s.Contains("支票轉絀額完成"));
-            Assert.Equal("1076", Q($"select gold from housemain where idx={a1}"));
+            Assert.Equal("1076", Val($"select gold from housemain where idx={a1}"));
 
             // A third cheque is voided (作廢).
             TypeFee(f, "A0004", "5", "1076", "CH03");
             Answer(() => Bn(f, "bnsP1", 16).PerformClick());
-            int chq3 = Convert.ToInt32(Q("select idx from income where fake=1 and ty=5"));
+            int chq3 = Convert.ToInt32(Val("select idx from income where fake=1 and ty=5"));
             Answer(() => Web(GlobalState.formCheque).InvokeHost("HtmlCall", "ChequeAcc2", chq3));
-            Assert.Equal("6", Q($"select ty from income where idx={chq3}"));
-            Assert.DoesNotContain("CH03", Page(GlobalState.formCheque));
+            Assert.Equal("6", Val($"select ty from income where idx={chq3}"));
+            Assert.DoesNotContain("CH03", Decoded(GlobalState.formCheque));
         }
 
         [Fact]
@@ -406,7 +399,7 @@ namespace TalmeRio.Tests
             Tx(b, "txsBank")[30].Text = "80000";
             Bn(b, "bnsBank", 1).PerformClick();                                // in use
             Bn(b, "bnsBank", 21).PerformClick();                               // 存檔
-            Assert.Equal("1|台灣銀行|001-22|80000", Q("select st||'|'||bank||'|'||accno||'|'||gold from cfgbank where idx=1"));
+            Assert.Equal("1|台灣銀行|001-22|80000", Val("select st||'|'||bank||'|'||accno||'|'||gold from cfgbank where idx=1"));
             Assert.Equal(80000, PanelRight.bankNow);
             Assert.Equal("台灣銀行", SqliteFunc.GetInComeBanks()[0][1]);
 
@@ -414,7 +407,7 @@ namespace TalmeRio.Tests
             var q = GlobalState.formPettyCashQuota;
             ((TextBox)F(q, "txs")).Text = "5000";
             Bn(q, "bns", 1).PerformClick();
-            Assert.Equal("5000", Q("select v1 from cfgs where cfgtype='pcquota'"));
+            Assert.Equal("5000", Val("select v1 from cfgs where cfgtype='pcquota'"));
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Microsoft.Web.WebView2.Core;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -22,51 +23,17 @@ namespace TalmeRio.Tests
 
         // ---- helpers ----
 
-        static SqliteConnection Conn => (SqliteConnection)typeof(SqliteFunc).GetField("conn", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-        static string Q(string sql)
-        {
-            using (var c = new SqliteCommand(sql, Conn))
-            {
-                object o = c.ExecuteScalar();
-                return o == null || o is DBNull ? null : Convert.ToString(o);
-            }
-        }
 
-        static int Add(string sql)
-        {
-            using (var c = new SqliteCommand(sql, Conn)) c.ExecuteNonQuery();
-            return Convert.ToInt32(Q("select last_insert_rowid()"));
-        }
 
         static void Fresh()
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            TestDb.NewCommunity();
+            TestUi.Fresh();
             FormHouseAdd.ForceRefreshNext();        // no household of an earlier database is reloaded
         }
 
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(5); }
-        }
 
-        static T F<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, NP);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
 
-        static void Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, NP).Invoke(o, args);
-        static void Click(object o, string field, int i) => F<ImgBn[]>(o, field)[i].PerformClick();
-        static TextBox[] Tx(object o) => F<TextBox[]>(o, "txs");
-        static CoreWebView2 Web(object f, string wv = "wv1") => F<Microsoft.Web.WebView2.WinForms.WebView2>(f, wv).CoreWebView2;
-        /// <summary>The page's text as the browser shows it (entities decoded).</summary>
-        static string Page(object f, string wv = "wv1") => System.Net.WebUtility.HtmlDecode(Web(f, wv).LastHtml ?? "");
 
         /// <summary>Runs action, answering each FormAlert it shows (Yes, or No); returns their texts.</summary>
         static List<string> Alerts(Action action, bool yes = true)

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Microsoft.Web.WebView2.Core;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -25,38 +26,11 @@ namespace TalmeRio.Tests
 
         // ---- helpers ----
 
-        static SqliteConnection Conn => (SqliteConnection)typeof(SqliteFunc).GetField("conn", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-        static string Q(string sql)
-        {
-            var c = Conn.CreateCommand();
-            c.CommandText = sql;
-            object o = c.ExecuteScalar();
-            return o == null || o is DBNull ? null : Convert.ToString(o);
-        }
 
-        static void Fresh()
-        {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            TestDb.NewCommunity();
-        }
 
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(5); }
-        }
 
-        static T F<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, NP);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
 
-        static CoreWebView2 Web(Form f) => F<Microsoft.Web.WebView2.WinForms.WebView2>(f, "wv1").CoreWebView2;
 
         /// <summary>
         /// Runs action, answering each modal dialog it opens: a FormAlert prompt gets yes (or no), a

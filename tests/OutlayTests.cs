@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Microsoft.Web.WebView2.WinForms;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -14,7 +15,6 @@ namespace TalmeRio.Tests
     /// </summary>
     public class OutlayTests
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         static readonly string RocYM = SqlFunc.GetRocYM();        // this month, so the packs are on the default page
         static readonly string RocDay = SqlFunc.GetRocYMD();
 
@@ -22,19 +22,13 @@ namespace TalmeRio.Tests
 
         // ---- helpers --------------------------------------------------------------------------
 
-        static SqliteConnection Conn => (SqliteConnection)typeof(SqliteFunc).GetField("conn", Any).GetValue(null);
 
         static long N(string sql)
         {
             using (var c = new SqliteCommand(sql, Conn)) return Convert.ToInt64(c.ExecuteScalar());
         }
 
-        static void Sql(string sql)
-        {
-            using (var c = new SqliteCommand(sql, Conn)) c.ExecuteNonQuery();
-        }
 
-        static object F(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
         static ImgBn Bn(object o, string name, int i = -1) => i < 0 ? (ImgBn)F(o, name) : ((ImgBn[])F(o, name))[i];
         static void Type(object o, string name, int i, string text)
         {
@@ -49,9 +43,6 @@ namespace TalmeRio.Tests
             return f;
         }
 
-        /// <summary>The page last shown, entities decoded (Mono's HtmlEncode also encodes Chinese).</summary>
-        static string Html(Form f) => System.Net.WebUtility.HtmlDecode(((WebView2)F(f, "wv1")).CoreWebView2.LastHtml);
-        static void Page(Form f, string method, int arg) => ((WebView2)F(f, "wv1")).CoreWebView2.InvokeHost("HtmlCall", method, arg);
 
         /// <summary>Runs act, answering every FormAlert it shows (yes or no); returns their texts.</summary>
         static List<string> Answer(bool yes, Action act)
@@ -77,7 +68,7 @@ namespace TalmeRio.Tests
 
         static int Vendor(string name, int fixGold = 0, string fixName = "")
         {
-            Sql("insert into cfgcoms (ctype,cns,fixname,fixgold,ptype) values (0,'" + name + "','" + fixName + "'," + fixGold + ",2)");
+            Exec("insert into cfgcoms (ctype,cns,fixname,fixgold,ptype) values (0,'" + name + "','" + fixName + "'," + fixGold + ",2)");
             return (int)N("select max(idx) from cfgcoms");
         }
 
@@ -108,8 +99,8 @@ namespace TalmeRio.Tests
             var f = Open<FormPettyCash>();
             PettyEntry(f, 0, "300", "文具");
             Assert.Equal(1, N("select count(*) from pcash where t=0 and no='發票' and gold=300 and note='文具' and pack=0"));
-            Assert.Contains("文具", Html(f));
-            Assert.Contains("-300", Html(f));   // balance after the entry, from 0
+            Assert.Contains("文具", Decoded(f));
+            Assert.Contains("-300", Decoded(f));   // balance after the entry, from 0
         }
 
         [Fact]
@@ -118,10 +109,10 @@ namespace TalmeRio.Tests
             var f = Open<FormPettyCash>();
             PettyEntry(f, 1, "120", "郵資");
             long idx = N("select idx from pcash");
-            Page(f, "PCashOneShow", (int)idx);
+            CallPage(f, "PCashOneShow", (int)idx);
             Answer(true, () => Bn(f, "bns", 8).PerformClick());
             Assert.Equal(0, N("select count(*) from pcash"));
-            Assert.DoesNotContain("郵資", Html(f));
+            Assert.DoesNotContain("郵資", Decoded(f));
         }
 
         [Fact]
@@ -136,7 +127,7 @@ namespace TalmeRio.Tests
             Assert.Equal(1, N("select count(*) from pcashpack where ns=2 and gs=300 and surplus=4700"));
             Assert.Equal(2, N("select count(*) from pcash where pack=1"));
             Assert.Equal(0, N("select pack from pcash where note='茶水'"));
-            Assert.Contains("零用金結算2筆 支出$300 餘額$4,700", Html(f));
+            Assert.Contains("零用金結算2筆 支出$300 餘額$4,700", Decoded(f));
             Assert.Equal("4700", SqliteFunc.GetPCash()[1]);
         }
 
@@ -147,10 +138,10 @@ namespace TalmeRio.Tests
             PettyEntry(f, 0, "300", "文具");
             Settle(f, "1");
             long pno = N("select idx from pcashpack");
-            Answer(true, () => Page(f, "PCashPnoDel", (int)pno));
+            Answer(true, () => CallPage(f, "PCashPnoDel", (int)pno));
             Assert.Equal(0, N("select count(*) from pcashpack"));
             Assert.Equal(0, N("select count(*) from pcash where pack=1 or pno>0"));
-            Assert.DoesNotContain("零用金結算", Html(f));
+            Assert.DoesNotContain("零用金結算", Decoded(f));
         }
 
         // ---- G0/2 outlays (jobs 42-50) -------------------------------------------------------
@@ -167,8 +158,8 @@ namespace TalmeRio.Tests
             Answer(true, () => Bn(f, "bnsAdd", 9).PerformClick());
             Assert.Equal(1, N("select count(*) from outlay where t=1 and cid=" + com + " and cn='清潔費' and gold=12000 and ptype=2 and pack=0"));
             Assert.Equal(1, N("select count(*) from outlaynote where cn='五月清潔' and gold=12000"));
-            Assert.Contains("清潔公司", Html(f));
-            Assert.Contains("五月清潔(12,000)", Html(f));
+            Assert.Contains("清潔公司", Decoded(f));
+            Assert.Contains("五月清潔(12,000)", Decoded(f));
         }
 
         [Fact]
@@ -180,7 +171,7 @@ namespace TalmeRio.Tests
             Type(f, "txsAddC", 0, "電費"); Type(f, "txsAddC", 2, "R123"); Type(f, "txsAddC", 3, RocDay); Type(f, "txsAddC", 4, "3500");
             Answer(true, () => Bn(f, "bnsAdd", 9).PerformClick());
             Assert.Equal(1, N("select count(*) from outlay where t=2 and cid=0 and cn='電費' and cn2='R123' and gold=3500 and vtime='" + SqlFunc.GetTimeYMD() + "'"));
-            Assert.Contains("其他支出</font><br><font class=note>R123", Html(f));
+            Assert.Contains("其他支出</font><br><font class=note>R123", Decoded(f));
         }
 
         [Fact]
@@ -188,10 +179,10 @@ namespace TalmeRio.Tests
         {
             int idx = Other("電費", 3500);
             var f = Open<FormOutLay>();
-            Page(f, "FormOutlayShow", idx);
+            CallPage(f, "FormOutlayShow", idx);
             Answer(true, () => Bn(f, "bnsAdd", 10).PerformClick());
             Assert.Equal(0, N("select count(*) from outlay"));
-            Assert.DoesNotContain("電費", Html(f));
+            Assert.DoesNotContain("電費", Decoded(f));
         }
 
         [Fact]
@@ -207,7 +198,7 @@ namespace TalmeRio.Tests
             Assert.Equal(1, N("select count(*) from outlay where t=1 and cn='保全費' and gold=30000 and vtime='" + SqlFunc.GetTimeYM() + "'"));
             Assert.Equal(1, N("select count(*) from outlaynote where cn='保全費' and gold=30000"));
             Assert.Contains(seen, m => m.Contains("建立合約支出 1 筆"));
-            Assert.Contains("保全費(30,000)", Html(f));
+            Assert.Contains("保全費(30,000)", Decoded(f));
         }
 
         [Fact]
@@ -220,7 +211,7 @@ namespace TalmeRio.Tests
             Assert.Equal(1, N("select count(*) from outlaypack where ns=2 and gs=4300 and ttime='" + SqlFunc.GetTimeYM() + "'"));
             Assert.Equal(2, N("select count(*) from outlay where pack=1 and pno>0 and ptime='" + SqlFunc.GetTimeYM() + "'"));
             Assert.Equal(0, N("select pack from outlay where cn='瓦斯'"));
-            Assert.Contains("支出結算：2筆  4300元", Html(f));
+            Assert.Contains("支出結算：2筆  4300元", Decoded(f));
         }
 
         [Fact]
@@ -229,10 +220,10 @@ namespace TalmeRio.Tests
             Other("電費", 3500);
             var f = Open<FormOutLay>();
             Settle(f, "1");
-            Answer(true, () => Page(f, "OutlayUnpack", (int)N("select idx from outlaypack")));
+            Answer(true, () => CallPage(f, "OutlayUnpack", (int)N("select idx from outlaypack")));
             Assert.Equal(0, N("select count(*) from outlaypack"));
             Assert.Equal(0, N("select count(*) from outlay where pack=1 or pno>0"));
-            Assert.DoesNotContain("支出結算", Html(f));
+            Assert.DoesNotContain("支出結算", Decoded(f));
         }
 
         [Fact]
@@ -242,13 +233,13 @@ namespace TalmeRio.Tests
             var f = Open<FormOutLay>();
             Settle(f, "1");
             int pno = (int)N("select idx from outlaypack");
-            Page(f, "OutlayAdd", pno);
+            CallPage(f, "OutlayAdd", pno);
             Bn(f, "bnsAdd", 3).PerformClick();
             Type(f, "txsAddC", 0, "補電費"); Type(f, "txsAddC", 3, RocDay); Type(f, "txsAddC", 4, "500");
             Answer(true, () => Bn(f, "bnsAdd", 9).PerformClick());
             Assert.Equal(1, N("select count(*) from outlay where cn='補電費' and pack=1 and pno=" + pno));
             Assert.Equal(1, N("select count(*) from outlaypack where ns=2 and gs=4000"));
-            Assert.Contains("支出結算：2筆  4000元", Html(f));
+            Assert.Contains("支出結算：2筆  4000元", Decoded(f));
         }
 
         [Fact]
@@ -257,20 +248,20 @@ namespace TalmeRio.Tests
             int idx = Other("電費", 3500);
             var outlay = Open<FormOutLay>();
             var deduct = Open<FormOutLayed>();
-            Answer(true, () => Page(outlay, "OutlaySetPay", idx));
+            Answer(true, () => CallPage(outlay, "OutlaySetPay", idx));
             Assert.Equal(1, N("select pay from outlay where idx=" + idx));
-            Assert.Contains("電費<font color=#e00000>(已付款)</font>", Html(outlay));
+            Assert.Contains("電費<font color=#e00000>(已付款)</font>", Decoded(outlay));
 
-            string before = Html(outlay);
-            Answer(true, () => Page(deduct, "OutlayedSetNoPay", idx));
+            string before = Decoded(outlay);
+            Answer(true, () => CallPage(deduct, "OutlayedSetNoPay", idx));
             Assert.Equal(0, N("select pay from outlay where idx=" + idx));
-            Assert.Contains("spay(n){var hobj= window.chrome.webview.hostObjects.HtmlCall;await hobj.OutlayedSetPay(n);", Html(deduct));
-            Assert.Equal(before, Html(outlay));    // the deduction page re-rendered, not the outlay page
+            Assert.Contains("spay(n){var hobj= window.chrome.webview.hostObjects.HtmlCall;await hobj.OutlayedSetPay(n);", Decoded(deduct));
+            Assert.Equal(before, Decoded(outlay));    // the deduction page re-rendered, not the outlay page
 
-            Sql("update outlay set t=3 where idx=" + idx);   // paying an advance opens its fund, and it stays paid
+            Exec("update outlay set t=3 where idx=" + idx);   // paying an advance opens its fund, and it stays paid
             Assert.True(SqliteFunc.SetOutlayPayForSubsits(idx, 3500) > 0);
             Assert.Equal(1, N("select count(*) from subsistmain where cn='電費' and gold=3500 and state=0"));
-            Assert.Contains("預支款不可以取消已支出!!", Answer(true, () => Page(outlay, "OutlaySetNoPay", idx)));
+            Assert.Contains("預支款不可以取消已支出!!", Answer(true, () => CallPage(outlay, "OutlaySetNoPay", idx)));
             Assert.Equal(1, N("select pay from outlay where idx=" + idx));
         }
 
@@ -281,8 +272,8 @@ namespace TalmeRio.Tests
             var f = Open<FormOutLay>();
             Settle(f, "2");
             int idx = (int)N("select idx from outlay where cn='水費'");
-            Assert.Contains("sk(" + idx + ")", Html(f));
-            Answer(true, () => Page(f, "OutlaySetUnPackOne", idx));
+            Assert.Contains("sk(" + idx + ")", Decoded(f));
+            Answer(true, () => CallPage(f, "OutlaySetUnPackOne", idx));
             Assert.Equal(0, N("select pack+pno from outlay where idx=" + idx));
             Assert.Equal(1, N("select count(*) from outlaypack where ns=1 and gs=3500"));
         }
@@ -294,8 +285,8 @@ namespace TalmeRio.Tests
         {
             int idx = Other("電費", 3500);
             var f = Open<FormOutLayed>();
-            Assert.Contains("電費", Html(f));
-            Page(f, "FormOutlayedShow", idx);
+            Assert.Contains("電費", Decoded(f));
+            CallPage(f, "FormOutlayedShow", idx);
             var item = (TextBoxPro)((Array)F(f, "txsAddC")).GetValue(0);
             Assert.Equal("電費", item.Text);
             Assert.False(Bn(f, "bnsAdd", 10).Visible);
@@ -309,7 +300,7 @@ namespace TalmeRio.Tests
             Settle(f, "1");
             Assert.Equal(1, N("select count(*) from outlayedpack where ns=1 and gs=3500"));
             Assert.Equal(1, N("select count(*) from outlay where isde=1 and dno>0 and pack=0"));
-            Assert.Contains("扣款結算：1筆  3500元", Html(f));
+            Assert.Contains("扣款結算：1筆  3500元", Decoded(f));
         }
 
         [Fact]
@@ -318,7 +309,7 @@ namespace TalmeRio.Tests
             Other("電費", 3500);
             var f = Open<FormOutLayed>();
             Settle(f, "1");
-            Answer(true, () => Page(f, "OutlayedUnpack", (int)N("select idx from outlayedpack")));
+            Answer(true, () => CallPage(f, "OutlayedUnpack", (int)N("select idx from outlayedpack")));
             Assert.Equal(0, N("select count(*) from outlayedpack"));
             Assert.Equal(0, N("select count(*) from outlay where isde=1 or dno>0"));
         }
@@ -330,7 +321,7 @@ namespace TalmeRio.Tests
             var f = Open<FormOutLayed>();
             Settle(f, "2");
             int idx = (int)N("select idx from outlay where cn='電費'");
-            Answer(true, () => Page(f, "OutlayedSetUnPackOne", idx));
+            Answer(true, () => CallPage(f, "OutlayedSetUnPackOne", idx));
             Assert.Equal(0, N("select isde+dno from outlay where idx=" + idx));
             Assert.Equal(1, N("select count(*) from outlayedpack where ns=1 and gs=800"));
         }
@@ -368,7 +359,7 @@ namespace TalmeRio.Tests
             Assert.Equal("5000,2024-01-31,0,分期 1/3|5000,2024-02-29," + main + ",分期 2/3|2000,2024-03-31," + main + ",分期 3/3",
                 string.Join("|", Rows("select gold,vtime,oidx,note from outlay where rgold=5000 and sgold=12000 order by idx")));
             Assert.Equal(1, N("select count(*) from outlaynote where oidx=" + main));
-            Assert.Contains("更換鋼索(12,000)<br><font class=rpay>分期 3/3", Html(f));
+            Assert.Contains("更換鋼索(12,000)<br><font class=rpay>分期 3/3", Decoded(f));
         }
 
         [Fact]
@@ -383,9 +374,9 @@ namespace TalmeRio.Tests
 
             int pno = (int)N("select idx from outlaypack");
             Settle(Open<FormOutLayed>(), "2");   // the deduction track settles the same outlay
-            Assert.Contains("扣款已結算，無法取消結算!!", Answer(true, () => Page(f, "OutlayUnpack", pno)));
+            Assert.Contains("扣款已結算，無法取消結算!!", Answer(true, () => CallPage(f, "OutlayUnpack", pno)));
             string incomeMonth = GlobalState.pdfmsame ? SqlFunc.GetTimeYM() : SqlFunc.TimeAddMonth(SqlFunc.GetTimeYM(), 1);
-            Sql("insert into incomepack (tns,ttime) values (999,'" + incomeMonth + "')");
+            Exec("insert into incomepack (tns,ttime) values (999,'" + incomeMonth + "')");
             Assert.True(SqliteFunc.CheckOutlayCanUnPackForIncome((int)N("select idx from outlayedpack"), true));
             Assert.Equal(1, N("select count(*) from outlaypack"));
         }

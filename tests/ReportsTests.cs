@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -19,7 +20,6 @@ namespace TalmeRio.Tests
     /// </summary>
     public class ReportsTests
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         static readonly DateTime Now = DateTime.Now;
         static string Day(int d, int m = 0) => new DateTime(Now.Year, Now.Month, d).AddMonths(m).ToString("yyyy-MM-dd");
         static string Roc(int m = 0) { var t = Now.AddMonths(m); return (t.Year - 1911) + "/" + t.Month; }
@@ -38,26 +38,19 @@ namespace TalmeRio.Tests
             }
         }
 
-        static void Sql(string sql)
-        {
-            var conn = (SqliteConnection)typeof(SqliteFunc).GetField("conn", Any).GetValue(null);
-            using (var cmd = new SqliteCommand(sql, conn)) cmd.ExecuteNonQuery();
-        }
 
         static int Max(string table) => SqlFunc.GetNumIntNoErr(Rows("select max(idx) from " + table)[0][0]);
 
         static List<string[]> Rows(string sql)
         {
-            var conn = (SqliteConnection)typeof(SqliteFunc).GetField("conn", Any).GetValue(null);
             var rows = new List<string[]>();
-            using (var cmd = new SqliteCommand(sql, conn))
+            using (var cmd = new SqliteCommand(sql, Conn))
             using (var r = cmd.ExecuteReader())
                 while (r.Read()) rows.Add(Enumerable.Range(0, r.FieldCount).Select(i => r.IsDBNull(i) ? "" : r.GetString(i)).ToArray());
             return rows;
         }
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
 
         /// <summary>The text of the PDF loaded in a viewer form, without white space.</summary>
         static string Text(Form form)
@@ -112,9 +105,9 @@ namespace TalmeRio.Tests
 
         static void Houses()
         {
-            Sql("update cfgsmonth set v1='1000',b1=1 where cfgtype='hpay'");
+            Exec("update cfgsmonth set v1='1000',b1=1 where cfgtype='hpay'");
             GlobalState.RefreshConfig();
-            Sql($"insert into housemain(idx,area,hhn,hs,usetype,owner,cta1,ctb1,payto,gold,note) values" +
+            Exec($"insert into housemain(idx,area,hhn,hs,usetype,owner,cta1,ctb1,payto,gold,note) values" +
                 $"(1,'A','A1',30,0,'王小明','王小明','0912-000111','{Day(1, -4)}',-500,'分期中')," +
                 $"(2,'A','A2',25,0,'李大華','李大華','','{Day(1, 12)}',200,'')");
         }
@@ -139,13 +132,13 @@ namespace TalmeRio.Tests
         /// <summary>Receipts of this month (a fee receipt and other items), settled as the month (SaveInComePack3) or a day; returns the pack.</summary>
         static int Income(bool month, int others = 1)
         {
-            Sql("update cfgbank set st=1,bank='台灣銀行',gold=45000 where idx=1");
+            Exec("update cfgbank set st=1,bank='台灣銀行',gold=45000 where idx=1");
             SqliteFunc.SaveTaskMainBank(new Dictionary<int, string[]> { { 1, new[] { "1", "台灣銀行", "大安", "123-456", "45000" } } });
-            Sql("update cfgbank set gold=48000 where idx=1");
+            Exec("update cfgbank set gold=48000 where idx=1");
             int next = 1;
-            Sql($"insert into income(idx,t,ino,iname,vno,vtime,hhn,hhni,gold,md,fake,ty) values({next++},0,0,'管理費','A001','{Day(5)}','A1',1,1500,'{SqlFunc.MBiNow()}',0,1)");
+            Exec($"insert into income(idx,t,ino,iname,vno,vtime,hhn,hhni,gold,md,fake,ty) values({next++},0,0,'管理費','A001','{Day(5)}','A1',1,1500,'{SqlFunc.MBiNow()}',0,1)");
             for (int i = 0; i < others; i++)
-                Sql($"insert into income(idx,t,ino,iname,vno,vtime,hhn,hhni,gold,fake,ty) values({next++},3,0,'場地租借{(i == 0 ? "" : i.ToString())}','B{i}','{Day(6)}','A2',2,{1000 + i},0,1)");
+                Exec($"insert into income(idx,t,ino,iname,vno,vtime,hhn,hhni,gold,fake,ty) values({next++},3,0,'場地租借{(i == 0 ? "" : i.ToString())}','B{i}','{Day(6)}','A2',2,{1000 + i},0,1)");
             var settle = Enumerable.Range(1, next - 1).ToDictionary(i => i, i => i);
             if (month) SqliteFunc.SaveInComePack3(Roc(), settle, next - 1);
             else SqliteFunc.SaveInComePack1(Roc(), settle, next - 1);
@@ -322,7 +315,7 @@ namespace TalmeRio.Tests
         {
             Community();
             Houses();
-            Sql($"insert into cfgseat(own,t,sno,hhn,payto) values(1,0,'B1-01',1,'{Day(1, -1)}')");
+            Exec($"insert into cfgseat(own,t,sno,hhn,payto) values(1,0,'B1-01',1,'{Day(1, -1)}')");
             string fee = Build(new FormViewHouseFee(), "SetInfo", 0, false, false);
             Assert.Contains("A1王小明1,000", fee);
             Assert.Contains("少收500", fee);

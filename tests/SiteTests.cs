@@ -14,6 +14,7 @@ using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using TalmeRio.AdminSite;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -25,7 +26,6 @@ namespace TalmeRio.Tests
     /// </summary>
     public class SiteTests : IDisposable
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         const string Pw = "pw1";
         readonly string oldDir, oldRoot, root, exeDir, communityDb;
         readonly bool msExisted;
@@ -82,18 +82,7 @@ namespace TalmeRio.Tests
             return s;
         }
 
-        static T F<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, Any);
-                if (fi != null) return (T)fi.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
 
-        static void Call(object o, string method, params object[] args) =>
-            o.GetType().GetMethod(method, Any).Invoke(o, args);
 
         static CoreWebView2 Web(Form f)
         {
@@ -101,32 +90,7 @@ namespace TalmeRio.Tests
             return F<WebView2>(f, "wv1").CoreWebView2;
         }
 
-        static string AlertText(Form f) => F<TextBox[]>(f, "txsAlert")[0].Text;
 
-        /// <summary>Runs act, answering every FormAlert it shows with Yes/OK; returns their texts.</summary>
-        static List<string> Alerts(Action act)
-        {
-            var seen = new List<string>();
-            var t = new Timer { Interval = 20 };
-            bool disposed = false;
-            t.Tick += (s, e) =>
-            {
-                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's alert
-                var form = (Form)typeof(FormAlert).GetField("form", Any).GetValue(null);
-                if (form == null || !form.Visible) return;
-                seen.Add(AlertText(form));
-                Call(form, "BnAlertAcc", "0", "");
-            };
-            t.Start();
-            try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
-            return seen;
-        }
-
-        static string Sql(string sql)
-        {
-            using (var c = new SqliteCommand(sql, (SqliteConnection)typeof(SqliteFunc).GetField("conn", Any).GetValue(null)))
-                return Convert.ToString(c.ExecuteScalar());
-        }
 
         /// <summary>The sign-in as the site's form posts it: the token its page hands to the program, or null.</summary>
         string SignIn(string pw)
@@ -255,7 +219,7 @@ namespace TalmeRio.Tests
             Assert.True(SqliteFunc.IsDbOpen());
             Assert.Equal(Path.Combine(exeDir, "ms", sn) + Path.DirectorySeparatorChar, GlobalState.DBNowRoot);
             Assert.Equal(sn, GlobalState.adminModeSn);
-            Assert.Equal("0", Sql("select count(*) from housemain"));
+            Assert.Equal("0", Val("select count(*) from housemain"));
             Assert.True(FormFirst.Core != null && FormFirst.Core.Visible);         // a new community: its first-run setup
             Assert.False(ATLock.CheckLocal(true));                                 // signed in: the licence server still refuses
             Assert.Contains("未授權", ATLock.msg);
@@ -356,9 +320,9 @@ namespace TalmeRio.Tests
         [Fact]
         public void EngineeringToolRewritesAHouseholdsPaidUpMonth()
         {
-            Sql("insert into housemain (hhn,payto) values('A1','2024-06-01')");
-            string h = Sql("select idx from housemain where hhn='A1'");
-            Sql("insert into paymonth (t,hhn,m,pay) values(0," + h + ",'2024-03-01',1),(0," + h + ",'2024-05-01',1)");
+            Val("insert into housemain (hhn,payto) values('A1','2024-06-01')");
+            string h = Val("select idx from housemain where hhn='A1'");
+            Val("insert into paymonth (t,hhn,m,pay) values(0," + h + ",'2024-03-01',1),(0," + h + ",'2024-05-01',1)");
             FormAdmin a = NewAdmin("");
             typeof(FormAdmin).GetField("conn", Any).SetValue(null, SqliteFunc.OpenDbFile(communityDb, null));   // 選檔案
             F<ComboBox>(a, "cboxOpt").SelectedIndex = 0;                                 // 管理費
@@ -366,8 +330,8 @@ namespace TalmeRio.Tests
             F<Sunny.UI.UITextBox>(a, "tx4").Text = "2024-04-01";
 
             Assert.Equal(new[] { "Run完~" }, Alerts(() => F<Button>(a, "buttonOptW").PerformClick()));
-            Assert.Equal("2024-04-01", Sql("select payto from housemain where idx=" + h));
-            Assert.Equal("1,0", Sql("select group_concat(pay) from (select pay from paymonth order by m)"));
+            Assert.Equal("2024-04-01", Val("select payto from housemain where idx=" + h));
+            Assert.Equal("1,0", Val("select group_concat(pay) from (select pay from paymonth order by m)"));
             F<Button>(a, "buttonOptR").PerformClick();
             Assert.Contains("<td align=center>A1</td><td align=center>2024-04-01</td>", Web(a).LastHtml);
 

@@ -10,6 +10,7 @@ using Microsoft.Web.WebView2.WinForms;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -21,7 +22,6 @@ namespace TalmeRio.Tests
     /// </summary>
     public class StartTests : IDisposable
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         readonly string root;
         readonly string oldDir;
         readonly FormInit init;
@@ -59,48 +59,16 @@ namespace TalmeRio.Tests
 
         // ---- helpers --------------------------------------------------------------------------
 
-        static object F(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, Any);
-                if (fi != null) return fi.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
 
         static ImgBn Bn(object o, string name, int i) => ((ImgBn[])F(o, name))[i];
 
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++) Application.DoEvents();
-        }
 
-        static SqliteConnection Conn => (SqliteConnection)typeof(SqliteFunc).GetField("conn", Any).GetValue(null);
 
         static string Val(string sql)
         {
             using (var c = new SqliteCommand(sql, Conn)) return Convert.ToString(c.ExecuteScalar(), CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Runs act, answering every FormAlert it shows with Yes; returns their texts.</summary>
-        static List<string> Alerts(Action act)
-        {
-            var seen = new List<string>();
-            var t = new Timer { Interval = 20 };
-            bool disposed = false;
-            t.Tick += (s, e) =>
-            {
-                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's alert
-                var form = (FormAlert)typeof(FormAlert).GetField("form", Any).GetValue(null);
-                if (form == null || !form.Visible) return;
-                seen.Add(((TextBox[])F(form, "txsAlert"))[0].Text);
-                typeof(FormAlert).GetMethod("BnAlertAcc", Any).Invoke(form, new object[] { "0", "" });
-            };
-            t.Start();
-            try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
-            return seen;
-        }
 
         /// <summary>The community menu as FormInit shows it, with its page ready.</summary>
         static FormDbOpt Menu()
@@ -109,8 +77,6 @@ namespace TalmeRio.Tests
             for (int i = 0; i < 50 && ((WebView2)F(FormDbOpt.Core, "wv1")).CoreWebView2 == null; i++) Application.DoEvents();
             return FormDbOpt.Core;
         }
-
-        static string Html(Form f) => ((WebView2)F(f, "wv1")).CoreWebView2.LastHtml;
 
         /// <summary>A new community in slot 1 through the menu (sp(1)), first-run data saved.</summary>
         FormFirst NewCommunity(int houses, int cars, int bikes)
@@ -133,7 +99,7 @@ namespace TalmeRio.Tests
         {
             var w = new FormTaskMain();
             w.ShowWindow();
-            Pump();
+            DoEvents(10);
             return w;
         }
 
@@ -261,10 +227,10 @@ namespace TalmeRio.Tests
             Assert.Equal("請選擇 管理費計算模式!!", msg);
 
             Bn(first, "bns", 0).PerformClick();                             // 選擇模式 → FormCfgHelp
-            Pump();
+            DoEvents(10);
             var bnA3 = (Button)F(FormCfgHelp.Core, "bnA3");
             bnA3.PerformClick();
-            Pump();
+            DoEvents(10);
             Assert.Equal("A3", Val("select v1 from cfgs where cfgtype='nuke'"));
             Assert.Equal("A3", GlobalState.nukeVer);
             Assert.Equal("A3", ((Label)F(first, "lbNuke")).Text);

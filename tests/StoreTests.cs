@@ -10,6 +10,7 @@ using Microsoft.Web.WebView2.Core;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
+using static TalmeRio.Tests.TestUi;
 
 namespace TalmeRio.Tests
 {
@@ -27,23 +28,9 @@ namespace TalmeRio.Tests
 
         // ---- helpers ----
 
-        static SqliteConnection Conn => (SqliteConnection)typeof(SqliteFunc).GetField("conn", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-        static string Q(string sql)
-        {
-            var c = Conn.CreateCommand();
-            c.CommandText = sql;
-            object o = c.ExecuteScalar();
-            return o == null || o is DBNull ? null : Convert.ToString(o);
-        }
 
-        static void Pump()
-        {
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(5); }
-        }
 
-        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, NP).GetValue(o);
-        static CoreWebView2 Web(Form f) => F<Microsoft.Web.WebView2.WinForms.WebView2>(f, "wv1").CoreWebView2;
 
         /// <summary>Runs action answering each modal dialog: FormAlert prompts get yes (or no), file
         /// dialogs get file. Returns the alert texts.</summary>
@@ -81,21 +68,14 @@ namespace TalmeRio.Tests
         /// numbers 11, 12 and 21, a fixed fee of 1000, paid up to last month.</summary>
         static void Community(bool houses = true)
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            TestDb.NewCommunity();
+            Fresh();
             if (!houses) return;
             string paid = DateTime.Now.AddMonths(-1).ToString("yyyy-MM") + "-01";
-            Sql("insert into housemain (idx,area,hhn,owner,cta1,sm1,payto) values (1,'A','A1','王一','王一','11','" + paid + "'),(2,'A','A2','王二','王二','12','" + paid + "'),(3,'B','B1','李三','李三','21','" + paid + "')");
-            Sql("update cfgsmonth set v1='1000',b1=1 where cfgtype='hpay'");
+            Exec("insert into housemain (idx,area,hhn,owner,cta1,sm1,payto) values (1,'A','A1','王一','王一','11','" + paid + "'),(2,'A','A2','王二','王二','12','" + paid + "'),(3,'B','B1','李三','李三','21','" + paid + "')");
+            Exec("update cfgsmonth set v1='1000',b1=1 where cfgtype='hpay'");
             FeeBox.Init();
         }
 
-        static void Sql(string sql)
-        {
-            var c = Conn.CreateCommand();
-            c.CommandText = sql;
-            c.ExecuteNonQuery();
-        }
 
         static T Open<T>(Func<T> make) where T : Form
         {
@@ -446,7 +426,7 @@ namespace TalmeRio.Tests
         {
             Community();
             MakeBills();
-            Sql("update supermain set pay=1 where hhni=2");
+            Exec("update supermain set pay=1 where hhni=2");
             var f = Open711();
             Web(f).InvokeHost("HtmlCall", "Form711Cfg", 9);
             var alerts = Dialogs(() => F<ImgBn[]>(f, "bnsB9")[3].PerformClick());
