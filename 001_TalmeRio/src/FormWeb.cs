@@ -16,7 +16,7 @@ namespace TalmeRio
         static FormWeb core;
         private WebView2 wv1;
         private bool initOk = false;
-        private string url;
+        protected string url;
 
         public FormWeb()
         {
@@ -64,7 +64,7 @@ namespace TalmeRio
             }
         }
 
-        private void Navigate()
+        protected void Navigate()
         {
             if (initOk && url != null) wv1.CoreWebView2.Navigate(url);
         }

@@ -41,18 +41,7 @@ namespace TalmeRio
         /// <summary>Every row as strings, "" for NULL.</summary>
         static List<string[]> OlRows(string sql, SqliteTransaction tr, params object[] args)
         {
-            List<string[]> rtn = new List<string[]>();
-            using (SqliteCommand c = OlCmd(sql, tr, args))
-            using (SqliteDataReader r = c.ExecuteReader())
-            {
-                while (r.Read())
-                {
-                    string[] row = new string[r.FieldCount];
-                    for (int i = 0; i < row.Length; i++) row[i] = r.IsDBNull(i) ? "" : r.GetString(i);
-                    rtn.Add(row);
-                }
-            }
-            return rtn;
+            using (SqliteCommand c = OlCmd(sql, tr, args)) return ReadRows(c);
         }
 
         static int OlLastId(SqliteTransaction tr)

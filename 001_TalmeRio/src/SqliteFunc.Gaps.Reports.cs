@@ -15,19 +15,7 @@ namespace TalmeRio
         /// </summary>
         private static List<string[]> RepRows(string sql, params object[] pars)
         {
-            List<string[]> rows = new List<string[]>();
-            SqliteCommand cmd = new SqliteCommand(sql, conn);
-            for (int i = 0; i + 1 < pars.Length; i += 2) cmd.Parameters.AddWithValue((string)pars[i], pars[i + 1] ?? DBNull.Value);
-            SqliteDataReader dr = cmd.ExecuteReader();
-            while (dr.Read())
-            {
-                string[] row = new string[dr.FieldCount];
-                for (int i = 0; i < row.Length; i++) row[i] = dr.IsDBNull(i) ? "" : dr.GetString(i);
-                rows.Add(row);
-            }
-            dr.Close();
-            cmd.Dispose();
-            return rows;
+            return IncRows(sql, null, pars);
         }
 
         /// <summary>
@@ -35,9 +23,7 @@ namespace TalmeRio
         /// </summary>
         private static int RepInt(string sql, params object[] pars)
         {
-            List<string[]> rows = RepRows(sql, pars);
-            if (rows.Count == 0 || rows[0].Length == 0) return 0;
-            return SqlFunc.GetNumIntNoErr(rows[0][0]);
+            return IncInt(sql, null, pars);
         }
 
         /// <summary>
