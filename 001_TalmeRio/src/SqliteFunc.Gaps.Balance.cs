@@ -13,20 +13,10 @@ namespace TalmeRio
     // gold) and its settlements in subsistpack.
     internal static partial class SqliteFunc
     {
-        // Reads every row of cmd into strings ("" for NULL), n columns each.
-        private static List<string[]> BalanceRows(SqliteCommand cmd, int n)
+        // Reads every row of cmd into strings ("" for NULL), then disposes it.
+        private static List<string[]> BalanceRows(SqliteCommand cmd)
         {
-            List<string[]> list = new List<string[]>();
-            SqliteDataReader dr = cmd.ExecuteReader();
-            while (dr.Read())
-            {
-                string[] vs = new string[n];
-                for (int i = 0; i < n; i++) vs[i] = dr.IsDBNull(i) ? "" : dr.GetString(i);
-                list.Add(vs);
-            }
-            dr.Close();
-            cmd.Dispose();
-            return list;
+            using (cmd) return ReadRows(cmd);
         }
 
         // FormHBalance.cs. Rows: [0] idx [1] hhn [2] area [3] contact (cta1, else owner) [4] gold
@@ -40,7 +30,7 @@ namespace TalmeRio
             else if (sqlArp == "4") where = " where gold<0";
             string sql = "select idx,hhn,area,case when ifnull(cta1,'')<>'' then cta1 else owner end,gold,tmpgold,htype,payto from housemain"
                 + where + " order by area,NaturalSort(hhn)";
-            return BalanceRows(new SqliteCommand(sql, conn), 8);
+            return BalanceRows(new SqliteCommand(sql, conn));
         }
 
         // FormHBalance.cs, FormHouseLog.cs. Rows, newest first: [0] t [1] gold [2] note [3] icno [4] addtime.
@@ -48,7 +38,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select t,gold,note,icno,addtime from houselog where hhn=@hhni and fake=0 order by idx desc", conn);
             cmd.Parameters.AddWithValue("@hhni", hhni);
-            return BalanceRows(cmd, 5);
+            return BalanceRows(cmd);
         }
 
         // FormHBalance.cs. [0] gold, then up to three open temporary receipts as income idx and
@@ -58,11 +48,11 @@ namespace TalmeRio
             string[] re = new string[] { "0", "", "", "", "", "", "", "" };
             SqliteCommand cmd = new SqliteCommand("select gold,hhn from housemain where idx=@hhni", conn);
             cmd.Parameters.AddWithValue("@hhni", hhni);
-            foreach (string[] r in BalanceRows(cmd, 2)) { re[0] = r[0]; re[7] = r[1]; }
+            foreach (string[] r in BalanceRows(cmd)) { re[0] = r[0]; re[7] = r[1]; }
             cmd = new SqliteCommand("select idx,vtime,gold,iname from income where hhni=@hhni and istmp=1 and isfin=0 and fake=0 order by idx limit 3", conn);
             cmd.Parameters.AddWithValue("@hhni", hhni);
             int k = 1;
-            foreach (string[] r in BalanceRows(cmd, 4))
+            foreach (string[] r in BalanceRows(cmd))
             {
                 re[k] = r[0];
                 re[k + 1] = SqlFunc.TimeToRocYMD(r[1]) + " " + r[3] + "\r\n$" + SqlFunc.GetNumTag(r[2]);
@@ -119,7 +109,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select hhn,gold,iname,vno,vtime from income where idx=@idx and istmp=1 and isfin=0 and fake=0", conn);
             cmd.Parameters.AddWithValue("@idx", idx);
-            List<string[]> rows = BalanceRows(cmd, 5);
+            List<string[]> rows = BalanceRows(cmd);
             if (rows.Count == 0) return -1;
             string[] r = rows[0];
             string cn = (r[2].Length > 0 ? r[2] : "暫收款") + "退還";
@@ -180,11 +170,11 @@ namespace TalmeRio
         {
             List<string> ticked = new List<string>();
             SqliteCommand cmd = new SqliteCommand("select v1 from cfgs where cfgtype='tmpbill'", conn);
-            foreach (string[] r in BalanceRows(cmd, 1))
+            foreach (string[] r in BalanceRows(cmd))
                 ticked.AddRange(r[0].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
             Dictionary<int, string[]> re = new Dictionary<int, string[]>();
             cmd = new SqliteCommand("select idx,cn from cfgkind where idx>1000 order by idx", conn);
-            foreach (string[] r in BalanceRows(cmd, 2))
+            foreach (string[] r in BalanceRows(cmd))
                 re.Add(Convert.ToInt32(r[0]), new string[] { r[1], ticked.Contains(r[0]) ? "1" : "0" });
             return re;
         }
@@ -278,7 +268,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select idx,t,no,vtime,gold,note from subsist where oidx=@oidx and pack=0 order by vtime,idx", conn);
             cmd.Parameters.AddWithValue("@oidx", oIdx);
-            return BalanceRows(cmd, 6);
+            return BalanceRows(cmd);
         }
 
         // FormSubsist.cs: the fund's amount (quota).
@@ -295,7 +285,7 @@ namespace TalmeRio
         public static Dictionary<int, string[]> GetSubsistMain()
         {
             Dictionary<int, string[]> re = new Dictionary<int, string[]>();
-            foreach (string[] r in BalanceRows(new SqliteCommand("select idx,cn,gold from subsistmain where state=0 order by idx", conn), 3))
+            foreach (string[] r in BalanceRows(new SqliteCommand("select idx,cn,gold from subsistmain where state=0 order by idx", conn)))
                 re.Add(re.Count, r);
             return re;
         }
@@ -305,7 +295,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select t,no,vtime,gold,note,pack from subsist where idx=@idx", conn);
             cmd.Parameters.AddWithValue("@idx", idx);
-            List<string[]> rows = BalanceRows(cmd, 6);
+            List<string[]> rows = BalanceRows(cmd);
             return rows.Count > 0 ? rows[0] : new string[] { "", "", "", "", "", "" };
         }
 
@@ -315,7 +305,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select idx,ns,gs,surplus,pay,quota,cash,ttime from subsistpack where oidx=@oidx order by idx", conn);
             cmd.Parameters.AddWithValue("@oidx", oIdx);
-            return BalanceRows(cmd, 8);
+            return BalanceRows(cmd);
         }
 
         // FormSubsist.cs: the entries of settlement pno, laid out as GeSubsistList.
@@ -323,7 +313,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select idx,t,no,vtime,gold,note from subsist where pno=@pno order by vtime,idx", conn);
             cmd.Parameters.AddWithValue("@pno", pno);
-            return BalanceRows(cmd, 6);
+            return BalanceRows(cmd);
         }
 
         // FormSubsist.cs: the fund's last settlement: [0] ttime ('1911-01-01' when none) [1] idx.
@@ -331,7 +321,7 @@ namespace TalmeRio
         {
             SqliteCommand cmd = new SqliteCommand("select ttime,idx from subsistpack where oidx=@oidx order by idx desc limit 1", conn);
             cmd.Parameters.AddWithValue("@oidx", oIdx);
-            List<string[]> rows = BalanceRows(cmd, 2);
+            List<string[]> rows = BalanceRows(cmd);
             return rows.Count > 0 ? rows[0] : new string[] { "1911-01-01", "0" };
         }
 
