@@ -106,6 +106,7 @@ namespace TalmeRio.Tests
         {
             Fresh();
             FormHouseAdd f = NewHouseForm("A101", "A棟", "32.5");
+            Assert.Equal(new System.Drawing.Size(1280, 619), f.ClientSize);
             Assert.Empty(Alerts(() => Click(f, "bns", 10)));   // 編輯完成
             Assert.Equal("1", Q("select count(*) from housemain where hhn='A101' and area='A棟' and hs=32.5 and owner='林大明'"));
             Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Q("select payto from housemain where hhn='A101'"));

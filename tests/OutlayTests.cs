@@ -261,6 +261,10 @@ namespace TalmeRio.Tests
             Exec("update outlay set t=3 where idx=" + idx);   // paying an advance opens its fund, and it stays paid
             Assert.True(SqliteFunc.SetOutlayPayForSubsits(idx, 3500) > 0);
             Assert.Equal(1, N("select count(*) from subsistmain where cn='電費' and gold=3500 and state=0"));
+            int second = Other("瓦斯費", 800);   // while that fund is open, paying another advance is refused
+            Exec("update outlay set t=3 where idx=" + second);
+            Assert.Contains("尚未關閉預支款前不可再建立!!", Answer(true, () => CallPage(outlay, "OutlaySetPay", second)));
+            Assert.Equal(0, N("select pay from outlay where idx=" + second));
             Assert.Contains("預支款不可以取消已支出!!", Answer(true, () => CallPage(outlay, "OutlaySetNoPay", idx)));
             Assert.Equal(1, N("select pay from outlay where idx=" + idx));
         }

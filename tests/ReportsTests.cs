@@ -300,6 +300,8 @@ namespace TalmeRio.Tests
         {
             Community();
             Houses();
+            Exec($"insert into cfgsmonth (cfgtype,m,v1,b1) values('hpay','{Day(1, 1)}','1250',1)");
+            FeeBox.SetTmpCfg(SqlFunc.MBiNow() + 1);   // a receipt priced for next month: the list still uses this month's fee
             var form = new FormViewHde();
             form.GetType().GetField("haveNowMonth", Any).SetValue(form, true);
             string s = Build(form, "SetInfo", 2);

@@ -324,7 +324,8 @@ namespace TalmeRio.Tests
             string h = Val("select idx from housemain where hhn='A1'");
             Val("insert into paymonth (t,hhn,m,pay) values(0," + h + ",'2024-03-01',1),(0," + h + ",'2024-05-01',1)");
             FormAdmin a = NewAdmin("");
-            typeof(FormAdmin).GetField("conn", Any).SetValue(null, SqliteFunc.OpenDbFile(communityDb, null));   // 選檔案
+            Assert.Equal(new System.Drawing.Size(1784, 961), a.ClientSize);
+            Assert.Empty(StoreTests.Dialogs(() => F<Button>(a, "buttonOptDb").PerformClick(), file: communityDb));   // 選檔案
             F<ComboBox>(a, "cboxOpt").SelectedIndex = 0;                                 // 管理費
             F<Sunny.UI.UITextBox>(a, "tx3").Text = "a1";
             F<Sunny.UI.UITextBox>(a, "tx4").Text = "2024-04-01";
@@ -348,7 +349,7 @@ namespace TalmeRio.Tests
         {
             FormMain main = NewMain();
             var seen = new List<string>();
-            bool asked = false;
+            bool asked = false, yesNo = false;
             var t = new Timer { Interval = 20 };
             bool disposed = false;
             t.Tick += (s, e) =>
@@ -357,12 +358,13 @@ namespace TalmeRio.Tests
                 var alert = (Form)typeof(FormAlert).GetField("form", Any).GetValue(null);
                 var exit = (Form)typeof(FormAlertAdmin).GetField("form", Any).GetValue(null);
                 if (alert != null && alert.Visible) { seen.Add(AlertText(alert)); Call(alert, "BnAlertAcc", "0", ""); }
-                else if (exit != null && exit.Visible && !asked) { asked = true; exit.BeginInvoke(new Action(() => Call(exit, "BnAlertAcc", "3", ""))); }   // 備份
+                else if (exit != null && exit.Visible && !asked) { asked = true; yesNo = F<ImgBn[]>(exit, "bnsAlert").Take(2).All(b => b.Visible); exit.BeginInvoke(new Action(() => Call(exit, "BnAlertAcc", "3", ""))); }   // 備份
                 else if (exit != null && exit.Visible && seen.Count == 2) Call(exit, "BnAlertAcc", "1", "");     // then 不關閉
             };
             t.Start();
             try { Call(main, "BnTopAcc", "1", ""); } finally { disposed = true; t.Stop(); t.Dispose(); }
 
+            Assert.True(yesNo);                                                         // 確定要關閉? offers Yes and No
             Assert.Equal("確定要備份資料嗎?", seen[0]);
             Assert.Equal("資料上傳失敗!!\r\n授權伺服器拒絕: 序號 未授權!!", seen[1]);
             Assert.Single(Directory.GetFiles(SqliteFunc.BackupRootFolder(), "*_資料上傳.db", SearchOption.AllDirectories));

@@ -34,7 +34,7 @@ namespace TalmeRio.Tests
 
         /// <summary>Runs action answering each modal dialog: FormAlert prompts get yes (or no), file
         /// dialogs get file. Returns the alert texts.</summary>
-        static List<string> Dialogs(Action action, bool yes = true, string file = null)
+        internal static List<string> Dialogs(Action action, bool yes = true, string file = null)
         {
             var texts = new List<string>();
             var t = new System.Windows.Forms.Timer { Interval = 20 };
@@ -314,10 +314,14 @@ namespace TalmeRio.Tests
         public void Job130_StatementPostsReceiptAndFeeGoesToDebt()
         {
             Community();
+            Exec("update housemain set idx=9 where idx=3");   // B1's bill idx (3) is not its household idx
             var fn = MakeBills();
-            ImportList(fn, new[] { Today, "7-11", "11", "P001", "1000", "1000" });
-            ImportStatement(fn, true, new[] { Today, Today, "7-11", "11", "P001", "1000", "985" });
+            ImportList(fn, new[] { Today, "7-11", "11", "P001", "1000", "1000" }, new[] { Today, "7-11", "21", "P009", "1000", "1000" });
+            ImportStatement(fn, true, new[] { Today, Today, "7-11", "11", "P001", "1000", "985" }, new[] { Today, Today, "7-11", "21", "P009", "1000", "985" },
+                new[] { Today, Today, "7-11", "99", "X999", "500", "485" });
             Assert.Equal("711|985|1", Q("select t||'|'||gold||'|'||hhni from income where vno='P001'"));
+            Assert.Equal("B1", Q("select hhn from income where vno='P009'"));
+            Assert.Equal("0", Q("select count(*) from income where idx in (select idx from supermain where vno='X999')"));   // an idx of its own
             Assert.Equal("1", Q("select ic from supermain where vno='P001'"));
             Assert.Equal("-15", Q("select gold from housemain where idx=1"));
             Assert.Equal("超商手續費[-15]", Q("select note from houselog where hhn=1 and gold=-15"));

@@ -242,18 +242,9 @@ namespace TalmeRio
                     string dbPath = openFileDialog.FileName;
                     txtOpt.Text = "DB位置: " + dbPath;
 
-                    var scsb = new Microsoft.Data.Sqlite.SqliteConnectionStringBuilder()
-                    {
-                        Mode = Microsoft.Data.Sqlite.SqliteOpenMode.ReadWriteCreate,
-                        Password = "<DB_PASSWORD>",
-                        DataSource = dbPath
-                    };
-
-                    var connectionString = scsb.ToString();
                     try
                     {
-                        conn = new Microsoft.Data.Sqlite.SqliteConnection(connectionString);
-                        conn.Open();
+                        conn = SqliteFunc.OpenDbFile(dbPath, null);
                     }
                     catch (Exception eee)
                     {

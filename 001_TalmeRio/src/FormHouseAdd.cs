@@ -1290,7 +1290,7 @@ namespace TalmeRio
             // 
             // FormHouseAdd
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackgroundImage = global::TalmeRio.Properties.Resources.house_back1;
             this.ClientSize = new System.Drawing.Size(1280, 619);
             this.Controls.Add(this.txSeats);

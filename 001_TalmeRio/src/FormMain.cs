@@ -493,7 +493,7 @@ namespace TalmeRio
                     break;
                 // Closing needs a Yes from the admin confirmation; it then closes this form and
                 // FormInit.
-                case 1: if (FormAlertAdmin.Show("確定要關閉?") == DialogResult.Yes) { Close(); FormInit.Core.Close(); }break;
+                case 1: if (FormAlertAdmin.Show("確定要關閉?", false) == DialogResult.Yes) { Close(); FormInit.Core.Close(); }break;
                 case 2:
                     if (CheckMasking()) return;
                     CallTask();

@@ -1405,6 +1405,7 @@ namespace TalmeRio
             // refresh the main form's advance button. Other types only set the paid flag.
             if (data[1] == "3")
             {
+                if (!SqliteFunc.SubsistCanCreateCheck()) { FormAlert.Show("尚未關閉預支款前不可再建立!!", true); return; }
                 msg = "確定設為 已支出 (並產生預支款帳簿)?";
                 hisSub = true;
             }

@@ -69,7 +69,7 @@ namespace TalmeRio {
                 for(int i = 0; i < ary.Length; i++) ary[i] = "";
                 ary[0] = r.GetString(0);
                 ary[1] = r.GetString(7);
-                ary[2] = GetHouseTagFormID(SqlFunc.GetNumIntNoErr(darr[0]));
+                ary[2] = formid;
                 if (!r.IsDBNull(6)) ary[3] = r.GetString(6);
                 if (!r.IsDBNull(1)) ary[4] = r.GetString(1);
                 if (!r.IsDBNull(2)) ary[5] = r.GetString(2);
@@ -301,10 +301,10 @@ namespace TalmeRio {
                             }
                         }
                     }
-                    // Unmatched rows take supermain idx values from the running icNo, so these
-                    // numbers come from the same sequence as income idx and cannot collide with it
-                    // inside this batch.
+                    // Unmatched rows take supermain idx values from the running icNo, each the next
+                    // income idx after the last one used above, so none shares a receipt's idx.
                     foreach (string[] today in noSuperMainDats) {
+                        icNo++;
                         //result log
                         SqliteCommand cmdsel = new SqliteCommand("insert into supererr (pno,t,hhni,hhn,n,ers,msg,logtime,bn,smi) values(@pno,2,@hhni,@hhn,-1,@ers,@msg,datetime('now', 'localtime'),1,@smi)", conn);
                         cmdsel.Transaction = tran;
@@ -328,9 +328,6 @@ namespace TalmeRio {
                         cmds.Parameters.AddWithValue("@vno", today[5]);
                         cmds.Parameters.AddWithValue("@pnoy", pnoy);
                         cmds.ExecuteNonQuery();
-                        // The increment comes after both inserts so that they share the same
-                        // number.
-                        icNo++;
                     }
                     tran.Commit();
                 } catch (Exception ex) {

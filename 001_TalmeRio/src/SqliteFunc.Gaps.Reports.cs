@@ -320,7 +320,7 @@ namespace TalmeRio
         public static List<string[]> GetPdfHde(int months, bool haveNowMonth)
         {
             List<string[]> rtn = new List<string[]>();
-            FeeBox.SetTmpCfgNow(false);
+            FeeBox.SetTmpCfgNow(true);
             foreach (string[] r in RepRows("select hhn,owner,cta1,usetype,hs,hplus1,payto,gold from housemain order by area,NaturalSort(hhn)"))
             {
                 int owe = SqlFunc.GetArrearsMonth(r[6]);
