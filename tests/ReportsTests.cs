@@ -210,6 +210,10 @@ namespace TalmeRio.Tests
             // 茶水: a voucher of its own, paid in cash, with its signed slip.
             Assert.Contains("1茶水會議茶水500合計500", s);
             Assert.Contains("項目茶水領款內容會議茶水金額新台幣500元整", s);
+            Assert.Contains("測試社區" + SqlFunc.TimeToRocCYM(Day(1, -1)) + "支出明細表", s);
+            Assert.Contains("支出合計6,500", s);
+            Assert.Contains("測試社區" + SqlFunc.TimeToRocCYM(Day(1, -1)) + "支出匯款名單", s);
+            Assert.Contains("清潔公司二月份6,000土地銀行信義999-888", s);
         }
 
         [Fact]
@@ -238,6 +242,10 @@ namespace TalmeRio.Tests
             Assert.Contains("費用項目單據日期其他支出", s);
             Assert.Contains("茶水會議茶水$500", s);
             Assert.Contains("月匯款備註真實姓名個人備註匯款備註清潔股份有限公司清潔公司二月份", s);
+            Assert.Contains("測試社區" + SqlFunc.TimeToRocCYM(Day(1, -1)) + "扣款明細表", s);
+            Assert.Contains("扣款合計6,500", s);
+            Assert.Contains("測試社區" + SqlFunc.TimeToRocCYM(Day(1, -1)) + "支出匯款名單", s);
+            Assert.Contains("銀行匯款清潔股份有限公司999-8886,000", s);
         }
 
         [Fact]

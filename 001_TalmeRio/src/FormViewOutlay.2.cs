@@ -306,12 +306,19 @@ namespace TalmeRio
 
             var doc3 = MakePdfA3();
             var doc4 = MakePdfPayMemo();
+            // 支出明細表: the pack's outlays as { vendor idx, idx, item, amount, vendor, 已匯款 or its note }
+            var outlays = SqliteFunc.GetOutlayPno(idxNow, false).Select(r => new[] { r[2], r[0], r[3], r[5], r[12], r[13] == "1" ? "已匯款" : r[10] }).ToList();
+            var doc5 = PdfCreateDetail(outlays, new[] { 0, 0, 0, outlays.Sum(r => SqlFunc.GetNumIntNoErr(r[3])) });
+            // 支出匯款名單: the vendors paid by transfer as { .., .., notes, total, vendor, bank branch account }
+            var remits = new List<string[]>();
+            SqliteFunc.GetPdfOutlayMemo(idxNow, ref remits, false);
+            var doc6 = PdfCreate(remits.Select(m => new[] { m[0], m[1], m[2], m[3], m[1], m[4] + m[5] + " " + m[6] }).ToList(), remits.Sum(m => SqlFunc.GetNumIntNoErr(m[3])));
             // The PDF is generated into memory and loaded from there, so nothing is written to
             // disk until the user saves.
             MemoryStream ms = new MemoryStream();
-            // The cover, expense sections, third section and payment memos are merged in this
-            // order, which fixes the page order that the jump slots point into.
-            var doc = new MergedDocument(DocumentMetadata.Default, doc1, doc2, doc3, doc4);
+            // The cover, expense sections, 支出明細表, vouchers, payment memos and 支出匯款名單 are
+            // merged in this order, which fixes the page order that the jump slots point into.
+            var doc = new MergedDocument(DocumentMetadata.Default, doc1, doc2, doc5, doc3, doc4, doc6);
             doc.GeneratePdf(ms);
 
             pv1.Document = PdfDocument.Load(ms);

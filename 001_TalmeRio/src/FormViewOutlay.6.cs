@@ -26,12 +26,12 @@ namespace TalmeRio
             // the method shows a message and returns null even when unkeyed rows exist, so callers
             // must handle a null document.
             if (outlayGolds.Count < 1) { MessageBox.Show("該期無支出紀錄"); return null; }
-            this.outlayM = new Dictionary<int, string[]>();
-            outlayMed = new Dictionary<int, string[]>();
+            var outlayMs = new Dictionary<int, string[]>();
+            var outlayMed = new Dictionary<int, string[]>();
             var comGolds = new Dictionary<int, int>();
             var comGoldsed = new Dictionary<int, int>();
-            comInfos = new Dictionary<int, List<string[]>>();
-            comInfosed = new Dictionary<int, List<string[]>>();
+            var comInfos = new Dictionary<int, List<string[]>>();
+            var comInfosed = new Dictionary<int, List<string[]>>();
             // stxk is one counter shared by the unpaid and paid dictionaries. Together they hold
             // each row or vendor group under the position where it first appeared, and both tables
             // sort by that key to keep the input order.
@@ -69,7 +69,7 @@ namespace TalmeRio
                             {
                                 comGolds.Add(iKey, 0);
                                 comInfos.Add(iKey, new List<string[]>());
-                                this.outlayM.Add(stxk, new string[] { itm[0], itm[4], itm[2], itm[3], itm[5] });
+                                outlayMs.Add(stxk, new string[] { itm[0], itm[4], itm[2], itm[3], itm[5] });
                                 stxk++;
                             }
                             comGolds[iKey] += SqlFunc.GetNumIntNoErr(itm[3]);
@@ -88,7 +88,7 @@ namespace TalmeRio
                             stxk++;
                             break;
                         default:
-                            this.outlayM.Add(stxk, new string[] { itm[0], itm[4], itm[2], itm[3], itm[5] });
+                            outlayMs.Add(stxk, new string[] { itm[0], itm[4], itm[2], itm[3], itm[5] });
                             stxk++;
                             break;
                     }
@@ -99,6 +99,7 @@ namespace TalmeRio
                 container.Page(ppage =>
                 {
                     ppage.DefaultTextStyle(x => x.FontFamily("Microsoft JhengHei"));
+                    ppage.Header().Text(x => x.Element().Dynamic(new PageVars("支出明細表", 2)));
                     ppage.Content().Column(x =>
                     {
                         x.Item().Padding(10).Text("");
@@ -139,12 +140,12 @@ namespace TalmeRio
                                 int ihead = 1;
                                 // Sorting by the shared sequence key gives unpaid rows in input
                                 // order. The keys have gaps where paid rows were numbered, so
-                                // ihead supplies the running number shown for grouped rows.
-                                foreach (var item in this.outlayM.OrderBy(i => i.Key))
+                                // ihead supplies the running number shown for every row.
+                                foreach (var item in outlayMs.OrderBy(i => i.Key))
                                 {
                                     // mDat comes from the dictionary by key. It is the same array
                                     // as item.Value.
-                                    string[] mDat = this.outlayM[item.Key];
+                                    string[] mDat = outlayMs[item.Key];
                                     int comIdxTmp = SqlFunc.GetNumIntNoErr(mDat[0]);
                                     if (comIdxTmp > 0)
                                     {
@@ -189,7 +190,7 @@ namespace TalmeRio
                                     }
                                     else
                                     {
-                                        table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().ShowEntire().Text(item.Key.ToString());
+                                        table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().ShowEntire().Text(ihead.ToString());
                                         table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().ShowEntire().Text(mDat[1]);
                                         table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).PaddingLeft(5).ShowEntire().Text(mDat[2]);
                                         table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).PaddingRight(5).AlignRight().ShowEntire().EnsureSpace(170).Text(SqlFunc.GetNumTag(mDat[3]));
@@ -273,7 +274,7 @@ namespace TalmeRio
                                     }
                                     else
                                     {
-                                        table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().ShowEntire().Text(item.Key.ToString());
+                                        table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().ShowEntire().Text(ihead.ToString());
                                         table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().ShowEntire().Text(mDat[1]);
                                         table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).PaddingLeft(5).ShowEntire().Text(mDat[2]);
                                         table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).PaddingRight(5).AlignRight().ShowEntire().EnsureSpace(170).Text(SqlFunc.GetNumTag(mDat[3]));
@@ -289,10 +290,10 @@ namespace TalmeRio
                                     });
                                     handler.Cell().Border(0.25f).Table(handler2 =>
                                     {
-                                        // Signature box labels come from config entry 78, split on
+                                        // Signature box labels come from config entry 11, split on
                                         // "/". Empty pieces are dropped, so "A//B" yields two
                                         // boxes. An empty setting yields a table with no columns.
-                                        string[] rsTmp = GlobalState.cfgapp[78].Split(new[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] rsTmp = GlobalState.cfgapp[11].Split(new[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
                                         handler2.ColumnsDefinition(columns =>
                                         {
                                             // One equal-width column is created per label, and
@@ -327,6 +328,7 @@ namespace TalmeRio
                 container.Page(ppage =>
                 {
                     ppage.DefaultTextStyle(x => x.FontFamily("Microsoft JhengHei"));
+                    ppage.Header().Text(x => x.Element().Dynamic(new PageVars("支出匯款名單", 9)));
                     ppage.Content().Column(x =>
                     {
                         x.Item().Padding(10).Text("");
@@ -378,9 +380,9 @@ namespace TalmeRio
                                     table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(itm[5]).FontSize(8);
                                     ihead++;
                                 }
-                                // The total table reuses the five column widths of the list. It
-                                // fills only the first column with the total, then adds a
-                                // one-space cell after it.
+                                // The total table reuses the five column widths of the list. The
+                                // total spans the first four columns, then a one-space cell
+                                // follows it.
                                 x.Item().PaddingHorizontal(20).EnsureSpace(200).Table(handler =>
                                 {
                                     handler.ColumnsDefinition(columns =>
@@ -391,7 +393,7 @@ namespace TalmeRio
                                         columns.RelativeColumn();
                                         columns.ConstantColumn(100);
                                     });
-                                    handler.Cell().Border(0.25f).AlignMiddle().AlignCenter().Text(text =>
+                                    handler.Cell().ColumnSpan(4).Border(0.25f).AlignMiddle().AlignCenter().Text(text =>
                                     {
                                         text.Span("支出合計");
                                         // The total is the sumGolds argument as passed. It is not

@@ -331,8 +331,8 @@ namespace TalmeRio
 
             MemoryStream stream1 = new MemoryStream();
 
-            // A2 comes before A3, so the spending and income pages come before the transfer-note
-            // pages in the merged file.
+            // A2 comes before A3, so the 扣款明細表 and the spending and income pages come before
+            // the transfer-note and 支出匯款名單 pages in the merged file.
             MergedDocument merged = new MergedDocument(QuestPDF.Infrastructure.DocumentMetadata.Default, new QuestPDF.Infrastructure.IDocument[] { A2, A3 });
 
             merged.GeneratePdf(stream1);
@@ -414,6 +414,8 @@ namespace TalmeRio
 
             var document = QuestPDF.Fluent.Document.Create(container =>
             {
+                // 扣款明細表 first, then the 著領明細表 page below, both from the rows fetched above.
+                fun23(container, comGolds, sumGolds);
                 container.Page(page =>
                 {
                     page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
@@ -697,6 +699,9 @@ namespace TalmeRio
                             });
                         });
                 });
+                // 支出匯款名單 after the notes: each transfer vendor's account name, bank and branch,
+                // account and total.
+                funOutlayed(outlayMemo.Select((m, i) => new[] { (i + 1).ToString(), "銀行匯款", m[0], m[4] + m[5], m[6], m[3] }).ToList())(container);
             });
 
             return document;

@@ -16,8 +16,8 @@ namespace TalmeRio
     public partial class FormViewOutlayed : Form
     {
         /// <summary>
-        /// This composes the monthly deduction page. It reads the form's outlayM, comOutlays,
-        /// comInfos and datMains, which must be loaded before it is called.
+        /// This composes the monthly deduction page. It reads the form's outlayM, comInfos and
+        /// datMains, which must be loaded before it is called.
         /// </summary>
         public void fun23(IDocumentContainer document, Dictionary<int, int> comGolds, int[] sumGolds)
         {
@@ -30,10 +30,10 @@ namespace TalmeRio
                 page.Header().Column(x =>
                 {
                     x.Item().Padding(10);
-                    x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + outlayM[0] + "匯出");
-                    // The header reads the first entry of comOutlays, so that collection must not
-                    // be empty when the page is composed.
-                    x.Item().PaddingVertical(0).Border(0).Text(comOutlays[0][1] + comOutlays[0][2]);
+                    // The header names the community's first account in use: bank, then branch
+                    // and account.
+                    x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + datMains[4] + "匯出");
+                    x.Item().PaddingVertical(0).Border(0).Text(datMains[5] + " " + datMains[6]);
 
                 });
 
@@ -85,11 +85,11 @@ namespace TalmeRio
                                     // in outlayM, and comGolds must hold the same keys, or the
                                     // lookup throws.
                                     var ic = comInfos[comIdxTmp].Count;
-                                    // With exactly one charge, the row's own text mDat[2] is shown
-                                    // instead of a numbered list.
+                                    // With exactly one charge, its item is shown instead of a
+                                    // numbered list.
                                     if (ic == 1)
                                     {
-                                        text.Span(mDat[2]);
+                                        text.Span(comInfos[comIdxTmp][0][4]);
                                     }
                                     else
                                     {
@@ -103,17 +103,17 @@ namespace TalmeRio
                                             // two Lines and one Span.
                                             if (mi1 < ic)
                                             {
-                                                text.Line(mi1.ToString() + "." + mDat1[0] + "(" + SqlFunc.GetNumTag(mDat1[1], false) + ")");
+                                                text.Line(mi1.ToString() + "." + mDat1[4] + "(" + SqlFunc.GetNumTag(mDat1[2], false) + ")");
                                             }
                                             else
                                             {
-                                                text.Span(mi1.ToString() + "." + mDat1[0] + "(" + SqlFunc.GetNumTag(mDat1[1], false) + ")");
+                                                text.Span(mi1.ToString() + "." + mDat1[4] + "(" + SqlFunc.GetNumTag(mDat1[2], false) + ")");
                                             }
                                         }
                                     }
 
                                 });
-                                table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).PaddingRight(5).AlignRight().Text(SqlFunc.GetNumTag(comGolds[comIdxTmp], false));
+                                table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).PaddingRight(5).AlignRight().Text(SqlFunc.GetNumTag(Math.Abs(comGolds[comIdxTmp]), false));
                                 table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(mDat[4]);
                             }
                             else

@@ -497,7 +497,7 @@ namespace TalmeRio
         // FormViewOutlayed.2.cs, FormViewOutlay.2.cs
         /// <summary>
         /// 匯款備註: the vendors paid by transfer in the pack, one row each: { account name (or short
-        /// name), short name, the outlays' notes, total }. Returns the number of rows.
+        /// name), short name, the outlays' notes, total, bank, branch, account }. Returns the number of rows.
         /// </summary>
         public static int GetPdfOutlayMemo(int pno, ref List<string[]> outlayMemo, bool isDeduct)
         {
@@ -512,7 +512,7 @@ namespace TalmeRio
                 if (cid <= 0 || ptype != "2") continue;
                 if (!byVendor.ContainsKey(cid))
                 {
-                    byVendor.Add(cid, new string[] { r[11].Trim().Length > 0 ? r[11] : r[10], r[10], "", "0" });
+                    byVendor.Add(cid, new string[] { r[11].Trim().Length > 0 ? r[11] : r[10], r[10], "", "0", r[12], r[13], r[14] });
                     order.Add(cid);
                 }
                 string[] m = byVendor[cid];
