@@ -245,6 +245,7 @@ namespace TalmeRio.Tests
         {
             Community();
             Houses();
+            Outlays();   // last month's outlays: the month report lists them
             int pno = Income(true);
             var form = new FormViewInCome();
             string s = Build(form, "SetInfo", pno);
@@ -256,6 +257,12 @@ namespace TalmeRio.Tests
             Assert.Contains("A1分期中-500", s);   // 住戶絀額: the households' balances
             Assert.Contains("A2200", s);
             Assert.Contains("台灣銀行45,0003,00048,000", s);   // the bank: last settled, change, now
+            Assert.Contains("場地租借1,0002,500", s);   // the red total under 收入明細: the month's income
+            Assert.Contains("2,500元", s);   // 本期收入
+            Assert.Contains("6,500元", s);   // 本期支出: the outlays the 收支總表 lists
+            Assert.Contains("收支總表", s);
+            Assert.Contains("清潔公司-清潔費5,000", s);
+            Assert.Contains("收入合計2,500支出合計6,500", s);
         }
 
         [Fact]

@@ -742,7 +742,7 @@ namespace TalmeRio
                                     int tint = Convert.ToInt32((double.TryParse(sumLists[0][2], out double f2) ? f2 : 0) * 1000);
                                     Console.Write(tint.ToString());
                                     columnD.Item().Height((7f).ToPdfMM()).AlignLeft().AlignCenter().PaddingLeft(8)
-                                    .Text(sumLists[0][1]).FontSize(11).FontColor("#FF0000");
+                                    .Text(SqlFunc.GetNumTag(a1Part1Sum, false)).FontSize(11).FontColor("#FF0000");
                                     columnD.Item().Height((6f+tint).ToPdfMM()).AlignLeft().AlignCenter().PaddingLeft(0)
                                     .Text("").FontSize(11).FontColor("#FF0000");
                                 });
@@ -1196,11 +1196,11 @@ namespace TalmeRio
                                         row.ConstantItem(FormViewOutlay_BNV710).Height(71).ExtendVertical().Column(column11 =>
                                         {
                                             AddText(ref column11, 25.414f, 22, a1Part3[4] + "元");
-                                            AddText(ref column11, 19.414f, 22, a1Part3[0] + "元\n" + a1Part3[1]);
+                                            AddText(ref column11, 19.414f, 22, SqlFunc.GetNumTag(a1Part1Sum, false) + "元");
                                             AddText(ref column11, 18f, 22, a1Part3[2] + "元\n" + a1Part3[3]);
-                                            AddText(ref column11, 18f, 22, a1Part3[4] + "元");
+                                            AddText(ref column11, 18f, 22, SqlFunc.GetNumTag(a1Part2Sum, false) + "元");
                                             AddText(ref column11, 16f, 22, a1Part3[8] + "元");
-                                            AddText(ref column11, 16f, 22, a1Part3[5] + "元");
+                                            AddText(ref column11, 16f, 22, SqlFunc.GetNumTag(a1Part1Sum - a1Part2Sum, false) + "元");
                                             
                                         });
                                         row.RelativeItem().ExtendVertical().Element(CellStyle5Table);
@@ -1343,6 +1343,14 @@ namespace TalmeRio
                             });
                         });
                     });
+                });
+                // A1 收支總表: the income items beside the outlays of a1Part2, with both totals (bh.akd, ake).
+                container.Page(page =>
+                {
+                    page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
+                    page.Header().Dynamic(new PageVars("收支總表", 2));
+                    page.Content().Padding(10).Table(new bh { a1PartTop = a1PartTop, a1PartTopForBackColor = a1PartTopForBackColor,
+                        a1Part1Sum = a1Part1Sum, a1Part2Sum = a1Part2Sum, limitCount = limitCount }.akd);
                 });
             });
             return document;
