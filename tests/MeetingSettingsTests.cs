@@ -19,7 +19,6 @@ namespace TalmeRio.Tests
     /// </summary>
     public class MeetingSettingsTests
     {
-        const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Instance;
         static readonly int RocY = DateTime.Now.Year - 1911;
         static string RocMonth(int add) { DateTime d = DateTime.Now.AddMonths(add); return (d.Year - 1911) + "/" + d.Month; }
         static string MonthKey(int add) { return DateTime.Now.AddMonths(add).ToString("yyyy-MM") + "-01"; }
@@ -31,50 +30,6 @@ namespace TalmeRio.Tests
 
 
 
-
-        /// <summary>
-        /// Runs action, answering each modal dialog it opens: a FormAlert prompt gets yes (or no), a
-        /// message gets its only button, a file dialog gets file, a folder dialog gets folder.
-        /// Returns the alert texts in order.
-        /// </summary>
-        static List<string> Dialogs(Action action, bool yes = true, string file = null, string folder = null)
-        {
-            var texts = new List<string>();
-            var t = new System.Windows.Forms.Timer { Interval = 20 };
-            bool disposed = false;
-            t.Tick += (s, e) =>
-            {
-                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's dialog
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!f.Visible || !f.Modal) continue;
-                    if (f is FormAlert)
-                    {
-                        texts.Add(F<TextBox[]>(f, "txsAlert")[0].Text);
-                        bool msgOnly = F<ImgBn[]>(f, "bnsAlert")[2].Visible;
-                        typeof(FormAlert).GetMethod("BnAlertAcc", NP).Invoke(f, new object[] { !msgOnly && yes ? "0" : "1", "" });
-                    }
-                    else
-                    {
-                        object owner = f.GetType().GetField("owner", NP)?.GetValue(f);
-                        if (owner is FileDialog fd)
-                        {
-                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", NP).GetValue(fd)).Text = file;
-                            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", NP).Invoke(fd, new object[] { null, EventArgs.Empty });
-                        }
-                        else if (owner is FolderBrowserDialog fb)
-                        {
-                            typeof(FolderBrowserDialog).GetField("selectedPath", NP).SetValue(fb, folder);
-                            f.DialogResult = DialogResult.OK;
-                        }
-                    }
-                }
-            };
-            t.Start();
-            try { action(); }
-            finally { disposed = true; t.Stop(); t.Dispose(); }
-            return texts;
-        }
 
         static void AddHouses()
         {

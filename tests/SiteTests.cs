@@ -325,7 +325,7 @@ namespace TalmeRio.Tests
             Val("insert into paymonth (t,hhn,m,pay) values(0," + h + ",'2024-03-01',1),(0," + h + ",'2024-05-01',1)");
             FormAdmin a = NewAdmin("");
             Assert.Equal(new System.Drawing.Size(1784, 961), a.ClientSize);
-            Assert.Empty(StoreTests.Dialogs(() => F<Button>(a, "buttonOptDb").PerformClick(), file: communityDb));   // 選檔案
+            Assert.Empty(Dialogs(() => F<Button>(a, "buttonOptDb").PerformClick(), file: communityDb));   // 選檔案
             F<ComboBox>(a, "cboxOpt").SelectedIndex = 0;                                 // 管理費
             F<Sunny.UI.UITextBox>(a, "tx3").Text = "a1";
             F<Sunny.UI.UITextBox>(a, "tx4").Text = "2024-04-01";

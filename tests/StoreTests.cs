@@ -22,7 +22,6 @@ namespace TalmeRio.Tests
     /// </summary>
     public class StoreTests
     {
-        const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Instance;
         static readonly string Month = SqlFunc.GetRocYM();
         static readonly string Today = DateTime.Now.ToString("yyyy/MM/dd");
 
@@ -31,38 +30,6 @@ namespace TalmeRio.Tests
 
 
 
-
-        /// <summary>Runs action answering each modal dialog: FormAlert prompts get yes (or no), file
-        /// dialogs get file. Returns the alert texts.</summary>
-        internal static List<string> Dialogs(Action action, bool yes = true, string file = null)
-        {
-            var texts = new List<string>();
-            var t = new System.Windows.Forms.Timer { Interval = 20 };
-            bool disposed = false;
-            t.Tick += (s, e) =>
-            {
-                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's dialog
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!f.Visible || !f.Modal) continue;
-                    if (f is FormAlert)
-                    {
-                        texts.Add(F<TextBox[]>(f, "txsAlert")[0].Text);
-                        bool msgOnly = F<ImgBn[]>(f, "bnsAlert")[2].Visible;
-                        typeof(FormAlert).GetMethod("BnAlertAcc", NP).Invoke(f, new object[] { !msgOnly && yes ? "0" : "1", "" });
-                    }
-                    else if (f.GetType().GetField("owner", NP)?.GetValue(f) is FileDialog fd)
-                    {
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", NP).GetValue(fd)).Text = file;
-                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", NP).Invoke(fd, new object[] { null, EventArgs.Empty });
-                    }
-                }
-            };
-            t.Start();
-            try { action(); }
-            finally { disposed = true; t.Stop(); t.Dispose(); }
-            return texts;
-        }
 
         /// <summary>A fresh community with households A1, A2 (area A) and B1 (area B), store member
         /// numbers 11, 12 and 21, a fixed fee of 1000, paid up to last month.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -113,6 +114,52 @@ namespace TalmeRio.Tests
             t.Start();
             try { act(); } finally { disposed = true; t.Stop(); t.Dispose(); }
             return seen;
+        }
+
+        const BindingFlags DialogNP = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// Runs action, answering each modal dialog it opens: a FormAlert prompt gets yes (or no), a
+        /// message gets its only button, a file dialog gets file, a folder dialog gets folder.
+        /// Returns the alert texts in order.
+        /// </summary>
+        public static List<string> Dialogs(Action action, bool yes = true, string file = null, string folder = null)
+        {
+            var texts = new List<string>();
+            var t = new System.Windows.Forms.Timer { Interval = 20 };
+            bool disposed = false;
+            t.Tick += (s, e) =>
+            {
+                if (disposed) return;   // Mono can still tick a disposed Timer: never answer a later test's dialog
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible || !f.Modal) continue;
+                    if (f is FormAlert)
+                    {
+                        texts.Add(F<TextBox[]>(f, "txsAlert")[0].Text);
+                        bool msgOnly = F<ImgBn[]>(f, "bnsAlert")[2].Visible;
+                        typeof(FormAlert).GetMethod("BnAlertAcc", DialogNP).Invoke(f, new object[] { !msgOnly && yes ? "0" : "1", "" });
+                    }
+                    else
+                    {
+                        object owner = f.GetType().GetField("owner", DialogNP)?.GetValue(f);
+                        if (owner is FileDialog fd)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", DialogNP).GetValue(fd)).Text = file;
+                            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", DialogNP).Invoke(fd, new object[] { null, EventArgs.Empty });
+                        }
+                        else if (owner is FolderBrowserDialog fb)
+                        {
+                            typeof(FolderBrowserDialog).GetField("selectedPath", DialogNP).SetValue(fb, folder);
+                            f.DialogResult = DialogResult.OK;
+                        }
+                    }
+                }
+            };
+            t.Start();
+            try { action(); }
+            finally { disposed = true; t.Stop(); t.Dispose(); }
+            return texts;
         }
 
         // ---- the WebView2 page ----
