@@ -107,7 +107,9 @@ namespace TalmeRio
                 Init();
             }
             List<InvoiceAcc> invoices = new List<InvoiceAcc>();
-            System.Data.OleDb.OleDbDataAdapter adapt = new System.Data.OleDb.OleDbDataAdapter("select * from InvoiceAcc", conn);
+            System.Data.OleDb.OleDbCommand oleCmd = new System.Data.OleDb.OleDbCommand("select * from InvoiceAcc where gid=@gid", conn);
+            oleCmd.Parameters.AddWithValue("@gid", gid);
+            System.Data.OleDb.OleDbDataAdapter adapt = new System.Data.OleDb.OleDbDataAdapter(oleCmd);
             DataTable dt = new DataTable();
             adapt.Fill(dt);
             int n = 1;
