@@ -152,8 +152,8 @@ namespace TalmeRio
             r1.Value = v;
             r1.Font.Size = sz;
             // Each call writes the value and draws a continuous border on that one cell.
-            r1.Font.Color = fc;
-            r1.Interior.Color = bc;
+            r1.Font.Color = System.Drawing.ColorTranslator.ToOle(fc);
+            r1.Interior.Color = System.Drawing.ColorTranslator.ToOle(bc);
             r1.Font.Bold = isBold;
             r1.Borders.LineStyle = XlLineStyle.xlContinuous;
             r1.ColumnWidth = width;         //改變欄位寬度
@@ -164,7 +164,7 @@ namespace TalmeRio
         public static Range SetXlsCellBackColor(Worksheet ws, int r, int h, Color bc, string v = "") //僅背景
         {
             Range r1 = ws.Cells[r, h];
-            r1.Interior.Color = bc;
+            r1.Interior.Color = System.Drawing.ColorTranslator.ToOle(bc);
             r1.Value = v;
             r1.Borders.LineStyle = XlLineStyle.xlContinuous;
             return r1;
