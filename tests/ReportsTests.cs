@@ -317,6 +317,9 @@ namespace TalmeRio.Tests
             Houses();
             Exec($"insert into cfgsmonth (cfgtype,m,v1,b1) values('hpay','{Day(1, 1)}','1250',1)");
             FeeBox.SetTmpCfg(SqlFunc.MBiNow() + 1);   // a receipt priced for next month: the list still uses this month's fee
+            FeeBox.SetTmpCfgNow();
+            Assert.Equal(1000, FeeBox.cfgsForTmp.cfgHouses[0]);
+            FeeBox.SetTmpCfg(SqlFunc.MBiNow() + 1);
             var form = new FormViewHde();
             form.GetType().GetField("haveNowMonth", Any).SetValue(form, true);
             string s = Build(form, "SetInfo", 2);

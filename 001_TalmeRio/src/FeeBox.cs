@@ -35,8 +35,9 @@ namespace TalmeRio
 
         public static void SetTmpCfgNow(bool forceReresh = false)
         {
-            mbiNow = SqlFunc.MBiNow();
-            cfgsForTmp = GetCfgs(mbiNow, forceReresh);
+            int mbi = SqlFunc.MBiNow();
+            cfgsForTmp = GetCfgs(mbi, forceReresh);
+            mbiNow = mbi;
         }
 
         public static CfgFeeHouse GetCfgs(int mbi, bool forceReresh = false)
