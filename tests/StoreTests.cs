@@ -352,6 +352,31 @@ namespace TalmeRio.Tests
         // ---- rules and error paths ----
 
         [Fact]
+        public void RefusedPayNumberIsNotBookedOnTheBillLookedUpBefore()
+        {
+            Community();
+            var fn = MakeBills();
+            ImportStatement(fn, false, new[] { Today, Today, "7-11", "11", "Q100", "1000", "1000" });
+            Dialogs(() => F<ImgBn[]>(fn, "bns")[15].PerformClick());
+            var k = Form711Keyin.Core;
+            var tx = F<TextBoxPro[]>(k, "txsB11");
+            var bn = F<ImgBn[]>(k, "bnsB11");
+            Dialogs(() =>
+            {
+                bn[1].PerformClick();
+                bn[7].PerformClick();
+                tx[7].Text = SqlFunc.GetRocYMD();
+                tx[8].Text = SqlFunc.GetRocYMD();
+                tx[11].Text = Month;
+                tx[10].Text = "Q100";
+                tx[10].Text = "X999";     // refused
+                tx[10].Text = "X999 ";    // previewed again
+            });
+            Assert.Equal(new[] { "資料不齊全!!" }, Dialogs(() => bn[14].PerformClick()));
+            Assert.Equal("0", Q("select count(*) from income"));
+        }
+
+        [Fact]
         public void MemberNumbersMustBeUniqueAndGiven()
         {
             Community();

@@ -778,8 +778,7 @@ namespace TalmeRio
             superMainIdx = SqlFunc.GetNumIntNoErr(superMain[0]);
             hhniNow = SqlFunc.GetNumIntNoErr(superMain[1]);
             // Fee of the stored record: the total at [6] minus the amount at [7], e.g. 1015 - 1000
-            // = 15. This replaces the value read from SMHandFee for as long as this instance
-            // lives.
+            // = 15. This replaces the value read from SMHandFee until PanelAccAdd reads it again.
             handFee = SqlFunc.GetNumIntNoErr(superMain[6]) - SqlFunc.GetNumIntNoErr(superMain[7]);
 
             bnsB11[Form711Keyin_BNB111].SetOptNot();
@@ -911,6 +910,8 @@ namespace TalmeRio
         {
             FeeBox.SetTmpCfgNow(false);
 
+            handFee = SqliteFunc.SMHandFee()[0];
+
             editMode = 1;
             UIReset();
 
@@ -1039,6 +1040,7 @@ namespace TalmeRio
                     if (SqlFunc.GetNumIntNoErr(rem[0]) < 0)
                     {
                         txsB11[Form711Keyin_TXB1115].SetValueAndReadOnly("銷帳編號 不可使用!!");
+                        vnoNow = "";
                         isPreviewHelping = false;
                         return;
                     }
