@@ -119,6 +119,7 @@ namespace TalmeRio
             // The pending result is read before the window is shown and is returned as whether any
             // write-off is still pending.
             bool x = Form711Review.Core.PreviewAcc(isp);
+            if (!x) return false;
 
             Form711Review.Core.Location = new Point(605, 320);
 
