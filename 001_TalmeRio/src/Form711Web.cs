@@ -174,7 +174,14 @@ namespace TalmeRio
 			// An empty link does nothing.
 			if (target.Length > 0)
 			{
-				System.Diagnostics.Process.Start(target);
+				try
+				{
+					System.Diagnostics.Process.Start(target);
+				}
+				catch (Exception)
+				{
+					FormAlert.Show("連結開啟失敗!!", true);
+				}
 			}
 		}
 	}
