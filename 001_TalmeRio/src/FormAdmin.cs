@@ -294,7 +294,7 @@ namespace TalmeRio
                 sqlite_datareader1.Close(); cmd.Dispose();
                 if (rr1 > 0)
                 {
-                    sql = "update cfgseat set payto=@v1 where own=0  and sno=@v2";
+                    sql = "update cfgseat set payto=@v1 where own=0  and idx=@v2";
                     var updata = new Microsoft.Data.Sqlite.SqliteCommand(sql, conn);
                     updata.Parameters.AddWithValue("@v1", tx4.Text.ToUpper());
                     updata.Parameters.AddWithValue("@v2", rr1);
