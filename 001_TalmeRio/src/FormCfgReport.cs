@@ -312,17 +312,17 @@ namespace TalmeRio
                     FormAlert.Show("第 " + i.ToString() + "筆資料的 公司簡稱 未填!! \r\n請先修正文件後重新上傳‧", true);
                     return;
                 }
-                if (rw1[0].Length <= 0)
+                if (rw1[1].Length <= 0)
                 {
                     FormAlert.Show("第 " + i.ToString() + "筆資料的 聯絡人 未填!! \r\n請先修正文件後重新上傳‧", true);
                     return;
                 }
-                if (rw1[0].Length <= 0)
+                if (rw1[2].Length <= 0)
                 {
                     FormAlert.Show("第 " + i.ToString() + "筆資料的 電話 未填!! \r\n請先修正文件後重新上傳‧", true);
                     return;
                 }
-                if (rw1[0].Length <= 0)
+                if (rw1[4].Length <= 0)
                 {
                     FormAlert.Show("第 " + i.ToString() + "筆資料的 請款方式 未填!! \r\n請先修正文件後重新上傳‧", true);
                     return;
