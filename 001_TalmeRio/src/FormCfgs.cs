@@ -25,8 +25,9 @@ namespace TalmeRio
         int p8useFor = 0;
         /// <summary>
         /// Each of these is one value shared by every panel, and both start at -1 until a picker
-        /// button is pressed. p7opt is saved as it stands by panelSave1, panelSave5 and panelSave6,
-        /// and is reset to 0 only by ConfigPanel6 when no discount is stored. p8opt is reloaded
+        /// button is pressed. p7opt is saved as it stands by panelSave1, panelSave5 and panelSave6.
+        /// ConfigPanel6 resets it to 0 when no discount is stored and otherwise reloads it from the
+        /// stored setting. p8opt is reloaded
         /// from the stored setting by ConfigPanel1 and saved by panelSave1.
         /// </summary>
         int p7opt = -1;
@@ -715,89 +716,91 @@ namespace TalmeRio
         {
             // Each key down in a fixed box empties its per-area partner, and the reverse. The
             // pairs are (0,4), (1,5), (2,6) and (3,7), so while editing only one box of a row
-            // keeps a value. Any key counts, including Enter and Tab.
-            txs[4].Text = "";
+            // keeps a value. Enter, used to move to the next box, does not count.
+            if (e.KeyCode != Keys.Return) txs[4].Text = "";
         }
         private void FormCfgsP1_2_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[5].Text = "";
+            if (e.KeyCode != Keys.Return) txs[5].Text = "";
         }
         private void FormCfgsP1_3_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[6].Text = "";
+            if (e.KeyCode != Keys.Return) txs[6].Text = "";
         }
         private void FormCfgsP1_4_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[7].Text = "";
+            if (e.KeyCode != Keys.Return) txs[7].Text = "";
         }
         private void FormCfgsP1_5_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[0].Text = "";
+            if (e.KeyCode != Keys.Return) txs[0].Text = "";
         }
         private void FormCfgsP1_6_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[1].Text = "";
+            if (e.KeyCode != Keys.Return) txs[1].Text = "";
         }
         private void FormCfgsP1_7_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[2].Text = "";
+            if (e.KeyCode != Keys.Return) txs[2].Text = "";
         }
         private void FormCfgsP1_8_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[3].Text = "";
+            if (e.KeyCode != Keys.Return) txs[3].Text = "";
         }
         // panel3預繳優惠
         private void FormCfgsP3_1_KeyDown(object sender, KeyEventArgs e)
         {
             // Within a panel3 tier, the amount box (18, 21, 24, 27) and the rate box (19, 22, 25,
-            // 28) empty each other on any key down. ConfigPanel3f shows the rate when the amount
+            // 28) empty each other on any key down but Enter. ConfigPanel3f shows the rate when the amount
             // is empty.
-            txs[19].Text = "";
+            if (e.KeyCode != Keys.Return) txs[19].Text = "";
         }
         private void FormCfgsP3_2_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[18].Text = "";
+            if (e.KeyCode != Keys.Return) txs[18].Text = "";
         }
         private void FormCfgsP3_3_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[22].Text = "";
+            if (e.KeyCode != Keys.Return) txs[22].Text = "";
         }
         private void FormCfgsP3_4_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[21].Text = "";
+            if (e.KeyCode != Keys.Return) txs[21].Text = "";
         }
 
         private void FormCfgsP3_5_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[25].Text = "";
+            if (e.KeyCode != Keys.Return) txs[25].Text = "";
         }
         private void FormCfgsP3_6_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[24].Text = "";
+            if (e.KeyCode != Keys.Return) txs[24].Text = "";
         }
         private void FormCfgsP3_7_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[28].Text = "";
+            if (e.KeyCode != Keys.Return) txs[28].Text = "";
         }
         private void FormCfgsP3_8_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[27].Text = "";
+            if (e.KeyCode != Keys.Return) txs[27].Text = "";
         }
         // panel5 會議折扣
         private void FormCfgsP5_1_KeyDown(object sender, KeyEventArgs e)
         {
             // Typing a fixed amount for 現場 empties its month count and turns the parking toggle
             // off. 含車位/不含車位 applies only to the month-based form, as ConfigPanel5f shows.
+            if (e.KeyCode == Keys.Return) return;
             txs[50].Text = "";
             bns[27].SetOptNot();
         }
         private void FormCfgsP5_2_KeyDown(object sender, KeyEventArgs e)
         {
             // Typing a month count empties the amount but leaves the parking toggle as it is.
-            txs[49].Text = "";
+            if (e.KeyCode != Keys.Return) txs[49].Text = "";
         }
         private void FormCfgsP5_3_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Return) return;
             txs[52].Text = "";
             bns[28].SetOptNot();
         }
@@ -814,7 +817,7 @@ namespace TalmeRio
         }
         private void FormCfgsP6_2_KeyDown(object sender, KeyEventArgs e)
         {
-            txs[57].Text = "";
+            if (e.KeyCode != Keys.Return) txs[57].Text = "";
         }
         /// <summary>
         /// Copies FormCfgHelp.nukeVer into panel1's label box, then re-renders the overview.
@@ -1463,6 +1466,7 @@ namespace TalmeRio
             // Reloads the stored panel8 choice, so saving without reopening panel8 keeps it.
             // Convert.ToInt32 throws if res[9] is empty or not a number.
             p8opt = Convert.ToInt32(res[9]);
+            p7opt = Convert.ToInt32(res[8]);
         }
         /// <summary>
         /// Each of the four rows needs a fixed or a per-area value. The first row that has neither
@@ -1973,6 +1977,7 @@ namespace TalmeRio
                 bns[28].SetOnOff(true);
             else
                 bns[28].SetOnOff(false);
+            p7opt = SqlFunc.GetNumIntNoErr(res[6]);
 
 
             // The month box is emptied every time the panel opens.
@@ -2010,7 +2015,7 @@ namespace TalmeRio
             {
                 txs2[47].Text = "減" + res[3] + "個月";
 
-                if (res[4] == "1")
+                if (res[5] == "1")
                     txs2[48].Text = "含車位";
                 else
                     txs2[48].Text = "不含車位";
@@ -2082,7 +2087,8 @@ namespace TalmeRio
                     bns[32].SetOnOff(false);
                 }
 
-                switch (Convert.ToInt32(res[4]))
+                p7opt = Convert.ToInt32(res[4]);
+                switch (p7opt)
                 {
                     case 0:
                         txs[59].Text = "四捨五入";
