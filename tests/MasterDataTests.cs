@@ -335,9 +335,15 @@ namespace TalmeRio.Tests
             t[6].Text = "基地台租金";
             t[7].Text = "8000";
             t[9].Text = "700-123";
+            t[10].Text = "甲";
+            t[11].Text = "乙";
             Click(f, "bnsOpt2", 1);                    // 匯款
             Assert.Empty(Alerts(() => Click(f, "bnsCRev", 1)));   // 存檔
             Assert.Equal("1|張先生|基地台租金|8000|1|700-123", Q("select ctype||'|'||cman||'|'||fixname||'|'||fixgold||'|'||ptype||'|'||accno from cfgcoms where cns='基地台'"));
+            f.ShowOne(int.Parse(Q("select idx from cfgcoms where cns='基地台'")));   // edited and saved again: the fields stay in place
+            Assert.Equal("甲", t[10].Text);
+            Assert.Empty(Alerts(() => Click(f, "bnsCRev", 1)));
+            Assert.Equal("甲|乙", Q("select f12||'|'||f13 from cfgcoms where cns='基地台'"));
         }
 
         [Fact]

@@ -477,17 +477,17 @@ namespace TalmeRio
 
                 }
 
-                // Receivable fields 9 to 17 take coms[12] to coms[20]; coms[10] and coms[11] are
-                // not shown here.
+                // Receivable field 9 takes coms[12] and fields 10 to 16 take coms[14] to coms[20];
+                // coms[10], coms[11] and coms[13] are not shown here, and field 17 has no slot.
                 txsCRev[FormCompanyAdd_TXCRev9].SetValueAndNotReadOnly(coms[12]);
-                txsCRev[FormCompanyAdd_TXCRev10].SetValueAndNotReadOnly(coms[13]);
-                txsCRev[FormCompanyAdd_TXCRev11].SetValueAndNotReadOnly(coms[14]);
-                txsCRev[FormCompanyAdd_TXCRev12].SetValueAndNotReadOnly(coms[15]);
-                txsCRev[FormCompanyAdd_TXCRev13].SetValueAndNotReadOnly(coms[16]);
-                txsCRev[FormCompanyAdd_TXCRev14].SetValueAndNotReadOnly(coms[17]);
-                txsCRev[FormCompanyAdd_TXCRev15].SetValueAndNotReadOnly(coms[18]);
-                txsCRev[FormCompanyAdd_TXCRev16].SetValueAndNotReadOnly(coms[19]);
-                txsCRev[FormCompanyAdd_TXCRev17].SetValueAndNotReadOnly(coms[20]);
+                txsCRev[FormCompanyAdd_TXCRev10].SetValueAndNotReadOnly(coms[14]);
+                txsCRev[FormCompanyAdd_TXCRev11].SetValueAndNotReadOnly(coms[15]);
+                txsCRev[FormCompanyAdd_TXCRev12].SetValueAndNotReadOnly(coms[16]);
+                txsCRev[FormCompanyAdd_TXCRev13].SetValueAndNotReadOnly(coms[17]);
+                txsCRev[FormCompanyAdd_TXCRev14].SetValueAndNotReadOnly(coms[18]);
+                txsCRev[FormCompanyAdd_TXCRev15].SetValueAndNotReadOnly(coms[19]);
+                txsCRev[FormCompanyAdd_TXCRev16].SetValueAndNotReadOnly(coms[20]);
+                txsCRev[FormCompanyAdd_TXCRev17].SetValueAndNotReadOnly("");
 
                 bnsCRev[FormCompanyAdd_BNCRev1].Visible = true;
                 bnsCRev[FormCompanyAdd_BNCRev2].Visible = true;
@@ -545,9 +545,9 @@ namespace TalmeRio
             contents[18] = txsCPay[FormCompanyAdd_TXCPay19].GetSaveValue();
 
             // Field 12 is trimmed and compared with oldFullName, the value ShowOne loaded from
-            // coms[13]. Any difference asks for confirmation first. Answering No returns before
-            // the other checks run, and nothing is saved.
-            if (oldFullName != contents[11])
+            // coms[13]. When editing a stored record, any difference asks for confirmation first.
+            // Answering No returns before the other checks run, and nothing is saved.
+            if (idxNow >= 0 && oldFullName != contents[11])
             {
 
                 DialogResult dr = FormAlert.Show("是否為同廠商?\r\n(新公司請使用新增廠商)", false);
