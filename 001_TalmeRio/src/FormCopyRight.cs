@@ -67,6 +67,7 @@ namespace TalmeRio
         {
             if (Core == null) return;
             Core.Close();
+            Core = null;
         }
         public void UpdateHtml()
         {
@@ -86,7 +87,8 @@ namespace TalmeRio
         }
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
-            initOk = true;
+            initOk = e.IsSuccess;
+            if (!initOk) return;
             UpdateHtml();
         }
 
