@@ -1002,17 +1002,16 @@ namespace TalmeRio
             //
             if (FeeBox.cfgsForTmp.cfgHousesType[panelOpt2])
             {     // 固定金額
-                // In a fixed category, the first seat-fee figure for the current hhnIdx is added
-                // to the fixed amount. For a rate-based category with no area, that seat-fee
-                // figure alone is shown. Otherwise GetHouseFee works from the category and the
+                // In a fixed category, the fixed amount is shown. For a rate-based category with
+                // no area, 0 is shown. Otherwise GetHouseFee works from the category and the
                 // area.
-                txs[4].Text = FeeBox.GetNumRuleAcc(FeeBox.cfgsForTmp.cfgHouses[panelOpt2]+SqliteFunc.GetHouseOneSeatFee(hhnIdx,0)).ToString();
+                txs[4].Text = FeeBox.GetNumRuleAcc(FeeBox.cfgsForTmp.cfgHouses[panelOpt2]).ToString();
             }
             else
             {
                 if (txs[2].Text == "")
                 {
-                    txs[4].Text = SqliteFunc.GetHouseOneSeatFee(hhnIdx, 0).ToString();
+                    txs[4].Text = "0";
 
                 }
                 else
