@@ -276,6 +276,7 @@ namespace TalmeRio
         {
             int idx = 0;
             canSend = false;
+            bool hasPaidMonth = false;
             if (carsBn == null) return;
 
             // 檢查有沒有已繳費的在裡面
@@ -298,6 +299,7 @@ namespace TalmeRio
                     string tmps = "車位 " + SqliteFunc.GetSeatTagFormID(checkCarIdx) + "月份" + SqlFunc.MBiToString(retLists) + " 已繳費，請修正!!";
                     FormAlert.Show(tmps, true);
                     canSend = false;
+                    hasPaidMonth = true;
                 }
             }
 
@@ -338,7 +340,7 @@ namespace TalmeRio
                                                         true, false, out BingoArrears, out BingoArrear,
                                                         out fee_version, out fee_item, out sumSeatTypeFees);
 
-            if (fee_item.Count > 0) canSend = true;
+            if (fee_item.Count > 0 && !hasPaidMonth) canSend = true;
 
             if (p1Mode == 1 || p1Mode == 2 || p1Mode == 7 || p1Mode == 8)
             {
