@@ -11,8 +11,7 @@ namespace TalmeRio
         /// <summary>
         /// Resets panel 1 by hiding every optional button and text box. Indices left out of these
         /// lists (buttons 0-4, 16-17; text boxes 0, 28, 31, 33-36, 45, 50-51) keep their current
-        /// visibility. Panel1ManShow depends on this running first, because it never hides a payee
-        /// button itself.
+        /// visibility. Panel1ManShow hides a payee button itself when its name is empty.
         /// </summary>
         private void Panel1AllHide()
         {
@@ -193,8 +192,7 @@ namespace TalmeRio
             string[] mans = SqliteFunc.GetInComeMainMans();
             for(int f = 0; f < 5; f++)
             {
-                // An empty name leaves its button as it was rather than hiding it, so
-                // Panel1AllHide must already have hidden it.
+                // An empty name hides its button.
                 if (mans[f].Length > 0)
                 {
                     bnsP1[7 + f].SetLabel(mans[f], Color.FromArgb(255, 61 , 93, 101), 14);
@@ -205,6 +203,10 @@ namespace TalmeRio
                     // Each shown button is cleared first, so only the restored choice on the next
                     // line ends up selected.
                     bnsP1[7 + f].SetOptNot();
+                }
+                else
+                {
+                    bnsP1[7 + f].Visible = false;
                 }
 
             }
