@@ -76,7 +76,7 @@ namespace TalmeRio.Tests
             Assert.Equal("年度區權會|1|1|1|12|1", Q("select cn||'|'||n1||'|'||n2||'|'||n0||'|'||mcount||'|'||state from meetmain"));
             Assert.Equal("1:1:500:0,2:2:0:1", Q("select group_concat(hhn||':'||t||':'||gold||':'||m) from (select * from meetlog order by hhn)"));
             Assert.Equal("0", Q("select count(*) from meethouse"));
-            string page = Web(f).LastHtml;
+            string page = System.Net.WebUtility.HtmlDecode(Web(f).LastHtml);   // the name is HTML-encoded (Mono encodes every CJK character)
             Assert.Contains("年度區權會折扣", page);
             Assert.Contains("2戶", page);
             Assert.Contains("折500", page);
@@ -105,7 +105,7 @@ namespace TalmeRio.Tests
             Dialogs(() => ib[2].PerformClick());
             Assert.Equal("0", Q("select count(*) from meetmain"));
             Assert.Equal("1", Q("select hhn from meetlog"));
-            Assert.DoesNotContain("年度區權會折扣", Web(f).LastHtml);
+            Assert.DoesNotContain("年度區權會折扣", System.Net.WebUtility.HtmlDecode(Web(f).LastHtml));
         }
 
         [Fact]

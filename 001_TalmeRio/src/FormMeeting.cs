@@ -2106,7 +2106,7 @@ namespace TalmeRio
             string arg = "<table border=0 width=100%><tr><td  class=tdw>";
             arg += "<table border=0 width=100%><tr>";
             arg += "<td align=center width=100px><font class=tno >" + SqlFunc.TimeToRocYM(arps[3]) + "</font></td>";
-            arg += "<td align=center width=150px><font class=tno >" + arps[2] + "折扣</font></td>";
+            arg += "<td align=center width=150px><font class=tno >" + System.Net.WebUtility.HtmlEncode(arps[2]) + "折扣</font></td>";
             arg += "<td width=450px><table border=1 width=100% class=cb align=left><tr><td class=ct width=150px>" + arps[4] + "戶</td>";
             string zkv = "";
             // A fixed discount above zero wins. The cleaning note only appears with a month
