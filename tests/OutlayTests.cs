@@ -155,9 +155,13 @@ namespace TalmeRio.Tests
             Bn(f, "bnsOpt", 0).PerformClick();
             Type(f, "txsAddB", 0, "清潔費"); Type(f, "txsAddB", 3, RocDay);
             Type(f, "txsAdd", 5, "五月清潔"); Type(f, "txsAdd", 6, "12000");
+            Bn(f, "bnsAdd", 7).PerformClick();                                   // next note page
+            Type(f, "txsAdd", 5, "加班"); Type(f, "txsAdd", 6, "500");
+            Bn(f, "bnsAdd", 6).PerformClick();                                   // back: page 2 is kept
             Answer(true, () => Bn(f, "bnsAdd", 9).PerformClick());
-            Assert.Equal(1, N("select count(*) from outlay where t=1 and cid=" + com + " and cn='清潔費' and gold=12000 and ptype=2 and pack=0"));
+            Assert.Equal(1, N("select count(*) from outlay where t=1 and cid=" + com + " and cn='清潔費' and gold=12500 and ptype=2 and pack=0"));
             Assert.Equal(1, N("select count(*) from outlaynote where cn='五月清潔' and gold=12000"));
+            Assert.Equal(1, N("select count(*) from outlaynote where cn='加班' and gold=500"));
             Assert.Contains("清潔公司", Decoded(f));
             Assert.Contains("五月清潔(12,000)", Decoded(f));
         }

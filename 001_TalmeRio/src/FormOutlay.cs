@@ -1935,6 +1935,7 @@ namespace TalmeRio
                     this.panelOpt.BringToFront();
                     break;
                 case 6:
+                    SaveNote();
                     NoteUp();
                     break;
                 case 7:
