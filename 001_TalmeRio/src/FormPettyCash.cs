@@ -602,6 +602,7 @@ namespace TalmeRio
                 if (aint < 0)
                 {
                     FormAlert.Show("零用金存檔錯誤!!", true);
+                    return -1;
                 }
 
                 // Re-render first so the list and the settle maps include the new row, then
