@@ -373,8 +373,8 @@ namespace TalmeRio
             }
             // Once either date has text, both are checked.
             if(txs[FormSeat_TX5].Text.Length>0||txs[FormSeat_TX6].Text.Length>0){
-                if(!SqlFunc.IsRocYM(txs[FormSeat_TX5].Text))System.Windows.Forms.MessageBox.Show("開始格式錯誤!!");
-                if(!SqlFunc.IsRocYM(txs[FormSeat_TX6].Text))System.Windows.Forms.MessageBox.Show("到期格式錯誤!!");
+                if(!SqlFunc.IsRocYM(txs[FormSeat_TX5].Text)){System.Windows.Forms.MessageBox.Show("開始格式錯誤!!");return -1;}
+                if(!SqlFunc.IsRocYM(txs[FormSeat_TX6].Text)){System.Windows.Forms.MessageBox.Show("到期格式錯誤!!");return -1;}
             }
             return 1;
         }
@@ -403,6 +403,7 @@ namespace TalmeRio
                     return -1;
                 }
                 System.Windows.Forms.MessageBox.Show("存檔失敗!!");
+                return -1;
             }
 
             return 1;
