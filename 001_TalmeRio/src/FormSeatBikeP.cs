@@ -708,6 +708,7 @@ namespace TalmeRio
                     return -1;
                 }
                 FormAlert.Show("存檔失敗!!", true);
+                return -1;
             }
 
             // The other views are refreshed after every save, so they show the new household link
