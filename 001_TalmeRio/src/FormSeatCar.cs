@@ -650,6 +650,7 @@ namespace TalmeRio
                     return -1;
                 }
                 FormAlert.Show("存檔失敗!!", true);
+                return -1;
             }
             // After a save, the household list, the car view and the right panel are refreshed so
             // they show the stored data.
