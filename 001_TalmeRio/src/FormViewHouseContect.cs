@@ -288,7 +288,7 @@ namespace TalmeRio {
                 bnsV1[FormViewPCash_BNV16 + a1].SetOnOff();
                 for (int a2 = 0; a2 < FormViewPCash_BNV136; a2++) {
                     if (a1 == a2) continue;
-                    bnsV1[FormViewPCash_BNV16 + a1].AddXOR(bnsV1[a2]);
+                    bnsV1[FormViewPCash_BNV16 + a1].AddXOR(bnsV1[FormViewPCash_BNV16 + a2]);
                 }
             }
             bnsV1[FormViewPCash_BNV10].Visible = false;//下載
