@@ -41,10 +41,10 @@ namespace TalmeRio {
             TableHeaderFooterDraw(1);
             TabcontrolMaPageCal(TableFooter.tabcontrolPayDetail.Name, out int dgvprintCount);
 
-            // Integer division: the +1 counts the cover, and the loop below emits totalDgt - 1
-            // detail pages. If FormViewOutlay_BNV140 were 20, 45 rows give 45/20 = 2, totalDgt =
-            // 3, and two detail pages. With 0 rows only the attachment sheet is produced.
-            totalDgt = dt.Rows.Count / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            // Rounded-up division: the +1 counts the cover, and the loop below emits totalDgt - 1
+            // detail pages. If FormViewOutlay_BNV140 were 20, 45 rows give 3 pages, totalDgt =
+            // 4, and three detail pages. With 0 rows only the attachment sheet is produced.
+            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 收入明細表
@@ -143,7 +143,7 @@ namespace TalmeRio {
 
             TableHeaderFooterDraw(4);
 
-            totalDgt = dt.Rows.Count / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 現金明細
@@ -223,7 +223,7 @@ namespace TalmeRio {
 
             TableHeaderFooterDraw(3);
 
-            totalDgt = dt.Rows.Count / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 匯款收入明細表
@@ -313,7 +313,7 @@ namespace TalmeRio {
 
             TableHeaderFooterDraw(2);
 
-            totalDgt = dt.Rows.Count / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 住戶收入明細表
