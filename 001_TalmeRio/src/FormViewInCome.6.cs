@@ -149,9 +149,6 @@ namespace TalmeRio
                             columns.RelativeColumn(6);
                             columns.RelativeColumn(1);
                             columns.RelativeColumn(2);
-                            columns.RelativeColumn(1);
-                            columns.RelativeColumn(2);
-                            columns.RelativeColumn(2);
                         });
 
                         table.Cell().Border(0.25f).Background("#eeeeee").AlignCenter().Text("項次").FontSize(10);
