@@ -288,7 +288,7 @@ namespace TalmeRio
                 for (int n = 0; n < 36; n++)
                 {
                     if (i == n) continue;
-                    bnsV1[6+i].AddXOR(bnsV1[n]);
+                    bnsV1[6+i].AddXOR(bnsV1[6+n]);
                 }
             }
 
