@@ -36,10 +36,9 @@ namespace TalmeRio
                     page.MarginVertical(15);
                     page.MarginHorizontal(10);
 
-                    // The whole table sits inside the page header, not the content area, so
-                    // QuestPDF repeats it on every page and the footer page count includes those
-                    // pages.
-                    page.Header()
+                    // The whole table sits inside the page content area, so QuestPDF can split
+                    // it across pages and the footer page count includes those pages.
+                    page.Content()
                         .Column(x =>
                         {
                             x.Item().Padding(10).Text("");
