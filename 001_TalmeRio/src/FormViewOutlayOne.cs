@@ -366,7 +366,7 @@ namespace TalmeRio
 					bool flag2 = i == j;
 					if (!flag2)
 					{
-						this.bnsV1[6 + i].AddXOR(this.bnsV1[j]);
+						this.bnsV1[6 + i].AddXOR(this.bnsV1[6 + j]);
 					}
 				}
 			}
