@@ -160,8 +160,8 @@ namespace TalmeRio
         {
             int sumGolds = 0;
             // sumGolds sits outside the returned lambda, so it is shared by every run of that
-            // lambda. Each time the action composes a document, it keeps adding to the total left
-            // by the previous run.
+            // lambda. Each time the action composes a document, the total is cleared before the
+            // rows are summed.
             return document => document.Page(page =>
             {
                 page.DefaultTextStyle(x => x.FontFamily("MEI KAI"));
@@ -195,6 +195,7 @@ namespace TalmeRio
                         table.Cell().Border(0.25f).AlignCenter().Background("#eeeeee").Text("金額");
                         // Each row needs at least six fields. Fields 0 to 4 are printed as given,
                         // and field 5 is both formatted and added to the total.
+                        sumGolds = 0;
                         foreach (string[] mDat in outlayM)
                         {
                             table.Cell().Border(0.25f).AlignMiddle().PaddingVertical(5).AlignCenter().Text(mDat[0]);
