@@ -242,7 +242,7 @@ namespace TalmeRio
                     {
                         continue;
                     }
-                    bnsV1[i].AddXOR(bnsV1[j]);
+                    bnsV1[i].AddXOR(bnsV1[FormViewPCash_BNV16 + j]);
                 }
             }
             // Buttons 0 and 3 have no action in BnAccV1.
