@@ -334,7 +334,7 @@ namespace TalmeRio
                 {
 
                     if (i == j) continue;
-                    bnsV1[6 + i].AddXOR(bnsV1[j]);
+                    bnsV1[6 + i].AddXOR(bnsV1[6 + j]);
 
                 }
             }
