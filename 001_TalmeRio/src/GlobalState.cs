@@ -1433,7 +1433,17 @@ namespace TalmeRio
         {
             using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
             {
-                using (System.IO.FileStream fileStream = System.IO.File.OpenRead(filePath))
+                System.IO.FileStream fileStream;
+                try
+                {
+                    fileStream = System.IO.File.OpenRead(filePath);
+                }
+                catch (Exception)
+                {
+                    FormAlert.Show("讀取檔案失敗!!", true);
+                    return;
+                }
+                using (fileStream)
                 {
                     using (System.Net.Http.StreamContent fileContent = new System.Net.Http.StreamContent(fileStream))
                     {
