@@ -164,6 +164,17 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
+        public void MonthPickedInAYearAfterThePaidUpYearShowsPicked()   // the month picker's rule
+        {
+            var hm = new HouseMonth();
+            hm.Init(DateTime.Now.Year - 1911);
+            hm.SetDat(new DateTime(DateTime.Now.Year - 1, 12, 1));          // paid up to last December
+            hm.GetMonthState();
+            hm.OptMonth(0);
+            Assert.Equal(1, hm.GetMonthState()[0]);
+        }
+
+        [Fact]
         public void CarRentReceiptPaysTheSeatMonths()   // job 21
         {
             int a1 = Community();

@@ -165,9 +165,9 @@ namespace TalmeRio
                     {
                         rtn[i] = -1;//已開始前已退租 灰色 
                     }
-                    else if (yearNow == yMax)
+                    else
                     {
-                        if (i <= payTo.Month - 1)
+                        if (yearNow == yMax && i <= payTo.Month - 1)
                         {
                             rtn[i] = -1;//已開始前已退租 灰色 
                         }
@@ -533,9 +533,8 @@ namespace TalmeRio
             {
                 if (y1 == ye && m1 == me) return true;
 
-                // Indexing throws if a year in the range has no arrays. This relies on SetDat and
-                // GetMonthState having created every year between pay-to and the end month.
-                if (!pays[y1][m1 - 1]) return false;
+                // A year in the range with no arrays has no selected months, so the run is broken.
+                if (!pays.ContainsKey(y1) || !pays[y1][m1 - 1]) return false;
 
                 m1++;
                 if (m1 == 13)
