@@ -11,6 +11,16 @@ namespace TalmeRio.Tests
         static readonly int RocNow = DateTime.Now.Year - 1911;
 
         [Fact]
+        public void AmountsInFormalNumeralsKeepTheTenThousandsUnit()   // the vouchers' amount in words
+        {
+            Assert.Equal("壹拾萬", SqlFunc.GetCNum("100000"));
+            Assert.Equal("壹佰萬零伍佰", SqlFunc.GetCNum("1000500"));
+            Assert.Equal("壹佰零壹萬", SqlFunc.GetCNum("1010000"));
+            Assert.Equal("壹億", SqlFunc.GetCNum("100000000"));
+            Assert.Equal("壹仟貳佰參拾肆萬伍仟陸佰柒拾捌", SqlFunc.GetCNum("12345678"));
+        }
+
+        [Fact]
         public void RocYearMonthChecks()
         {
             Assert.True(SqlFunc.CheckRocYMForFutrue((RocNow + 1) + "/1"));

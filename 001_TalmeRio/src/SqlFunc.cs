@@ -1820,9 +1820,15 @@ namespace TalmeRio
                 }
                 else
                 {
+                    int pos = numStr.Length - i - 1;
+                    if (pos > 0 && pos % 4 == 0 && (v / (int)Math.Pow(10, pos)) % 10000 != 0)
+                    {
+                        if (result[result.Length - 1] == '零') result = result.Substring(0, result.Length - 1);
+                        result += unitStr;
+                    }
                     // A zero is written only between non-zero digits, never at the start and never
                     // twice in a row.
-                    if (result != "" && result[result.Length - 1] != '零')
+                    else if (result != "" && result[result.Length - 1] != '零')
                     {
                         result += cnDigit;
                     }
