@@ -54,7 +54,8 @@ namespace TalmeRio
             string sqlstr4 = "update cfgidx set income=@idx";
             SqliteCommand cmd4 = new SqliteCommand(sqlstr4, conn);
             cmd4.Parameters.AddWithValue("@idx", rtn);
-            cmd4.ExecuteReader();
+            cmd4.ExecuteNonQuery();
+            cmd4.Dispose();
 
             return rtn;
         }
@@ -203,6 +204,8 @@ namespace TalmeRio
                     string xp = bb.GetString(0);
                     kindPnos = xp.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 }
+                bb.Close();
+                aa.Dispose();
             }
 
             foreach (string x in kindPnos) {
@@ -253,6 +256,8 @@ namespace TalmeRio
                         }
                     }
                 }
+                resuret.Close();
+                cmd.Dispose();
 
             }
 
