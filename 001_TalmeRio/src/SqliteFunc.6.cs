@@ -90,7 +90,7 @@ namespace TalmeRio
                 // to 23 extra values. Slot 18 stays "".
                 string[] rnArr = new string[24]; //戶號(0)批編號(14) 備註寫在15 應繳16 特殊備註17
                 for (int j = 0; j < rnArr.Length; j++) rnArr[j] = "";
-                rnArr[0] = query.GetString(4) + "(" + hhn + ")";
+                rnArr[0] = (query.IsDBNull(4) ? "" : query.GetString(4)) + "(" + hhn + ")";
                 rnArr[14] = query.GetString(0);
                 //......................取相關資料......................
                 //(使用人,主要址1)           
@@ -174,7 +174,7 @@ namespace TalmeRio
                     tmpSuper[3] = gkeyArr[1]; //訊息
                     resultMsg.Add(tmpSuper);
                 }
-                else if ((hasSent - payGoldDiff <= 0) | isSentZero)
+                else if ((hasSent - (ynp[3] ? payGoldDiff : 0) <= 0) | isSentZero)
                 {
                     //零元繳費單
                     errCount++;
