@@ -100,7 +100,7 @@ namespace TalmeRio
                         }
                         // Only unpaid bills of this household are searched, newest first, so the
                         // latest matching bill is the one settled.
-                        sq = sq + " and sm in (" + rm + ")  and pay=0 order by logtime desc";
+                        sq = sq + " " + sr + " and sm in (" + rm + ")  and pay=0 order by logtime desc";
 
                         SqliteCommand cmd = new SqliteCommand(sq, conn);
                         SqliteDataReader rd = cmd.ExecuteReader();
