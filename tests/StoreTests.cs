@@ -299,12 +299,13 @@ namespace TalmeRio.Tests
         {
             Community();
             var fn = MakeBills();
-            ImportList(fn, new[] { Today, "7-11", "12", "P003", "700", "700" }, new[] { Today, "7-11", "99", "P002", "500", "500" });
+            ImportList(fn, new[] { Today, "7-11", "12", "P003", "715", "700" }, new[] { Today, "7-11", "99", "P002", "500", "500" });
             var rv = Form711Review.Core;
             int refund = int.Parse(Q("select idx from supererr where bn=1 and hhni=2"));
             int fix = int.Parse(Q("select idx from supererr where bn=1 and hhni=-1"));
             Dialogs(() => Web(rv).InvokeHost("HtmlCall", "Form711ReviewBackHde", refund));
-            Assert.Equal("700", Q("select gold from housemain where idx=2"));
+            Assert.Equal("700", Q("select gold from housemain where idx=2"));   // the amount received, as logged
+            Assert.Equal("700", Q("select gold from houselog where t=7 and hhn=2"));
             Assert.DoesNotContain("P003", Web(rv).LastHtml);
 
             Web(rv).InvokeHost("HtmlCall", "Form711ReviewFix", fix);

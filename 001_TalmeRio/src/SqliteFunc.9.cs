@@ -13,7 +13,7 @@ namespace TalmeRio
         #region Sm and Sm2 and Sm3 and Sm4 and Sm5
         /// <summary>
         /// Writes one uploaded convenience-store row back onto its supermain record and, when
-        /// xlsDats[4] is non-zero, credits the household balance and adds a houselog entry. Returns
+        /// xlsDats[5] is non-zero, credits the household balance and adds a houselog entry. Returns
         /// 1 after commit, or -1 after rollback if any step throws.
         /// </summary>
         public static int SM4SaveOneForHde(int pnoi, int hhni, string[] dats, string[] xlsDats)//HDE繳數據上傳
@@ -47,17 +47,17 @@ namespace TalmeRio
 
 
                     //新增hl2(退款)
-                    int hdePay2 = SqlFunc.GetNumIntNoErr(xlsDats[4]);
-                    // The refund branch depends on xlsDats[4], but the balance below grows by
-                    // xlsDats[5] while the log row stores xlsDats[4]. When xlsDats[4] is zero,
-                    // neither housemain nor houselog is touched.
+                    int hdePay2 = hdePay;
+                    // The refund is xlsDats[5], the amount written to hde above: the balance below
+                    // grows by it and the log row stores it. When it is zero, neither housemain
+                    // nor houselog is touched.
                     if (hdePay2 != 0)
                     {
                         sSql = "update housemain set gold=gold+@hde where idx=@hhni";
                         SqliteCommand updCmd = new SqliteCommand(sSql, conn);
                         updCmd.Transaction = transaction;
                         updCmd.Parameters.AddWithValue("@hhni", hhni);
-                        updCmd.Parameters.AddWithValue("@hde", xlsDats[5]);
+                        updCmd.Parameters.AddWithValue("@hde", hdePay2);
                         updCmd.ExecuteNonQuery();
 
                         // t=7 is the same log type SmSaveHand writes for its store payment entry.
