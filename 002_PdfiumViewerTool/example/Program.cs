@@ -10,9 +10,11 @@ static class Program
     {
         if (args.Length == 0) { Console.Error.WriteLine("usage: PdfToImages file.pdf [folder] [page]"); return 2; }
         string folder = args.Length > 1 ? args[1] : Path.ChangeExtension(args[0], null);
-        bool ok = args.Length > 2
-            ? new PdfiumTool(args[0]).PDFtoImg(int.Parse(args[2]), folder)   // one page, numbered from 1
-            : PdfiumTool.PDFtoImg(args[0], folder);                        // every page
+        bool ok;
+        if (args.Length > 2)
+            using (var tool = new PdfiumTool(args[0])) ok = tool.PDFtoImg(int.Parse(args[2]), folder);   // one page, numbered from 1
+        else
+            ok = PdfiumTool.PDFtoImg(args[0], folder);                                                 // every page
         Console.WriteLine(ok ? "images written to " + folder : "failed");
         return ok ? 0 : 1;
     }

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace PdfiumViewerTool
 {
-    public class PdfiumTool
+    public class PdfiumTool : IDisposable
     {
         private PdfDocument _pdf;
         private PdfDocument pdf
@@ -31,6 +31,14 @@ namespace PdfiumViewerTool
             // value.
             this._pdf = PdfDocument.Load(PdfPath);
             this._pdfPage = this.pdf.PageCount;
+        }
+        public void Dispose()
+        {
+            if (this._pdf != null)
+            {
+                this._pdf.Dispose();
+                this._pdf = null;
+            }
         }
         public bool PDFtoImg(string ImgPath)
         {
@@ -138,7 +146,7 @@ namespace PdfiumViewerTool
             try
             {
                 // This overload loads and disposes its own document, so it needs no instance. The
-                // instance methods keep their document open for the life of the object.
+                // instance methods keep their document open until Dispose.
                 using (PdfDocument pdfDocument = PdfDocument.Load(PdfPath))
                 {
                     int pageCount = pdfDocument.PageCount;
