@@ -297,7 +297,7 @@ namespace TalmeRio
                 {
                     if (i == c)
                         continue;
-                    bnsV1[6 + i].AddXOR(bnsV1[c]);
+                    bnsV1[6 + i].AddXOR(bnsV1[6 + c]);
                 }
             }
             #endregion

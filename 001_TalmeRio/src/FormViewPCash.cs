@@ -301,7 +301,7 @@ namespace TalmeRio {
         bnsV1[FormViewPCash_BNV16 + i].SetOnOff();
         for (int j = 0; j < FormViewPCash_BNV136; j++) {
           if (i == j) continue;
-          bnsV1[FormViewPCash_BNV16 + i].AddXOR(bnsV1[j]);
+          bnsV1[FormViewPCash_BNV16 + i].AddXOR(bnsV1[FormViewPCash_BNV16 + j]);
         }
       }
       // The back and receipt-sheet buttons start hidden. Their cases in BnAccV1 do nothing.

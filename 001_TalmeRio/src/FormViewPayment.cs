@@ -313,7 +313,7 @@ namespace TalmeRio
                 for (int j = 0; j < 36; j++)
                 {
                     if (i != j)
-                        bnsV1[6 + i].AddXOR(bnsV1[j]);
+                        bnsV1[6 + i].AddXOR(bnsV1[6 + j]);
                 }
             }
             // Confirm and send stay hidden. Their cases in BnAccV1 do nothing.

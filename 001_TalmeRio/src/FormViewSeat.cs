@@ -346,7 +346,7 @@ namespace TalmeRio
                 {
                     if (i == j)
                         continue;
-                    bnsV1[FormViewPCash_BNV16 + i].AddXOR(bnsV1[j]);
+                    bnsV1[FormViewPCash_BNV16 + i].AddXOR(bnsV1[FormViewPCash_BNV16 + j]);
                 }
             }
 
