@@ -59,9 +59,9 @@ namespace TalmeRio
                     {
                         page.Margin(10);
 
-                        // The whole table sits in the page header, so each group's rows must fit
-                        // on a single page.
-                        page.Header().Table(table =>
+                        // The whole table sits in the page content, so a group's rows can run
+                        // over several pages.
+                        page.Content().Table(table =>
                         {
                             // Twelve columns: four text columns (relative widths 2, 3, 3, 13),
                             // then eight one-unit digit columns, 29 units in all. Every row must
