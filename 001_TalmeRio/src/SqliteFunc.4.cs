@@ -566,9 +566,8 @@ namespace TalmeRio
             SqliteDataReader reader = comm1.ExecuteReader();
             while (reader.Read())
             {
-                // cta1 is read without a NULL check, so a NULL cta1 would throw here. The owner is
-                // used only when cta1 is empty.
-                owner[0] = reader.GetString(0);
+                // A NULL cta1 counts as empty. The owner is used only when cta1 is empty.
+                owner[0] = reader.IsDBNull(0) ? "" : reader.GetString(0);
                 if (owner[0].Length == 0 && !reader.IsDBNull(1))
                 {
                     owner[0] = reader.GetString(1);
