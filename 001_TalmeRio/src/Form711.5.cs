@@ -874,7 +874,16 @@ namespace TalmeRio
 			// nothing.
 			string hh = txsB6[0].GetValue();
 			if (hh.Length > 0)
-				Process.Start(hh);
+			{
+				try
+				{
+					Process.Start(hh);
+				}
+				catch (Exception)
+				{
+					FormAlert.Show("連結開啟失敗!!", true);
+				}
+			}
 		}
 	}
 }

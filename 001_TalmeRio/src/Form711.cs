@@ -632,7 +632,14 @@ namespace TalmeRio
             string[] sm6  = SqliteFunc.GetSM6();
             if (sm6[0].Length > 0)
             {
-                System.Diagnostics.Process.Start(sm6[0]);
+                try
+                {
+                    System.Diagnostics.Process.Start(sm6[0]);
+                }
+                catch (Exception)
+                {
+                    FormAlert.Show("連結開啟失敗!!", true);
+                }
             }
         }
 
