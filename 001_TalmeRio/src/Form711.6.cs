@@ -547,6 +547,7 @@ namespace TalmeRio
 
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // The flag must be set before UpdateHtml, which returns early while it is false.
             initOk = true;
             UpdateHtml();

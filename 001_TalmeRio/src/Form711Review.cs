@@ -445,6 +445,7 @@ namespace TalmeRio
         // 以下都是html及wv瀏覽器控制用的
         private void wv1_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // initOk must be set before UpdateHtml, or the render returns immediately.
             initOk = true;
             UpdateHtml();

@@ -220,6 +220,7 @@ namespace TalmeRio
 
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             initOk = true;
             wv1.ZoomFactor = (double)GlobalState.zoomFactor;
         }

@@ -302,6 +302,7 @@ namespace TalmeRio
 
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // Unblocks UpdateHtml and draws the first page.
             initOk = true;
             UpdateHtml();

@@ -413,6 +413,7 @@ namespace TalmeRio
         /// </summary>
         private void wv1_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             initOk = true;
             UpdateHtml();
         }
@@ -425,12 +426,14 @@ namespace TalmeRio
 
         private void wvPay_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             initPayOk = true;
             UpdateHtmlPay();
         }
 
         private void wvGet_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             initGetOk = true;
             UpdateHtmlGet();
         }

@@ -149,6 +149,7 @@ namespace TalmeRio
 
         private void wvGet_CoreWebView2InitializationCompleted_1(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // The flag is set first; otherwise UpdateHtmlGet would return without rendering.
             initGetOk = true;
             UpdateHtmlGet();

@@ -172,6 +172,7 @@ namespace TalmeRio
 
         private void wvPay_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             initPayOk = true;
             UpdateHtmlPay();
         }

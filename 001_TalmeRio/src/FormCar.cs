@@ -164,6 +164,7 @@ namespace TalmeRio
         bool initOk = false;
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // Once set, UpdateHtml can render, and the first page is drawn right here.
             initOk = true;
             UpdateHtml();

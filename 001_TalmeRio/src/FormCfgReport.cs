@@ -469,6 +469,7 @@ namespace TalmeRio
 
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // The flag must be set before UpdateHtml, which returns at once while initOk is false.
             initOk = true;
             UpdateHtml();

@@ -283,6 +283,7 @@ namespace TalmeRio
 
         private void wv1_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // Renders before isInit is set, so ShowWindow(true) cannot render while setup is still
             // finishing.
             UpdateHtml();

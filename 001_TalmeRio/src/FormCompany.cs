@@ -258,6 +258,7 @@ namespace TalmeRio {
         }
 
         private void wv1_CoreWebView2InitializationCompleted_1(object sender, CoreWebView2InitializationCompletedEventArgs e) {
+            if (!e.IsSuccess) return;
             initOk = true;
             UpdateHtml();
         }

@@ -961,6 +961,7 @@ namespace TalmeRio
         }
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // webInit must be set before UpdateHtml, which returns early while it is false.
             webInit = true;
             UpdateHtml();

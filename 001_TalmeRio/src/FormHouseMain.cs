@@ -198,6 +198,7 @@ namespace TalmeRio {
 
         }
         private void wv1_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e) {
+            if (!e.IsSuccess) return;
             UpdateHtml();
         }
 
@@ -341,6 +342,7 @@ namespace TalmeRio {
         }
 
         private void wv1_CoreWebView2InitializationCompleted_1(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e) {
+            if (!e.IsSuccess) return;
             initOk = true;
             UpdateHtml();
         }

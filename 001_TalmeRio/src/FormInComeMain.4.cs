@@ -598,6 +598,7 @@ namespace TalmeRio
         /// </summary>
         private void wv1_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             initOk = true;
             UpdateHtml();
             wv1.ZoomFactor  =(double)GlobalState.zoomFactor;

@@ -2740,6 +2740,7 @@ namespace TalmeRio
         /// </summary>
         private void wv1_CoreWebView2InitializationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             this.initOk = true;
             UpdateHtml();
         }

@@ -224,6 +224,7 @@ namespace TalmeRio
         private bool initOk = false;
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // The flag is set first because UpdateHtml checks it.
             initOk = true;
             UpdateHtml();

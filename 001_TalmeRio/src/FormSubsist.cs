@@ -1126,6 +1126,7 @@ namespace TalmeRio
         //=====================================
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // Must be set before UpdateHtml, which returns early while initOk is false.
             initOk = true;
             UpdateHtml();

@@ -284,6 +284,7 @@ namespace TalmeRio
 
         private void wv1_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
+            if (!e.IsSuccess) return;
             // initOk must be true before UpdateHtml runs, or that call returns at once.
             initOk = true;
             UpdateHtml();
