@@ -1,10 +1,8 @@
 -- TalmeRio: schema and seed rows of efast.db (one database per community).
 -- Taken from the SQL in src/SqliteFunc*.cs, SqliteFuncSave.cs, FormAdmin.cs and FormViewInCome.3.cs,
--- and from how the callers of the missing SqliteFunc methods use their results.
+-- and from how their callers use the results.
 -- Style follows the CREATE TABLE statements in SqliteFunc.11.cs. Run the whole file once on a new,
 -- empty database (after opening it with its password). Plain CREATE TABLE + INSERT only.
---   [code]     column appears in an existing SQL statement
---   [proposed] column is needed by a missing SqliteFunc method; the name is a proposal
 -- Dates are TEXT 'yyyy-MM-dd' (or 'yyyy-MM-dd HH:mm:ss' from datetime('now','localtime'));
 -- '1911-01-01' is the "no date" value (SqlFunc.TimeToMbi).
 -- Money is INTEGER. House area (hs) is REAL.
@@ -22,23 +20,23 @@
 -- FormViewOutlay.6.cs also reads cfgapp[78], which looks like a typo for [11].
 CREATE TABLE cfgapp (
     idx INTEGER NOT NULL UNIQUE,
-    ver TEXT DEFAULT 'V1',          -- [0]  edition code; FormHouseAdd: Substring(0,2)=="TT" = test edition (needs >=2 chars) [proposed]
-    sn TEXT DEFAULT '',             -- [1]  serial number [proposed]
-    csub TEXT DEFAULT '',           -- [2]  line printed under "<cmn>管理委員會" on PDF covers [proposed]
-    cmn TEXT DEFAULT '',            -- [3]  community name (title of every report, save sub-folder) [code]
-    caddr TEXT DEFAULT '',          -- [4]  [proposed, meaning unknown]
-    ctel TEXT DEFAULT '',           -- [5]  [proposed, meaning unknown]
-    cfax TEXT DEFAULT '',           -- [6]  [proposed, meaning unknown]
-    cmail TEXT DEFAULT '',          -- [7]  [proposed, meaning unknown]
-    cmhsize INTEGER DEFAULT 500,    -- [8]  number of households (PublicHouseMax) [code]
-    useday TEXT DEFAULT '0',        -- [9]  "1" = day + month settlement, else month only (SaveCfgAppUseDay) [proposed]
-    cnote TEXT DEFAULT '',          -- [10] [proposed, meaning unknown]
-    rtitle TEXT DEFAULT '主任委員/財務委員/監察委員', -- [11] signature captions split on '/' (SaveCfgAppRTitle) [proposed]
-    savepath TEXT DEFAULT '',       -- [12] root folder for saved PDFs (CfgSavePath) [proposed]
-    stepno INTEGER DEFAULT 0,       -- [13] setup wizard step; < 50 opens FormTaskMain instead of the menus [proposed]
-    pcarn INTEGER DEFAULT 1000,     -- [14] PublicCarMax [code]
-    pbiken INTEGER DEFAULT 1000,    -- [15] PublicBikeMax [code]
-    cfgsm1 INTEGER DEFAULT 0,       -- store-payment (711) setup steps 1-4 done flags (GetCfgSM) [code]
+    ver TEXT DEFAULT 'V1',          -- [0]  edition code; FormHouseAdd: Substring(0,2)=="TT" = test edition (needs >=2 chars)
+    sn TEXT DEFAULT '',             -- [1]  serial number
+    csub TEXT DEFAULT '',           -- [2]  line printed under "<cmn>管理委員會" on PDF covers
+    cmn TEXT DEFAULT '',            -- [3]  community name (title of every report, save sub-folder)
+    caddr TEXT DEFAULT '',          -- [4]  meaning unknown
+    ctel TEXT DEFAULT '',           -- [5]  meaning unknown
+    cfax TEXT DEFAULT '',           -- [6]  meaning unknown
+    cmail TEXT DEFAULT '',          -- [7]  meaning unknown
+    cmhsize INTEGER DEFAULT 500,    -- [8]  number of households (PublicHouseMax)
+    useday TEXT DEFAULT '0',        -- [9]  "1" = day + month settlement, else month only (SaveCfgAppUseDay)
+    cnote TEXT DEFAULT '',          -- [10] meaning unknown
+    rtitle TEXT DEFAULT '主任委員/財務委員/監察委員', -- [11] signature captions split on '/' (SaveCfgAppRTitle)
+    savepath TEXT DEFAULT '',       -- [12] root folder for saved PDFs (CfgSavePath)
+    stepno INTEGER DEFAULT 0,       -- [13] setup wizard step; < 50 opens FormTaskMain instead of the menus
+    pcarn INTEGER DEFAULT 1000,     -- [14] PublicCarMax
+    pbiken INTEGER DEFAULT 1000,    -- [15] PublicBikeMax
+    cfgsm1 INTEGER DEFAULT 0,       -- store-payment (711) setup steps 1-4 done flags (GetCfgSM)
     cfgsm2 INTEGER DEFAULT 0,
     cfgsm3 INTEGER DEFAULT 0,
     cfgsm4 INTEGER DEFAULT 0,
@@ -48,7 +46,7 @@ CREATE TABLE cfgapp (
 -- One row, no WHERE in its update: the last income number handed out (GetInComeNewIdx).
 CREATE TABLE cfgidx (
     idx INTEGER NOT NULL UNIQUE,
-    income INTEGER DEFAULT 1,       -- [code]
+    income INTEGER DEFAULT 1,
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -57,7 +55,7 @@ CREATE TABLE cfgidx (
 -- the 20 area names ('area').
 CREATE TABLE cfgs (
     idx INTEGER NOT NULL UNIQUE,
-    cfgtype TEXT NOT NULL,          -- [code]
+    cfgtype TEXT NOT NULL,
     v1 TEXT DEFAULT '', v2 TEXT DEFAULT '', v3 TEXT DEFAULT '', v4 TEXT DEFAULT '', v5 TEXT DEFAULT '',
     v6 TEXT DEFAULT '', v7 TEXT DEFAULT '', v8 TEXT DEFAULT '', v9 TEXT DEFAULT '', v10 TEXT DEFAULT '',
     v11 TEXT DEFAULT '', v12 TEXT DEFAULT '', v13 TEXT DEFAULT '', v14 TEXT DEFAULT '', v15 TEXT DEFAULT '',
@@ -75,57 +73,57 @@ CREATE TABLE cfgs (
 --          'hcoupon' (v1-v12 four prepay tiers of months/amount/rate, b1-b4 with-seat, b5-b8 start flags)
 CREATE TABLE cfgsmonth (
     idx INTEGER NOT NULL UNIQUE,
-    cfgtype TEXT NOT NULL,          -- [code]
-    m TEXT NOT NULL,                -- effective month 'yyyy-MM-01' [code]
+    cfgtype TEXT NOT NULL,
+    m TEXT NOT NULL,                -- effective month 'yyyy-MM-01'
     v1 TEXT DEFAULT '', v2 TEXT DEFAULT '', v3 TEXT DEFAULT '', v4 TEXT DEFAULT '', v5 TEXT DEFAULT '',
     v6 TEXT DEFAULT '', v7 TEXT DEFAULT '', v8 TEXT DEFAULT '', v9 TEXT DEFAULT '', v10 TEXT DEFAULT '',
     v11 TEXT DEFAULT '', v12 TEXT DEFAULT '', v13 TEXT DEFAULT '', v14 TEXT DEFAULT '', v15 TEXT DEFAULT '',
     b1 INTEGER DEFAULT 0, b2 INTEGER DEFAULT 0, b3 INTEGER DEFAULT 0, b4 INTEGER DEFAULT 0, b5 INTEGER DEFAULT 0,
     b6 INTEGER DEFAULT 0, b7 INTEGER DEFAULT 0, b8 INTEGER DEFAULT 0, b9 INTEGER DEFAULT 0, b10 INTEGER DEFAULT 0,
-    addtime TEXT DEFAULT '',        -- [proposed]
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- Income categories. idx 1-30 = voucher categories (n=0); idx 1001-1045 = income items, n = the
 -- category 1-30 they belong to. idx 1040-1045 are the six base titles (GetInComeKindBase).
 CREATE TABLE cfgkind (
-    idx INTEGER NOT NULL UNIQUE,    -- [code] explicit keys, no autoincrement
-    n INTEGER DEFAULT 0,            -- [proposed] (mirrors kindlog.n)
-    cn TEXT DEFAULT '',             -- [code]
+    idx INTEGER NOT NULL UNIQUE,    -- explicit keys, no autoincrement
+    n INTEGER DEFAULT 0,            -- (mirrors kindlog.n)
+    cn TEXT DEFAULT '',
     PRIMARY KEY(idx)
 );
 
 -- Snapshot of cfgkind taken for every income pack (pno = incomepack.idx).
 CREATE TABLE kindlog (
     idx INTEGER NOT NULL UNIQUE,
-    pno INTEGER DEFAULT 0,          -- [code]
-    idxsc INTEGER DEFAULT 0,        -- cfgkind.idx; <=30 category, >30 item [code]
-    n INTEGER DEFAULT 0,            -- [code]
-    cn TEXT DEFAULT '',             -- [code]
+    pno INTEGER DEFAULT 0,
+    idxsc INTEGER DEFAULT 0,        -- cfgkind.idx; <=30 category, >30 item
+    n INTEGER DEFAULT 0,
+    cn TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- Ten bank accounts, idx 1-10 (rows must exist, code only UPDATEs them).
 CREATE TABLE cfgbank (
     idx INTEGER NOT NULL UNIQUE,
-    st INTEGER DEFAULT 0,           -- switch 1 (in use) [code]
-    st2 INTEGER DEFAULT 0,          -- switch 2 (GetInComeBanksInfo [1]) [proposed]
-    bank TEXT DEFAULT '',           -- [code]
-    breach TEXT DEFAULT '',         -- branch [code]
-    accno TEXT DEFAULT '',          -- [code]
-    gold INTEGER DEFAULT 0,         -- balance [code]
-    glast INTEGER DEFAULT 0,        -- [code]
-    fixtime TEXT DEFAULT '',        -- [code]
+    st INTEGER DEFAULT 0,           -- switch 1 (in use)
+    st2 INTEGER DEFAULT 0,          -- switch 2 (GetInComeBanksInfo [1])
+    bank TEXT DEFAULT '',
+    breach TEXT DEFAULT '',         -- branch
+    accno TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,         -- balance
+    glast INTEGER DEFAULT 0,
+    fixtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 CREATE TABLE banklog (
     idx INTEGER NOT NULL UNIQUE,
-    pno INTEGER DEFAULT 0,          -- [code]
-    bno INTEGER DEFAULT 0,          -- cfgbank.idx [code]
-    bank TEXT DEFAULT '',           -- [code]
-    gold INTEGER DEFAULT 0,         -- [code]
-    logtime TEXT DEFAULT '',        -- [code]
+    pno INTEGER DEFAULT 0,
+    bno INTEGER DEFAULT 0,          -- cfgbank.idx
+    bank TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,
+    logtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -134,28 +132,28 @@ CREATE TABLE banklog (
 --------------------------------------------------------------------------------------------
 
 CREATE TABLE housemain (
-    idx INTEGER NOT NULL UNIQUE,    -- inserted with explicit idx by the setup import [code]
-    area TEXT DEFAULT '',           -- area name (one of the 20 names of cfgs 'area') [code]
-    htype INTEGER DEFAULT 1,        -- 0 shop, 1 residence [code]
-    hhn TEXT DEFAULT '',            -- household number tag, upper case [code]
-    hs REAL DEFAULT 0,              -- floor area (ping) [code]
-    usetype INTEGER DEFAULT 0,      -- fee type 0-3 (cfgsmonth hpay v1-v4) [code]
-    hplus1 INTEGER DEFAULT 0,       -- [code]
-    hplus2 INTEGER DEFAULT 0,       -- [code]
-    owner TEXT DEFAULT '',          -- [code]
-    addr1 TEXT DEFAULT '',          -- [code]
-    addr2 TEXT DEFAULT '',          -- [code]
-    bino1 TEXT DEFAULT '', bino2 TEXT DEFAULT '', bino3 TEXT DEFAULT '',  -- [code]
-    cta1 TEXT DEFAULT '', ctb1 TEXT DEFAULT '', ctc1 TEXT DEFAULT '', ctd1 TEXT DEFAULT '',  -- contact 1 [code]
-    cta2 TEXT DEFAULT '', ctb2 TEXT DEFAULT '', ctc2 TEXT DEFAULT '', ctd2 TEXT DEFAULT '',  -- contact 2 [code]
-    cta3 TEXT DEFAULT '', ctb3 TEXT DEFAULT '', ctc3 TEXT DEFAULT '', ctd3 TEXT DEFAULT '',  -- contact 3 [code]
-    note TEXT DEFAULT '',           -- [code]
-    gold INTEGER DEFAULT 0,         -- balance: <0 arrears (絀額), >0 credit [code]
-    tmpgold INTEGER DEFAULT 0,      -- temporary-payment total (UpdateHouseTmpMoney) [proposed]
-    payto TEXT DEFAULT '1911-01-01',  -- management fee paid up to [code]
-    payto2 TEXT DEFAULT '1911-01-01', -- [code]
-    n1 TEXT DEFAULT '', n2 TEXT DEFAULT '', n3 TEXT DEFAULT '', n4 TEXT DEFAULT '', n5 TEXT DEFAULT '', -- setup task 11 fields [code]
-    sm1 TEXT DEFAULT '', sm2 TEXT DEFAULT '', sm3 TEXT DEFAULT '', sm4 TEXT DEFAULT '', -- store member numbers 1-4 [code]
+    idx INTEGER NOT NULL UNIQUE,    -- inserted with explicit idx by the setup import
+    area TEXT DEFAULT '',           -- area name (one of the 20 names of cfgs 'area')
+    htype INTEGER DEFAULT 1,        -- 0 shop, 1 residence
+    hhn TEXT DEFAULT '',            -- household number tag, upper case
+    hs REAL DEFAULT 0,              -- floor area (ping)
+    usetype INTEGER DEFAULT 0,      -- fee type 0-3 (cfgsmonth hpay v1-v4)
+    hplus1 INTEGER DEFAULT 0,
+    hplus2 INTEGER DEFAULT 0,
+    owner TEXT DEFAULT '',
+    addr1 TEXT DEFAULT '',
+    addr2 TEXT DEFAULT '',
+    bino1 TEXT DEFAULT '', bino2 TEXT DEFAULT '', bino3 TEXT DEFAULT '',
+    cta1 TEXT DEFAULT '', ctb1 TEXT DEFAULT '', ctc1 TEXT DEFAULT '', ctd1 TEXT DEFAULT '',  -- contact 1
+    cta2 TEXT DEFAULT '', ctb2 TEXT DEFAULT '', ctc2 TEXT DEFAULT '', ctd2 TEXT DEFAULT '',  -- contact 2
+    cta3 TEXT DEFAULT '', ctb3 TEXT DEFAULT '', ctc3 TEXT DEFAULT '', ctd3 TEXT DEFAULT '',  -- contact 3
+    note TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,         -- balance: <0 arrears (絀額), >0 credit
+    tmpgold INTEGER DEFAULT 0,      -- temporary-payment total (UpdateHouseTmpMoney)
+    payto TEXT DEFAULT '1911-01-01',  -- management fee paid up to
+    payto2 TEXT DEFAULT '1911-01-01',
+    n1 TEXT DEFAULT '', n2 TEXT DEFAULT '', n3 TEXT DEFAULT '', n4 TEXT DEFAULT '', n5 TEXT DEFAULT '', -- setup task 11 fields
+    sm1 TEXT DEFAULT '', sm2 TEXT DEFAULT '', sm3 TEXT DEFAULT '', sm4 TEXT DEFAULT '', -- store member numbers 1-4
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -163,35 +161,35 @@ CREATE TABLE housemain (
 -- t: 1,2,6,7,11,14,30 ... (7 = store payment, 14 = edit, 30 = seat rental)
 CREATE TABLE houselog (
     idx INTEGER NOT NULL UNIQUE,
-    hhn INTEGER DEFAULT 0,          -- [code]
-    t INTEGER DEFAULT 0,            -- [code]
-    gold INTEGER DEFAULT 0,         -- [code]
-    note TEXT DEFAULT '',           -- [code]
-    icno INTEGER DEFAULT 0,         -- income.idx [code]
-    fake INTEGER DEFAULT 0,         -- 1 = staged with a pending cheque [code]
-    addtime TEXT DEFAULT '',        -- [code]
+    hhn INTEGER DEFAULT 0,
+    t INTEGER DEFAULT 0,
+    gold INTEGER DEFAULT 0,
+    note TEXT DEFAULT '',
+    icno INTEGER DEFAULT 0,         -- income.idx
+    fake INTEGER DEFAULT 0,         -- 1 = staged with a pending cheque
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- Parking seats. own: 0 private (自有), 1 public (公有). t: 0-3 car types
 -- (一般平面, 平面子母, 機械升降, 機械循環), 4 motorbike.
 CREATE TABLE cfgseat (
-    idx INTEGER NOT NULL UNIQUE,    -- [code]
-    own INTEGER DEFAULT 0,          -- [code]
-    t INTEGER DEFAULT 0,            -- [code]
-    sno TEXT DEFAULT '',            -- seat number tag, upper case [code]
-    hhn INTEGER DEFAULT -1,         -- housemain.idx, -1 = not rented [code]
-    cn TEXT DEFAULT '',             -- renter [code]
-    phone TEXT DEFAULT '',          -- [code]
-    payto TEXT DEFAULT '1911-01-01',  -- [code]
-    payto2 TEXT DEFAULT '1911-01-01', -- [code]
-    stop INTEGER DEFAULT 0,         -- [code]
-    hires TEXT DEFAULT '',          -- hire start [code]
-    hiree TEXT DEFAULT '',          -- hire end [code]
-    c1 TEXT DEFAULT '', c2 TEXT DEFAULT '', c3 TEXT DEFAULT '', c4 TEXT DEFAULT '', c5 TEXT DEFAULT '', c6 TEXT DEFAULT '', -- [code]
-    note TEXT DEFAULT '',           -- [code]
-    plus INTEGER DEFAULT 0,         -- extra monthly charge [code]
-    sname TEXT DEFAULT '',          -- [code]
+    idx INTEGER NOT NULL UNIQUE,
+    own INTEGER DEFAULT 0,
+    t INTEGER DEFAULT 0,
+    sno TEXT DEFAULT '',            -- seat number tag, upper case
+    hhn INTEGER DEFAULT -1,         -- housemain.idx, -1 = not rented
+    cn TEXT DEFAULT '',             -- renter
+    phone TEXT DEFAULT '',
+    payto TEXT DEFAULT '1911-01-01',
+    payto2 TEXT DEFAULT '1911-01-01',
+    stop INTEGER DEFAULT 0,
+    hires TEXT DEFAULT '',          -- hire start
+    hiree TEXT DEFAULT '',          -- hire end
+    c1 TEXT DEFAULT '', c2 TEXT DEFAULT '', c3 TEXT DEFAULT '', c4 TEXT DEFAULT '', c5 TEXT DEFAULT '', c6 TEXT DEFAULT '',
+    note TEXT DEFAULT '',
+    plus INTEGER DEFAULT 0,         -- extra monthly charge
+    sname TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -199,15 +197,15 @@ CREATE TABLE cfgseat (
 -- pay: 0 open, 1 paid, 3 = months of SmSaveHand's second lists (hArr/carArr/bikeArr); pay2 as given.
 CREATE TABLE paymonth (
     idx INTEGER NOT NULL UNIQUE,
-    t INTEGER DEFAULT 0,            -- [code]
-    hhn INTEGER DEFAULT 0,          -- housemain.idx [code]
-    sno INTEGER DEFAULT 0,          -- cfgseat.idx [code]
-    m TEXT DEFAULT '',              -- 'yyyy-MM-01' [code]
-    pay INTEGER DEFAULT 0,          -- [code]
-    pay2 INTEGER DEFAULT 0,         -- [code]
-    gold INTEGER DEFAULT 0,         -- [code]
-    icno INTEGER DEFAULT 0,         -- income.idx [code]
-    pnoi INTEGER DEFAULT 0,         -- [code]
+    t INTEGER DEFAULT 0,
+    hhn INTEGER DEFAULT 0,          -- housemain.idx
+    sno INTEGER DEFAULT 0,          -- cfgseat.idx
+    m TEXT DEFAULT '',              -- 'yyyy-MM-01'
+    pay INTEGER DEFAULT 0,
+    pay2 INTEGER DEFAULT 0,
+    gold INTEGER DEFAULT 0,
+    icno INTEGER DEFAULT 0,         -- income.idx
+    pnoi INTEGER DEFAULT 0,
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -219,96 +217,96 @@ CREATE TABLE paymonth (
 -- t: 0 management, 1 car, 2 motorbike, 3 other, 6-8 transfer variants, 9 transfer, 711 store.
 -- fake=1: pending cheque receipt; ty: 0, 1 confirmed, 5 cheque/meeting discount used, 6.
 CREATE TABLE income (
-    idx INTEGER NOT NULL UNIQUE,    -- [code]
-    t INTEGER DEFAULT 0,            -- [code]
-    ano INTEGER DEFAULT 0,          -- 711 = store payment, <100 normal (711 rows rely on the default 0) [code]
-    an TEXT DEFAULT '',             -- [code]
-    ino INTEGER DEFAULT 0,          -- receipt kind (ino<=1, ino=1 checks) [code]
-    iname TEXT DEFAULT '',          -- item name [code]
-    vno TEXT DEFAULT '',            -- voucher / pay number [code]
-    vtime TEXT DEFAULT '',          -- [code]
-    hhn TEXT DEFAULT '',            -- household tag [code]
-    hhni INTEGER DEFAULT -1,        -- housemain.idx [code]
-    hde INTEGER DEFAULT 0,          -- balance change [code]
-    hde2 INTEGER DEFAULT 0,         -- [code]
-    hbb INTEGER DEFAULT 0,          -- [code]
-    mn TEXT DEFAULT '',             -- [code]
-    md TEXT DEFAULT '',             -- comma list of month indexes paid [code]
-    mm TEXT DEFAULT '',             -- [code]
-    gold INTEGER DEFAULT 0,         -- [code]
-    rg TEXT DEFAULT '',             -- meeting discount reference; non-empty makes ty=5 [code]
-    rm TEXT DEFAULT '',             -- [code]
-    tno TEXT DEFAULT '',            -- [code]
-    ttime TEXT DEFAULT '',          -- [code]
-    ty INTEGER DEFAULT 0,           -- [code]
-    fd TEXT DEFAULT '',             -- [code]
-    de INTEGER DEFAULT 0,           -- [code]
-    dei TEXT DEFAULT '',            -- comma list of meetlog.idx used [code]
-    sno TEXT DEFAULT '',            -- [code]
-    snoi TEXT DEFAULT '',           -- seat id(s) paid [code]
-    note TEXT DEFAULT '',           -- [code]
-    addtime TEXT DEFAULT '',        -- [code]
-    cs TEXT DEFAULT '',             -- store number [code]
-    istmp INTEGER DEFAULT 0,        -- temporary payment (暫收) [code]
-    isfin INTEGER DEFAULT 0,        -- [code]
-    fake INTEGER DEFAULT 0,         -- [code]
-    q INTEGER DEFAULT 0,            -- sort key 1 (10, 20, or the voucher number) [code]
-    q2 TEXT DEFAULT '',             -- sort key 2 [code]
-    pt INTEGER DEFAULT 0,           -- [code]
-    pack INTEGER DEFAULT 0,         -- 1 = settled [code]
-    pno INTEGER DEFAULT 0,          -- incomepack.idx [code]
-    pnoy INTEGER DEFAULT 0,         -- store upload batch (superlog.idx) [code]
-    ism INTEGER DEFAULT 0,          -- 1 = reversed [code]
-    ish INTEGER DEFAULT 0,          -- [code]
-    gtime1 TEXT DEFAULT '', gtime2 TEXT DEFAULT '', gtime3 TEXT DEFAULT '', -- store timestamps [code]
-    arpm TEXT DEFAULT '',           -- six comma-separated flags (SqlFunc.GetSMArpMain) [code]
+    idx INTEGER NOT NULL UNIQUE,
+    t INTEGER DEFAULT 0,
+    ano INTEGER DEFAULT 0,          -- 711 = store payment, <100 normal (711 rows rely on the default 0)
+    an TEXT DEFAULT '',
+    ino INTEGER DEFAULT 0,          -- receipt kind (ino<=1, ino=1 checks)
+    iname TEXT DEFAULT '',          -- item name
+    vno TEXT DEFAULT '',            -- voucher / pay number
+    vtime TEXT DEFAULT '',
+    hhn TEXT DEFAULT '',            -- household tag
+    hhni INTEGER DEFAULT -1,        -- housemain.idx
+    hde INTEGER DEFAULT 0,          -- balance change
+    hde2 INTEGER DEFAULT 0,
+    hbb INTEGER DEFAULT 0,
+    mn TEXT DEFAULT '',
+    md TEXT DEFAULT '',             -- comma list of month indexes paid
+    mm TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,
+    rg TEXT DEFAULT '',             -- meeting discount reference; non-empty makes ty=5
+    rm TEXT DEFAULT '',
+    tno TEXT DEFAULT '',
+    ttime TEXT DEFAULT '',
+    ty INTEGER DEFAULT 0,
+    fd TEXT DEFAULT '',
+    de INTEGER DEFAULT 0,
+    dei TEXT DEFAULT '',            -- comma list of meetlog.idx used
+    sno TEXT DEFAULT '',
+    snoi TEXT DEFAULT '',           -- seat id(s) paid
+    note TEXT DEFAULT '',
+    addtime TEXT DEFAULT '',
+    cs TEXT DEFAULT '',             -- store number
+    istmp INTEGER DEFAULT 0,        -- temporary payment (暫收)
+    isfin INTEGER DEFAULT 0,
+    fake INTEGER DEFAULT 0,
+    q INTEGER DEFAULT 0,            -- sort key 1 (10, 20, or the voucher number)
+    q2 TEXT DEFAULT '',             -- sort key 2
+    pt INTEGER DEFAULT 0,
+    pack INTEGER DEFAULT 0,         -- 1 = settled
+    pno INTEGER DEFAULT 0,          -- incomepack.idx
+    pnoy INTEGER DEFAULT 0,         -- store upload batch (superlog.idx)
+    ism INTEGER DEFAULT 0,          -- 1 = reversed
+    ish INTEGER DEFAULT 0,
+    gtime1 TEXT DEFAULT '', gtime2 TEXT DEFAULT '', gtime3 TEXT DEFAULT '', -- store timestamps
+    arpm TEXT DEFAULT '',           -- six comma-separated flags (SqlFunc.GetSMArpMain)
     g1 INTEGER DEFAULT 0, g2 INTEGER DEFAULT 0, g3 INTEGER DEFAULT 0, g4 INTEGER DEFAULT 0,
-    g5 INTEGER DEFAULT 0, g6 INTEGER DEFAULT 0, g7 INTEGER DEFAULT 0,        -- fee parts [code]
+    g5 INTEGER DEFAULT 0, g6 INTEGER DEFAULT 0, g7 INTEGER DEFAULT 0,        -- fee parts
     m1 TEXT DEFAULT '', m2 TEXT DEFAULT '', m3 TEXT DEFAULT '', m4 TEXT DEFAULT '',
-    m5 TEXT DEFAULT '', m6 TEXT DEFAULT '', m7 TEXT DEFAULT '',             -- month text per part [code]
-    x1 TEXT DEFAULT '',             -- store checkout time [code]
-    x2 TEXT DEFAULT '',             -- [code]
-    x3 TEXT DEFAULT '',             -- status text [code]
-    x4 INTEGER DEFAULT 0,           -- amount billed [code]
-    x5 INTEGER DEFAULT 0,           -- amount received [code]
-    ms1 INTEGER DEFAULT 0, ms2 INTEGER DEFAULT 0, ms3 INTEGER DEFAULT 0, ms4 INTEGER DEFAULT 0, ms5 INTEGER DEFAULT 0, -- cleaning fee per seat type [code]
-    mp1 INTEGER DEFAULT 0, mp2 INTEGER DEFAULT 0, mp3 INTEGER DEFAULT 0, mp4 INTEGER DEFAULT 0, mp5 INTEGER DEFAULT 0, -- seat fee per type [code]
-    n1 VARCHAR(40) DEFAULT '',      -- FixTable1 adds it (no default) when missing; read with IsDBNull [code]
+    m5 TEXT DEFAULT '', m6 TEXT DEFAULT '', m7 TEXT DEFAULT '',             -- month text per part
+    x1 TEXT DEFAULT '',             -- store checkout time
+    x2 TEXT DEFAULT '',
+    x3 TEXT DEFAULT '',             -- status text
+    x4 INTEGER DEFAULT 0,           -- amount billed
+    x5 INTEGER DEFAULT 0,           -- amount received
+    ms1 INTEGER DEFAULT 0, ms2 INTEGER DEFAULT 0, ms3 INTEGER DEFAULT 0, ms4 INTEGER DEFAULT 0, ms5 INTEGER DEFAULT 0, -- cleaning fee per seat type
+    mp1 INTEGER DEFAULT 0, mp2 INTEGER DEFAULT 0, mp3 INTEGER DEFAULT 0, mp4 INTEGER DEFAULT 0, mp5 INTEGER DEFAULT 0, -- seat fee per type
+    n1 VARCHAR(40) DEFAULT '',      -- FixTable1 adds it (no default) when missing; read with IsDBNull
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- Month rows staged with a pending (fake) receipt; icno = income.idx.
 CREATE TABLE incomefake (
     idx INTEGER NOT NULL UNIQUE,
-    icno INTEGER DEFAULT 0,         -- [code]
-    t INTEGER DEFAULT 0,            -- [code]
-    hhn INTEGER DEFAULT 0,          -- [code]
-    sno INTEGER DEFAULT 0,          -- [code]
-    m TEXT DEFAULT '',              -- [code]
-    pay INTEGER DEFAULT 0,          -- [code]
-    gold INTEGER DEFAULT 0,         -- [code]
+    icno INTEGER DEFAULT 0,
+    t INTEGER DEFAULT 0,
+    hhn INTEGER DEFAULT 0,
+    sno INTEGER DEFAULT 0,
+    m TEXT DEFAULT '',
+    pay INTEGER DEFAULT 0,
+    gold INTEGER DEFAULT 0,
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- Income settlements (day/month packs). tns=999 marks a month summary; ism=1 means icno holds a
 -- comma list of packs merged into this one.
 CREATE TABLE incomepack (
-    idx INTEGER NOT NULL UNIQUE,    -- [code]
-    ns INTEGER DEFAULT 0,           -- receipt count [code]
-    n1 INTEGER DEFAULT 0, n2 INTEGER DEFAULT 0, n3 INTEGER DEFAULT 0,       -- [code]
-    gs INTEGER DEFAULT 0,           -- total [code]
-    gs1 INTEGER DEFAULT 0, gs2 INTEGER DEFAULT 0, gs3 INTEGER DEFAULT 0,    -- [code]
-    stime TEXT DEFAULT '',          -- [code]
-    etime TEXT DEFAULT '',          -- [code]
-    ttime TEXT DEFAULT '',          -- settle date [code]
-    tns INTEGER DEFAULT 0,          -- [code]
-    icno TEXT DEFAULT '',           -- [code]
-    bank INTEGER DEFAULT 0,         -- bank balance at settlement [code]
-    bankno TEXT DEFAULT '',         -- [code]
+    idx INTEGER NOT NULL UNIQUE,
+    ns INTEGER DEFAULT 0,           -- receipt count
+    n1 INTEGER DEFAULT 0, n2 INTEGER DEFAULT 0, n3 INTEGER DEFAULT 0,
+    gs INTEGER DEFAULT 0,           -- total
+    gs1 INTEGER DEFAULT 0, gs2 INTEGER DEFAULT 0, gs3 INTEGER DEFAULT 0,
+    stime TEXT DEFAULT '',
+    etime TEXT DEFAULT '',
+    ttime TEXT DEFAULT '',          -- settle date
+    tns INTEGER DEFAULT 0,
+    icno TEXT DEFAULT '',
+    bank INTEGER DEFAULT 0,         -- bank balance at settlement
+    bankno TEXT DEFAULT '',
     v1 INTEGER DEFAULT 0, v2 INTEGER DEFAULT 0, v3 INTEGER DEFAULT 0, v4 INTEGER DEFAULT 0, v5 INTEGER DEFAULT 0,
-    v6 INTEGER DEFAULT 0, v7 INTEGER DEFAULT 0, v8 INTEGER DEFAULT 0, v9 INTEGER DEFAULT 0, v10 INTEGER DEFAULT 0, -- [code]
-    ism INTEGER DEFAULT 0,          -- [code]
-    logtime TEXT DEFAULT '',        -- [code]
+    v6 INTEGER DEFAULT 0, v7 INTEGER DEFAULT 0, v8 INTEGER DEFAULT 0, v9 INTEGER DEFAULT 0, v10 INTEGER DEFAULT 0,
+    ism INTEGER DEFAULT 0,
+    logtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -318,68 +316,68 @@ CREATE TABLE incomepack (
 
 -- One row per store payment slip; idx shared with income.idx (SMBeDel deletes both).
 CREATE TABLE supermain (
-    idx INTEGER NOT NULL UNIQUE,    -- explicit [code]
-    hhni INTEGER DEFAULT -1,        -- [code]
-    smid TEXT DEFAULT '',           -- [code]
-    sm INTEGER DEFAULT 0,           -- -1 = unmatched [code]
-    vno TEXT DEFAULT '',            -- pay number [code]
-    vtime TEXT DEFAULT '',          -- [code]
-    gold INTEGER DEFAULT 0,         -- [code]
-    hde INTEGER DEFAULT 0,          -- [code]
-    dei INTEGER DEFAULT 0,          -- [code]
-    pno INTEGER DEFAULT 0,          -- superlog.idx of the batch that made it [code]
-    pnoi INTEGER DEFAULT 0,         -- [code]
-    pnoy INTEGER DEFAULT 0,         -- [code]
-    pay INTEGER DEFAULT 0,          -- [code]
-    ic INTEGER DEFAULT 0,           -- 1 = booked into income [code]
-    isk INTEGER DEFAULT 0,          -- [code]
-    fixtype INTEGER DEFAULT 0,      -- 1 = hand fix [code]
-    rnt TEXT DEFAULT '',            -- [code]
-    arpm TEXT DEFAULT '',           -- [code]
-    gtime1 TEXT DEFAULT '', gtime2 TEXT DEFAULT '', gtime3 TEXT DEFAULT '', -- [code]
+    idx INTEGER NOT NULL UNIQUE,    -- explicit
+    hhni INTEGER DEFAULT -1,
+    smid TEXT DEFAULT '',
+    sm INTEGER DEFAULT 0,           -- -1 = unmatched
+    vno TEXT DEFAULT '',            -- pay number
+    vtime TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,
+    hde INTEGER DEFAULT 0,
+    dei INTEGER DEFAULT 0,
+    pno INTEGER DEFAULT 0,          -- superlog.idx of the batch that made it
+    pnoi INTEGER DEFAULT 0,
+    pnoy INTEGER DEFAULT 0,
+    pay INTEGER DEFAULT 0,
+    ic INTEGER DEFAULT 0,           -- 1 = booked into income
+    isk INTEGER DEFAULT 0,
+    fixtype INTEGER DEFAULT 0,      -- 1 = hand fix
+    rnt TEXT DEFAULT '',
+    arpm TEXT DEFAULT '',
+    gtime1 TEXT DEFAULT '', gtime2 TEXT DEFAULT '', gtime3 TEXT DEFAULT '',
     g1 INTEGER DEFAULT 0, g2 INTEGER DEFAULT 0, g3 INTEGER DEFAULT 0, g4 INTEGER DEFAULT 0,
-    g5 INTEGER DEFAULT 0, g6 INTEGER DEFAULT 0, g7 INTEGER DEFAULT 0,        -- [code]
+    g5 INTEGER DEFAULT 0, g6 INTEGER DEFAULT 0, g7 INTEGER DEFAULT 0,
     m1 TEXT DEFAULT '', m2 TEXT DEFAULT '', m3 TEXT DEFAULT '', m4 TEXT DEFAULT '',
-    m5 TEXT DEFAULT '', m6 TEXT DEFAULT '', m7 TEXT DEFAULT '',             -- [code]
-    x1 TEXT DEFAULT '', x2 TEXT DEFAULT '', x3 TEXT DEFAULT '',             -- [code]
-    x4 INTEGER DEFAULT 0, x5 INTEGER DEFAULT 0,                             -- [code]
-    snoi TEXT DEFAULT '',           -- [code]
-    ms1 INTEGER DEFAULT 0, ms2 INTEGER DEFAULT 0, ms3 INTEGER DEFAULT 0, ms4 INTEGER DEFAULT 0, ms5 INTEGER DEFAULT 0, -- [code]
-    mp1 INTEGER DEFAULT 0, mp2 INTEGER DEFAULT 0, mp3 INTEGER DEFAULT 0, mp4 INTEGER DEFAULT 0, mp5 INTEGER DEFAULT 0, -- [code]
-    logtime TEXT DEFAULT '',        -- [code]
+    m5 TEXT DEFAULT '', m6 TEXT DEFAULT '', m7 TEXT DEFAULT '',
+    x1 TEXT DEFAULT '', x2 TEXT DEFAULT '', x3 TEXT DEFAULT '',
+    x4 INTEGER DEFAULT 0, x5 INTEGER DEFAULT 0,
+    snoi TEXT DEFAULT '',
+    ms1 INTEGER DEFAULT 0, ms2 INTEGER DEFAULT 0, ms3 INTEGER DEFAULT 0, ms4 INTEGER DEFAULT 0, ms5 INTEGER DEFAULT 0,
+    mp1 INTEGER DEFAULT 0, mp2 INTEGER DEFAULT 0, mp3 INTEGER DEFAULT 0, mp4 INTEGER DEFAULT 0, mp5 INTEGER DEFAULT 0,
+    logtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- One row per batch: t 1 upload, 2 hand entry, 3 make pay slips, 4 single hand entry.
 CREATE TABLE superlog (
-    idx INTEGER NOT NULL UNIQUE,    -- explicit, max(idx)+1 [code]
-    t INTEGER DEFAULT 0,            -- [code]
-    smid TEXT DEFAULT '',           -- [code]
-    a1 TEXT DEFAULT '',             -- [code]
-    gtime1 TEXT DEFAULT '', gtime2 TEXT DEFAULT '', gtime3 TEXT DEFAULT '', -- [code]
-    nt TEXT DEFAULT '',             -- note, prepended to with || [code]
-    cfgs TEXT DEFAULT '',           -- settings snapshot (GetCfgString) [code]
-    msg TEXT DEFAULT '',            -- [code]
-    aok INTEGER DEFAULT 0,          -- [code]
-    logtime TEXT DEFAULT '',        -- [code]
+    idx INTEGER NOT NULL UNIQUE,    -- explicit, max(idx)+1
+    t INTEGER DEFAULT 0,
+    smid TEXT DEFAULT '',
+    a1 TEXT DEFAULT '',
+    gtime1 TEXT DEFAULT '', gtime2 TEXT DEFAULT '', gtime3 TEXT DEFAULT '',
+    nt TEXT DEFAULT '',             -- note, prepended to with ||
+    cfgs TEXT DEFAULT '',           -- settings snapshot (GetCfgString)
+    msg TEXT DEFAULT '',
+    aok INTEGER DEFAULT 0,
+    logtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- Rows of an upload that could not be booked automatically (reviewed in Form711Review).
 CREATE TABLE supererr (
     idx INTEGER NOT NULL UNIQUE,
-    t INTEGER DEFAULT 0,            -- [code]
-    pno INTEGER DEFAULT 0,          -- superlog.idx [code]
-    hhni INTEGER DEFAULT -1,        -- [code]
-    hhn TEXT DEFAULT '',            -- [code]
-    n INTEGER DEFAULT 0,            -- [code]
-    ers TEXT DEFAULT '',            -- [code]
-    msg TEXT DEFAULT '',            -- [code]
-    xls TEXT DEFAULT '',            -- raw spreadsheet row [code]
-    bn INTEGER DEFAULT 0,           -- [code]
-    smi INTEGER DEFAULT 0,          -- supermain.idx [code]
-    fix INTEGER DEFAULT 0,          -- 0 open, 1 fixed, 2 skipped (SM4ReviewCheck / SmSaveSkip) [proposed]
-    logtime TEXT DEFAULT '',        -- [code]
+    t INTEGER DEFAULT 0,
+    pno INTEGER DEFAULT 0,          -- superlog.idx
+    hhni INTEGER DEFAULT -1,
+    hhn TEXT DEFAULT '',
+    n INTEGER DEFAULT 0,
+    ers TEXT DEFAULT '',
+    msg TEXT DEFAULT '',
+    xls TEXT DEFAULT '',            -- raw spreadsheet row
+    bn INTEGER DEFAULT 0,
+    smi INTEGER DEFAULT 0,          -- supermain.idx
+    fix INTEGER DEFAULT 0,          -- 0 open, 1 fixed, 2 skipped (SM4ReviewCheck / SmSaveSkip)
+    logtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -388,35 +386,35 @@ CREATE TABLE supererr (
 --------------------------------------------------------------------------------------------
 
 CREATE TABLE meetmain (
-    idx INTEGER NOT NULL UNIQUE,    -- [code]
-    cn TEXT DEFAULT '',             -- meeting name (SaveStep1) [proposed]
-    mtime TEXT DEFAULT '',          -- meeting date (SaveStep1) [proposed]
-    v1 TEXT DEFAULT '', v2 TEXT DEFAULT '', v3 TEXT DEFAULT '', v4 TEXT DEFAULT '', -- on-site/proxy amount and months (SaveStep2) [proposed]
-    b1 INTEGER DEFAULT 0, b2 INTEGER DEFAULT 0, -- include cleaning fee flags [proposed]
-    mcount INTEGER DEFAULT 0,       -- months valid 1-18 [proposed]
-    n0 INTEGER DEFAULT 0, n1 INTEGER DEFAULT 0, n2 INTEGER DEFAULT 0, -- absent/on-site/proxy counts (RunMakeMeet) [proposed]
-    state INTEGER DEFAULT 0,        -- 0 draft, 1 active [proposed]
-    addtime TEXT DEFAULT '',        -- [proposed]
+    idx INTEGER NOT NULL UNIQUE,
+    cn TEXT DEFAULT '',             -- meeting name (SaveStep1)
+    mtime TEXT DEFAULT '',          -- meeting date (SaveStep1)
+    v1 TEXT DEFAULT '', v2 TEXT DEFAULT '', v3 TEXT DEFAULT '', v4 TEXT DEFAULT '', -- on-site/proxy amount and months (SaveStep2)
+    b1 INTEGER DEFAULT 0, b2 INTEGER DEFAULT 0, -- include cleaning fee flags
+    mcount INTEGER DEFAULT 0,       -- months valid 1-18
+    n0 INTEGER DEFAULT 0, n1 INTEGER DEFAULT 0, n2 INTEGER DEFAULT 0, -- absent/on-site/proxy counts (RunMakeMeet)
+    state INTEGER DEFAULT 0,        -- 0 draft, 1 active
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 -- One discount per household per meeting; used=1 once a receipt (icno) claims it.
 CREATE TABLE meetlog (
-    idx INTEGER NOT NULL UNIQUE,    -- [code]
-    ino INTEGER DEFAULT 0,          -- meetmain.idx [code]
-    hhn INTEGER DEFAULT 0,          -- housemain.idx [proposed]
-    t INTEGER DEFAULT 0,            -- 1 on site, 2 by proxy [proposed]
-    gold INTEGER DEFAULT 0,         -- fixed discount [proposed]
-    m INTEGER DEFAULT 0,            -- months discounted [proposed]
-    note TEXT DEFAULT '',           -- [proposed]
-    used INTEGER DEFAULT 0,         -- [code]
-    icno INTEGER DEFAULT 0,         -- [code]
-    pnoi INTEGER DEFAULT 0,         -- [code]
-    addtime TEXT DEFAULT '',        -- [proposed]
+    idx INTEGER NOT NULL UNIQUE,
+    ino INTEGER DEFAULT 0,          -- meetmain.idx
+    hhn INTEGER DEFAULT 0,          -- housemain.idx
+    t INTEGER DEFAULT 0,            -- 1 on site, 2 by proxy
+    gold INTEGER DEFAULT 0,         -- fixed discount
+    m INTEGER DEFAULT 0,            -- months discounted
+    note TEXT DEFAULT '',
+    used INTEGER DEFAULT 0,
+    icno INTEGER DEFAULT 0,
+    pnoi INTEGER DEFAULT 0,
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
--- Attendance picks of the meeting being set up (GetMeetHouseAll / SaveMeet / DelMeet). [proposed]
+-- Attendance picks of the meeting being set up (GetMeetHouseAll / SaveMeet / DelMeet).
 CREATE TABLE meethouse (
     hhni INTEGER NOT NULL UNIQUE,   -- housemain.idx
     state INTEGER DEFAULT 0,        -- 0 on site, 1 proxy, 2 absent (FormMeeting.hhnStates)
@@ -431,25 +429,25 @@ CREATE TABLE meethouse (
 -- [0] idx, [1] ctype, [2..20] = the 19 SaveCompany fields in the column order below.
 CREATE TABLE cfgcoms (
     idx INTEGER NOT NULL UNIQUE,
-    ctype INTEGER DEFAULT 0,        -- [code]
-    cns TEXT DEFAULT '',            -- [0] short name, unique among live rows (GetComCnsCount) [proposed]
-    cman TEXT DEFAULT '',           -- [1] contact 姓名 [proposed]
-    tel TEXT DEFAULT '',            -- [2] 電話 [proposed]
-    stime TEXT DEFAULT '',          -- [3] contract start [proposed]
-    etime TEXT DEFAULT '',          -- [4] contract end [proposed]
-    fixname TEXT DEFAULT '',        -- [5] 固定支出名/固定收入名 (AutoMakeComOutLays) [proposed]
-    fixgold INTEGER DEFAULT 0,      -- [6] 固定金額 [proposed]
-    ptype INTEGER DEFAULT 0,        -- [7] 0 cash, 1 pay slip, 2 transfer, 3 auto debit [proposed]
-    bank TEXT DEFAULT '',           -- [8] 銀行 [proposed]
-    breach TEXT DEFAULT '',         -- [9] 分行 [proposed]
-    accno TEXT DEFAULT '',          -- [10] [proposed]
-    fullname TEXT DEFAULT '',       -- [11] full name (oldFullName) [proposed]
-    f12 TEXT DEFAULT '', f13 TEXT DEFAULT '', f14 TEXT DEFAULT '', f15 TEXT DEFAULT '', -- [12]-[15] [proposed, meaning unknown]
-    email TEXT DEFAULT '',          -- [16] [proposed]
-    f17 TEXT DEFAULT '', f18 TEXT DEFAULT '', -- [17]-[18] [proposed]
-    hide INTEGER DEFAULT 0,         -- [code]
-    del INTEGER DEFAULT 0,          -- [code]
-    addtime TEXT DEFAULT '',        -- [proposed]
+    ctype INTEGER DEFAULT 0,
+    cns TEXT DEFAULT '',            -- [0] short name, unique among live rows (GetComCnsCount)
+    cman TEXT DEFAULT '',           -- [1] contact 姓名
+    tel TEXT DEFAULT '',            -- [2] 電話
+    stime TEXT DEFAULT '',          -- [3] contract start
+    etime TEXT DEFAULT '',          -- [4] contract end
+    fixname TEXT DEFAULT '',        -- [5] 固定支出名/固定收入名 (AutoMakeComOutLays)
+    fixgold INTEGER DEFAULT 0,      -- [6] 固定金額
+    ptype INTEGER DEFAULT 0,        -- [7] 0 cash, 1 pay slip, 2 transfer, 3 auto debit
+    bank TEXT DEFAULT '',           -- [8] 銀行
+    breach TEXT DEFAULT '',         -- [9] 分行
+    accno TEXT DEFAULT '',          -- [10]
+    fullname TEXT DEFAULT '',       -- [11] full name (oldFullName)
+    f12 TEXT DEFAULT '', f13 TEXT DEFAULT '', f14 TEXT DEFAULT '', f15 TEXT DEFAULT '', -- [12]-[15] meaning unknown
+    email TEXT DEFAULT '',          -- [16]
+    f17 TEXT DEFAULT '', f18 TEXT DEFAULT '', -- [17]-[18]
+    hide INTEGER DEFAULT 0,
+    del INTEGER DEFAULT 0,
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -458,31 +456,31 @@ CREATE TABLE cfgcoms (
 -- [11] pack [12] oidx [13] pay (the paid tick) [14] isc [15] isde
 CREATE TABLE outlay (
     idx INTEGER NOT NULL UNIQUE,
-    t INTEGER DEFAULT 0,            -- [proposed]
-    cid INTEGER DEFAULT 0,          -- cfgcoms.idx [proposed]
-    cn TEXT DEFAULT '',             -- item [proposed]
-    vtime TEXT DEFAULT '',          -- [proposed]
-    gold INTEGER DEFAULT 0,         -- [code]
-    rgold INTEGER DEFAULT 0,        -- instalment amount; >0 = instalment [proposed]
-    sgold INTEGER DEFAULT 0,        -- total of the instalment plan [proposed]
-    ptype INTEGER DEFAULT 0,        -- [proposed]
-    cn2 TEXT DEFAULT '',            -- [proposed]
-    note TEXT DEFAULT '',           -- [proposed]
-    target INTEGER DEFAULT 100,     -- 1 / 10 / 100 from SaveOutLay1 arps[10] [proposed]
-    isc INTEGER DEFAULT 0,          -- [proposed]
-    pay INTEGER DEFAULT 0,          -- paid (SetOutlayPay, SetCBalancePay/Get) [proposed]
-    oidx INTEGER DEFAULT 0,         -- main record of an instalment [proposed]
-    pack INTEGER DEFAULT 0,         -- settled (支出結算) [code]
-    pno INTEGER DEFAULT 0,          -- outlaypack.idx [code]
-    ptime TEXT DEFAULT '',          -- [code]
-    isde INTEGER DEFAULT 0,         -- deducted (扣款); FixTable2 adds it when missing [code]
-    dno INTEGER DEFAULT 0,          -- outlayedpack.idx; FixTable2 adds it when missing [code]
-    dtime INTEGER DEFAULT '',       -- FixTable2 adds it as INTEGER (no default) when missing; holds a date like ptime [code]
-    addtime TEXT DEFAULT '',        -- [proposed]
+    t INTEGER DEFAULT 0,
+    cid INTEGER DEFAULT 0,          -- cfgcoms.idx
+    cn TEXT DEFAULT '',             -- item
+    vtime TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,
+    rgold INTEGER DEFAULT 0,        -- instalment amount; >0 = instalment
+    sgold INTEGER DEFAULT 0,        -- total of the instalment plan
+    ptype INTEGER DEFAULT 0,
+    cn2 TEXT DEFAULT '',
+    note TEXT DEFAULT '',
+    target INTEGER DEFAULT 100,     -- 1 / 10 / 100 from SaveOutLay1 arps[10]
+    isc INTEGER DEFAULT 0,
+    pay INTEGER DEFAULT 0,          -- paid (SetOutlayPay, SetCBalancePay/Get)
+    oidx INTEGER DEFAULT 0,         -- main record of an instalment
+    pack INTEGER DEFAULT 0,         -- settled (支出結算)
+    pno INTEGER DEFAULT 0,          -- outlaypack.idx
+    ptime TEXT DEFAULT '',
+    isde INTEGER DEFAULT 0,         -- deducted (扣款); FixTable2 adds it when missing
+    dno INTEGER DEFAULT 0,          -- outlayedpack.idx; FixTable2 adds it when missing
+    dtime INTEGER DEFAULT '',       -- FixTable2 adds it as INTEGER (no default) when missing; holds a date like ptime
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
--- Item lines of an expense (GetOuylayOneNote returns Dictionary<int,string[]>, up to 6 lines). [proposed]
+-- Item lines of an expense (GetOuylayOneNote returns Dictionary<int,string[]>, up to 6 lines).
 CREATE TABLE outlaynote (
     idx INTEGER NOT NULL UNIQUE,
     oidx INTEGER DEFAULT 0,         -- outlay.idx
@@ -494,10 +492,10 @@ CREATE TABLE outlaynote (
 
 CREATE TABLE outlaypack (
     idx INTEGER NOT NULL UNIQUE,
-    ns INTEGER DEFAULT 0,           -- [code]
-    gs INTEGER DEFAULT 0,           -- [code]
-    ttime TEXT DEFAULT '',          -- [code]
-    icno TEXT DEFAULT '',           -- [code]
+    ns INTEGER DEFAULT 0,
+    gs INTEGER DEFAULT 0,
+    ttime TEXT DEFAULT '',
+    icno TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -505,10 +503,10 @@ CREATE TABLE outlaypack (
 -- missing, so on this schema it creates nothing. RunFixSameData copies outlaypack into it.
 CREATE TABLE outlayedpack (
     idx INTEGER NOT NULL UNIQUE,
-    ns INTEGER DEFAULT 0,           -- [code]
-    gs INTEGER DEFAULT 0,           -- [code]
-    ttime INTEGER,                  -- holds a date string like outlaypack.ttime [code]
-    icno TEXT,                      -- [code]
+    ns INTEGER DEFAULT 0,
+    gs INTEGER DEFAULT 0,
+    ttime INTEGER,                  -- holds a date string like outlaypack.ttime
+    icno TEXT,
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -519,27 +517,27 @@ CREATE TABLE outlayedpack (
 -- GetPCashOne layout: [0] idx [1] t (0-4) [2] no [3] vtime [4] gold [5] note
 CREATE TABLE pcash (
     idx INTEGER NOT NULL UNIQUE,
-    t INTEGER DEFAULT 0,            -- [proposed]
-    no TEXT DEFAULT '',             -- invoice/receipt number, default "發票" [proposed]
-    vtime TEXT DEFAULT '',          -- [proposed]
-    gold INTEGER DEFAULT 0,         -- negative for refunds [proposed]
-    note TEXT DEFAULT '',           -- [proposed]
-    pack INTEGER DEFAULT 0,         -- [proposed]
-    pno INTEGER DEFAULT 0,          -- pcashpack.idx [code]
-    addtime TEXT DEFAULT '',        -- [proposed]
+    t INTEGER DEFAULT 0,
+    no TEXT DEFAULT '',             -- invoice/receipt number, default "發票"
+    vtime TEXT DEFAULT '',
+    gold INTEGER DEFAULT 0,         -- negative for refunds
+    note TEXT DEFAULT '',
+    pack INTEGER DEFAULT 0,
+    pno INTEGER DEFAULT 0,          -- pcashpack.idx
+    addtime TEXT DEFAULT '',
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
 CREATE TABLE pcashpack (
     idx INTEGER NOT NULL UNIQUE,
-    ttime TEXT DEFAULT '',          -- [code]
-    pay INTEGER DEFAULT 0,          -- [code]
-    ns INTEGER DEFAULT 0,           -- [proposed]
-    gs INTEGER DEFAULT 0,           -- [proposed]
-    surplus INTEGER DEFAULT 0,      -- carried balance (GetPCashLastSurplus) [proposed]
-    quota INTEGER DEFAULT 0,        -- [proposed]
-    icno TEXT DEFAULT '',           -- [proposed]
-    stime TEXT DEFAULT '', etime TEXT DEFAULT '', -- accounting period (GetPdfPCashMain) [proposed]
+    ttime TEXT DEFAULT '',
+    pay INTEGER DEFAULT 0,
+    ns INTEGER DEFAULT 0,
+    gs INTEGER DEFAULT 0,
+    surplus INTEGER DEFAULT 0,      -- carried balance (GetPCashLastSurplus)
+    quota INTEGER DEFAULT 0,
+    icno TEXT DEFAULT '',
+    stime TEXT DEFAULT '', etime TEXT DEFAULT '', -- accounting period (GetPdfPCashMain)
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
@@ -547,7 +545,7 @@ CREATE TABLE pcashpack (
 -- SqliteFunc.11.cs) only when subsistmain is missing, so on this schema it creates nothing.
 CREATE TABLE subsistmain (
     idx INTEGER NOT NULL UNIQUE,
-    cn TEXT,                        -- [code]
+    cn TEXT,
     gold INTEGER DEFAULT 0,
     addtime INTEGER,
     ctime INTEGER,
@@ -557,10 +555,10 @@ CREATE TABLE subsistmain (
 
 CREATE TABLE subsistpack (
     idx INTEGER NOT NULL UNIQUE,
-    oidx INTEGER DEFAULT 0,         -- subsistmain.idx [code]
-    ns INTEGER DEFAULT 0,           -- [code]
-    gs INTEGER DEFAULT 0,           -- [code]
-    ttime INTEGER DEFAULT 0,        -- [code]
+    oidx INTEGER DEFAULT 0,         -- subsistmain.idx
+    ns INTEGER DEFAULT 0,
+    gs INTEGER DEFAULT 0,
+    ttime INTEGER DEFAULT 0,
     icno TEXT,
     surplus INTEGER DEFAULT 0,
     pay INTEGER DEFAULT 0,
@@ -569,7 +567,7 @@ CREATE TABLE subsistpack (
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
--- Entries of a subsidy account (GetSubsistOne: [0] t [1] no [2] vtime [3] gold/text [4] note [5] pack). [proposed]
+-- Entries of a subsidy account (GetSubsistOne: [0] t [1] no [2] vtime [3] gold/text [4] note [5] pack).
 CREATE TABLE subsist (
     idx INTEGER NOT NULL UNIQUE,
     oidx INTEGER DEFAULT 0,         -- subsistmain.idx

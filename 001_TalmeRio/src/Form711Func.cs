@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace TalmeRio
 {
-    // The convenience-store (7-11) operations window (jobs 128-130 and the hand entry of 132):
+    // The convenience-store (7-11) operations window (bills, pay lists, statements and the hand entry):
     // make the fee bills (SMMakePay) and write them onto the blank slip form of step four, import
     // the store payment list (繳款清冊, SM4PayListAcc) and the bank income statement (收入統計表,
     // SM3PayYesAcc) from workbooks laid out as steps three and two describe, and key in one store

@@ -6,7 +6,7 @@ using Microsoft.Web.WebView2.Core;
 
 namespace TalmeRio
 {
-    // Basic data settings, G4/0 (job 104). FormMain makes it an MDI child; HtmlCall reaches it through
+    // Basic data settings, G4/0. FormMain makes it an MDI child; HtmlCall reaches it through
     // GlobalState.formCfgBase (FormCfgBaseShow). Laid out like FormCfgReport: a page listing the
     // community's basic data (cfgapp) with an edit button, sp(1), that opens the edit panel.
     // Edited: [3] community name, [2] the line under it on report covers, [4] address, [5] phone,

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace TalmeRio
 {
     /// <summary>
-    /// 暫收款設定, FormHBalance button 1 (job 61): ticks the income items (cfgkind 1001-1045) whose
+    /// 暫收款設定, FormHBalance button 1: ticks the income items (cfgkind 1001-1045) whose
     /// receipts are held as a household's temporary receipts (暫收款). 編輯項目 opens FormCfgKind,
     /// which brings this form back when it closes. One instance is reused through Core.
     /// </summary>

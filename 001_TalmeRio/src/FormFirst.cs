@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace TalmeRio
 {
     /// <summary>
-    /// First-run setup of a new community (job 6), opened by FormInit.RunBase while the wizard
+    /// First-run setup of a new community, opened by FormInit.RunBase while the wizard
     /// step (cfgapp[13]) is still 0: the community name, the numbers of households, car seats and
     /// bike seats (the setup wizard's quotas), and the rounding model of the fees, picked in
     /// FormCfgHelp (ShowWindow(true) → SqliteFunc.SetNukeArp → SetNuke here). Finishing saves

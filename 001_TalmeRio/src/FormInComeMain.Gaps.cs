@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace TalmeRio
 {
     /// <summary>
-    /// 收入登錄面板的存檔、刪除與戶號處理 ([income] 工作項目)。
+    /// 收入登錄面板的存檔、刪除與戶號處理。
     /// The fields of each mode (panel 1):
     ///  0 管理費 / 1 汽車 / 2 機車 (cash): [1] voucher [2] date [3] household [4] months [5] amount
     ///    [6] cheque number [7] cheque date; mode 0 also [50] note; payees are buttons 7-11.

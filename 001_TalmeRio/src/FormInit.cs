@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace TalmeRio
 {
     /// <summary>
-    /// The start-up form that Program.Main runs (jobs 1-5). It sets the base paths and the PDF
+    /// The start-up form that Program.Main runs. It sets the base paths and the PDF
     /// font, opens the community registry, shows the terms (FormCopyRight) and either the
     /// community menu (FormDbOpt; always when sf.txt exists, or when no community was opened
     /// before) or the community opened last. After a community is picked (FormDbOpt.OptDb →

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace TalmeRio
 {
-    // The link-net page, G5/2 (job 137): the portal's link page beside G5/0 API (index.html) and G5/1
+    // The link-net page, G5/2: the portal's link page beside G5/0 API (index.html) and G5/1
     // DOC (doc.html), in a page of FormMain (FormMain makes it an MDI child after ShowWindow).
     // The same page window as FormWeb, with the portal's link address.
     public class FormLinkNet : FormWeb

@@ -10,7 +10,7 @@ using NPOI.XSSF.UserModel;
 namespace TalmeRio
 {
     /// <summary>
-    /// The setup wizard shown instead of the menus while cfgStepNo &lt; 50 (jobs 7-11). Steps:
+    /// The setup wizard shown instead of the menus while cfgStepNo &lt; 50. Steps:
     /// 11 households (LoadTask11/SaveTask11, housemain idx = 1..cmhsize), 12 car seats
     /// (LoadTask12/SaveTask12, cfgseat idx 10000+k, k = 1..pcarn), 13 bike seats (LoadTask13/
     /// SaveTask13, idx 20000+k, k = 1..pbiken), 14 bank accounts (SaveTaskMainBank), 15 the whole

@@ -7,8 +7,8 @@ using Microsoft.Web.WebView2.WinForms;
 
 namespace TalmeRio
 {
-    // In-app browser for the portal pages: G5/0 API (index.html), G5/1 DOC (doc.html) and G4/5 ATlock
-    // (jobs 134-136). A page of FormMain: an MDI child over the page area, as the other pages; FormMain
+    // In-app browser for the portal pages: G5/0 API (index.html), G5/1 DOC (doc.html) and G4/5 ATlock.
+    // A page of FormMain: an MDI child over the page area, as the other pages; FormMain
     // hides it on every page switch.
     public class FormWeb : Form
     {

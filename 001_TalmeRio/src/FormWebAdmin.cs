@@ -7,7 +7,7 @@ using Microsoft.Web.WebView2.WinForms;
 
 namespace TalmeRio
 {
-    // The admin site's pages (jobs 12-15): its sign-in and its DB list, SiteRoot show.php, opened by
+    // The admin site's pages: its sign-in and its DB list, SiteRoot show.php, opened by
     // GlobalFunc.SiteDbList. A window of its own, since no community is open while the list is shown.
     // The page's script reaches the program through the host object HtmlCall: ForSiteCall2("listfirst",
     // jwt) after the sign-in, then list, open, up, lastdb and rdb (GlobalFunc.SiteCall).

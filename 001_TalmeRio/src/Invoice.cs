@@ -1,6 +1,6 @@
 namespace TalmeRio
 {
-    // Rows of the Access invoice tables that AccessFunc.cs reads (job 142).
+    // Rows of the Access invoice tables that AccessFunc.cs reads.
 
     // One invoice line (table invoice).
     public class Invoice

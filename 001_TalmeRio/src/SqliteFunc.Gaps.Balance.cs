@@ -4,7 +4,7 @@ using Microsoft.Data.Sqlite;
 
 namespace TalmeRio
 {
-    // SqliteFunc members of the [balance] issue: 戶數餘額與預支款 (jobs 56-66).
+    // SqliteFunc members for the balances: 戶數餘額與預支款.
     // Household balance: housemain.gold (<0 絀額, >0 餘額), its history in houselog, and the
     // temporary receipts (income rows with istmp=1; isfin=1 once turned into an outlay or cleared)
     // totalled in housemain.tmpgold.

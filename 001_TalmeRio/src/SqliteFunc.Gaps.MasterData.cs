@@ -4,7 +4,7 @@ using Microsoft.Data.Sqlite;
 
 namespace TalmeRio
 {
-    // SqliteFunc members of the [masterdata] issue: 戶數, 車位與廠商 (jobs 79-97).
+    // SqliteFunc members for the master data: 戶數, 車位與廠商.
     // The signatures follow the callers named above each member.
     internal static partial class SqliteFunc
     {

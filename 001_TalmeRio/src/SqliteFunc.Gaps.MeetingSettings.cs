@@ -4,7 +4,7 @@ using Microsoft.Data.Sqlite;
 
 namespace TalmeRio
 {
-    // SqliteFunc members of the [meeting-settings] issue: 會議與設定 (jobs 98-119).
+    // SqliteFunc members for meetings and settings: 會議與設定.
     //
     // Where things are kept (sql/efast.sql):
     //  cfgsmonth  'hpay' (panel 1), 'hwash' (panel 2), 'hcoupon' (panel 3), 'hpseat' (panel 4) and

@@ -4,7 +4,7 @@ using Microsoft.Data.Sqlite;
 
 namespace TalmeRio
 {
-    // SqliteFunc members that the [orphans] issue writes: 無人呼叫的程式 (jobs 138-144).
+    // SqliteFunc members for code that nothing in the program starts: 無人呼叫的程式.
     // The signatures follow the callers named above each member.
     internal static partial class SqliteFunc
     {

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace TalmeRio
 {
-    // SqliteFunc members of the [outlay] issue: 小額與支出 (jobs 38-55), petty cash (pcash,
+    // SqliteFunc members for outlay: 小額與支出, petty cash (pcash,
     // pcashpack) and outlays (outlay, outlaynote, outlaypack, outlayedpack).
     // An outlay is settled on two tracks: the outlay track (pack, pno, ptime -> outlaypack, FormOutLay)
     // and the deduction track (isde, dno, dtime -> outlayedpack, FormOutLayed); isDeduct picks the track.

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace TalmeRio
 {
-    // SqliteFunc members that the [reports] issue writes: 報表資料 (jobs 51, 62, 67-78).
+    // SqliteFunc members for the reports: 報表資料.
     // The signatures follow the callers named above each member.
     internal static partial class SqliteFunc
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace TalmeRio
 {
-    // SqliteFunc members that the [store] issue writes: 超商代收 (jobs 120-132).
+    // SqliteFunc members for the convenience-store collection: 超商代收.
     // Settings live in cfgs rows by cfgtype: 'sm3' (bank income statement: v1 sheet, v2-v8 cells,
     // v9-v11 hand fees, b1 flag), 'sm4' (store payment list: v1 sheet, v2-v8 cells), 'sm5' (slip
     // output cells v1-v20, b1 = one workbook), 'sm52' (public rows of the slip: b1 row number, v1

@@ -1,5 +1,5 @@
 // Replacement for the QuestPDF library, written for TalmeRio from the app's calls
-// (notes/api-surface.md) and QuestPDF's public documented behaviour. It is not QuestPDF's code.
+// and QuestPDF's public documented behaviour. It is not QuestPDF's code.
 // This file: Column, Row and Table layout, with page flow (items and table rows move to the next page).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Replacement for the QuestPDF library, written for TalmeRio from the app's calls
-// (notes/api-surface.md) and QuestPDF's public documented behaviour. It is not QuestPDF's code.
+// and QuestPDF's public documented behaviour. It is not QuestPDF's code.
 // This file: documents and pages, the page loop (header, content flowing over pages, footer,
 // background), and the outputs: PDF through SkiaSharp's SKDocument.CreatePdf, PNG page images.
 using System;

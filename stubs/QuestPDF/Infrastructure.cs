@@ -1,5 +1,5 @@
 // Replacement for the QuestPDF library, written for TalmeRio from the app's calls
-// (notes/api-surface.md) and QuestPDF's public documented behaviour. It is not QuestPDF's code.
+// and QuestPDF's public documented behaviour. It is not QuestPDF's code.
 // This file: the public types the app names (interfaces, Size, Unit, TextStyle, settings, metadata).
 using System;
 using System.IO;

@@ -1,5 +1,5 @@
 // Replacement for the QuestPDF library, written for TalmeRio from the app's calls
-// (notes/api-surface.md) and QuestPDF's public documented behaviour. It is not QuestPDF's code.
+// and QuestPDF's public documented behaviour. It is not QuestPDF's code.
 // This file: the layout engine's base (measure/draw protocol) and the single-child elements.
 //
 // Protocol: Measure(ctx, available) says whether the element fits (Full), fits in part and continues

@@ -1,5 +1,5 @@
 // Replacement for the QuestPDF library, written for TalmeRio from the app's calls
-// (notes/api-surface.md) and QuestPDF's public documented behaviour. It is not QuestPDF's code.
+// and QuestPDF's public documented behaviour. It is not QuestPDF's code.
 // This file: fonts (registered families, system families, per-character fallback so CJK text never
 // draws as boxes) and the text element (spans, page numbers, inline elements, line breaking, paging).
 using System;
