@@ -11,7 +11,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [balance] jobs 56-66: household balances, debts and credits, temporary receipts and their
+    /// Household balances, debts and credits, temporary receipts and their
     /// settings (FormHBalance, FormCfgTmpBill), and the advance fund (FormSubsist), each driven
     /// through the button or page call the program itself uses, on a fresh community database.
     /// </summary>

@@ -11,7 +11,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [income] jobs 20-37 (G0/0 進帳, FormInComeMain): receipts by cash and by bank, the list page,
+    /// Income (G0/0 進帳, FormInComeMain): receipts by cash and by bank, the list page,
     /// viewing and deleting, payees, settlements and their cancelling, cheques, income categories,
     /// bank accounts, the petty-cash quota and the store window's opener; each through the button or
     /// page call the program uses, on a fresh community database.
@@ -122,7 +122,7 @@ namespace TalmeRio.Tests
         // ---- jobs ----
 
         [Fact]
-        public void FeeReceiptForSeveralMonthsWritesIncomeMonthsLogAndBalance()   // job 20
+        public void FeeReceiptForSeveralMonthsWritesIncomeMonthsLogAndBalance()
         {
             int a1 = Community();
             var f = Form();
@@ -143,7 +143,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void ReceiptNeedsAVoucherNumberAndConsecutiveMonths()   // job 20 rules
+        public void ReceiptNeedsAVoucherNumberAndConsecutiveMonths()   // the rules
         {
             Community();
             var f = Form();
@@ -175,7 +175,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void CarRentReceiptPaysTheSeatMonths()   // job 21
+        public void CarRentReceiptPaysTheSeatMonths()
         {
             int a1 = Community();
             int seat = Add($"insert into cfgseat (own,t,sno,hhn,payto,payto2) values (1,0,'P01',{a1},'{M(2)}','{M(2)}')");
@@ -196,7 +196,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void OtherIncomeByCategoryAndTemporaryReceipt()   // jobs 22, 32
+        public void OtherIncomeByCategoryAndTemporaryReceipt()
         {
             int a1 = Community();
             var f = Form();
@@ -222,12 +222,12 @@ namespace TalmeRio.Tests
             Assert.Empty(Answer(() => Bn(f, "bnsP1", 16).PerformClick()));
             Assert.Equal("3|2|場地費|500|1", Val("select t||'|'||ino||'|'||iname||'|'||gold||'|'||istmp from income"));
             Assert.Equal("500", Val($"select tmpgold from housemain where idx={a1}"));
-            Assert.Equal(Val("select idx from income"), SqliteFunc.GetHBanlanceOne(a1)[1]);   // [balance] lists it as open
+            Assert.Equal(Val("select idx from income"), SqliteFunc.GetHBanlanceOne(a1)[1]);   // the balance page lists it as open
             Assert.Contains("場地費-會議室", Decoded(f));
         }
 
         [Fact]
-        public void VoidAndZeroNotesCarryNoMoney()   // job 23
+        public void VoidAndZeroNotesCarryNoMoney()
         {
             Community();
             var f = Form();
@@ -244,7 +244,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void BankIncomeRecordsTheBankAndAccount()   // job 24
+        public void BankIncomeRecordsTheBankAndAccount()
         {
             int a1 = Community();
             Add("update cfgbank set st=1,bank='台灣銀行',gold=50000 where idx=1");
@@ -263,7 +263,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void ReceiptIsViewedFromTheListAndDeleted()   // job 25
+        public void ReceiptIsViewedFromTheListAndDeleted()
         {
             int a1 = Community();
             var f = Form();
@@ -282,7 +282,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void PayeeNamesAreEdited()   // job 26
+        public void PayeeNamesAreEdited()
         {
             Community();
             var f = Form();
@@ -306,7 +306,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void DaySettlementPacksUpToTheChosenItemAndIsCancelled()   // jobs 27, 28, 30
+        public void DaySettlementPacksUpToTheChosenItemAndIsCancelled()
         {
             Community();
             GlobalState.cfgapp[9] = "1";                                       // day + month settlement
@@ -335,7 +335,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void OneStepSettlementOfTheMonth()   // job 29
+        public void OneStepSettlementOfTheMonth()
         {
             Community();
             GlobalState.cfgapp[9] = "0";
@@ -360,7 +360,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void ChequeWaitsIsCashedOrItsMonthsGoToTheBalance()   // jobs 33, 34
+        public void ChequeWaitsIsCashedOrItsMonthsGoToTheBalance()
         {
             int a1 = Community();
             var f = Form();
@@ -400,7 +400,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void BankAccountsAndPettyCashQuotaAreSaved()   // jobs 35, 36
+        public void BankAccountsAndPettyCashQuotaAreSaved()
         {
             Community();
             FormBank.ShowWindow();
@@ -422,7 +422,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void StoreWindowIsClosedWhileLocked()   // job 37
+        public void StoreWindowIsClosedWhileLocked()
         {
             Community();
             var f = Form();

@@ -12,7 +12,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [masterdata] jobs 79-97: households (FormHouseMain, FormHouseAdd, FormHouseArea, FormPayList,
+    /// Households (FormHouseMain, FormHouseAdd, FormHouseArea, FormPayList,
     /// FormKeySno), car and bike seats (FormCar, FormBike, FormSeatCarP, FormSeatCar, FormSeatBikeP,
     /// FormSeatBike, FormSeat), vendors and customers (FormCompany, FormCompanyAdd, FormCPay, FormCGet)
     /// and the balance overview (FormCBalance), each through the button or page call the program uses.

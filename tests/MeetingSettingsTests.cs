@@ -13,7 +13,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [meeting-settings]: owners' meetings (FormMeeting, FormMeetlogInfo), basic data (FormCfgBase),
+    /// Owners' meetings (FormMeeting, FormMeetlogInfo), basic data (FormCfgBase),
     /// fees and discounts (FormCfgs, FormCfgHelp) and report options with the vendor workbook
     /// (FormCfgReport), each through the buttons and page calls the program uses.
     /// </summary>

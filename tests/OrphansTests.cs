@@ -13,7 +13,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [orphans] jobs 138-143: code that nothing in the program starts. Each is run through the
+    /// Code that nothing in the program starts. Each is run through the
     /// form's own handler (seat sign-up and sign-down of FormSeatCarP, the seat keypad FormKeySeat,
     /// the rental-seat list FormRent, the receipt-list template FormTPL) or the library call
     /// (ToolFunc.GetMutiPay behind AccessFunc.PayMuti, ExcelFunc.MakeExcel).
@@ -68,7 +68,7 @@ namespace TalmeRio.Tests
             return GlobalState.formSeatCarP;
         }
 
-        // ---- job 138: seat sign-up and sign-down (FormSeatCarP SeatUp, SeatDownNow, SeatDownLast) ----
+        // ---- seat sign-up and sign-down (FormSeatCarP SeatUp, SeatDownNow, SeatDownLast) ----
 
         [Fact]
         public void PublicSeatIsSignedUpAndDownWithItsArrearsCharged()
@@ -123,7 +123,7 @@ namespace TalmeRio.Tests
             Assert.Equal(rent.ToString(), Q($"select gold from housemain where idx={a1}"));
         }
 
-        // ---- job 139: the seat keypad (FormKeySeat) ----
+        // ---- the seat keypad (FormKeySeat) ----
 
         [Fact]
         public void SeatKeypadSendsTheCleanedListToItsCaller()
@@ -145,7 +145,7 @@ namespace TalmeRio.Tests
             pad.Dispose();
         }
 
-        // ---- job 140: the rental-seat list (FormRent) ----
+        // ---- the rental-seat list (FormRent) ----
 
         [Fact]
         public void RentalSeatListCountsAndFiltersTheRentalSeats()
@@ -177,7 +177,7 @@ namespace TalmeRio.Tests
             f.Dispose();
         }
 
-        // ---- job 141: the receipt-list template (FormTPL) ----
+        // ---- the receipt-list template (FormTPL) ----
 
         [Fact]
         public void ReceiptTemplateListsTheOpenReceiptsWithARunningTotal()
@@ -197,7 +197,7 @@ namespace TalmeRio.Tests
             f.Dispose();
         }
 
-        // ---- job 142: invoice instalments (AccessFunc.PayMuti splits the bill with GetMutiPay) ----
+        // ---- invoice instalments (AccessFunc.PayMuti splits the bill with GetMutiPay) ----
 
         [Fact]
         public void InstalmentsGiveTheRemainderToTheLast()
@@ -207,7 +207,7 @@ namespace TalmeRio.Tests
             Assert.Equal(new[] { 7 }, ToolFunc.GetMutiPay(7, 1));
         }
 
-        // ---- job 143: ExcelFunc.MakeExcel through the Excel stand-in ----
+        // ---- ExcelFunc.MakeExcel through the Excel stand-in ----
 
         [Fact]
         public void MakeExcelWritesTheSampleSheet()

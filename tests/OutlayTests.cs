@@ -11,7 +11,7 @@ namespace TalmeRio.Tests
 {
     /// <summary>
     /// Petty cash (G0/1 FormPettyCash), outlays (G0/2 FormOutLay) and deductions (G0/3
-    /// FormOutLayed): jobs 38-55, each through the buttons or the HtmlCall methods the pages call.
+    /// FormOutLayed), each through the buttons or the HtmlCall methods the pages call.
     /// </summary>
     public class OutlayTests
     {
@@ -91,7 +91,7 @@ namespace TalmeRio.Tests
             Answer(true, () => Bn(f, "bnsSettle").PerformClick());
         }
 
-        // ---- G0/1 petty cash (jobs 38-41) ----------------------------------------------------
+        // ---- G0/1 petty cash ----------------------------------------------------
 
         [Fact]
         public void PettyCashEntryIsSavedAndListed()
@@ -144,7 +144,7 @@ namespace TalmeRio.Tests
             Assert.DoesNotContain("零用金結算", Decoded(f));
         }
 
-        // ---- G0/2 outlays (jobs 42-50) -------------------------------------------------------
+        // ---- G0/2 outlays -------------------------------------------------------
 
         [Fact]
         public void VendorOutlayIsSavedWithItsNoteLines()
@@ -286,7 +286,7 @@ namespace TalmeRio.Tests
             Assert.Equal(1, N("select count(*) from outlaypack where ns=1 and gs=3500"));
         }
 
-        // ---- G0/3 deductions (jobs 52-55) ----------------------------------------------------
+        // ---- G0/3 deductions ----------------------------------------------------
 
         [Fact]
         public void DeductionViewShowsAnOutlayReadOnly()

@@ -14,7 +14,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [reports] The PDF reports and their viewers (jobs 51, 62, 67-78): each is built from a fresh
+    /// The PDF reports and their viewers: each is built from a fresh
     /// community's data behind the viewer's ATLock.CheckLocal(true) (SetInfo / MakePDF, as ShowWindow
     /// calls them), read back with pdftotext, and checked against what was entered.
     /// </summary>

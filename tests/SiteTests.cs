@@ -19,7 +19,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [site] (jobs 12-18, 133-137): the admin site (the replacement in stubs/AdminSite, started here
+    /// The admin site (the replacement in stubs/AdminSite, started here
     /// on 127.0.0.1 and stopped at the end) with the program's list, download, open and upload; the
     /// engineering tool; the exit backup and the data upload; the portal pages. Behind the licence
     /// and expiry checks: the site's pages call HtmlCall as their script would.
@@ -156,7 +156,7 @@ namespace TalmeRio.Tests
             return a;
         }
 
-        // ---- the admin site (jobs 12-15) ------------------------------------------------------
+        // ---- the admin site ------------------------------------------------------
 
         [Fact]
         public void SignInHandsTheTokenToTheProgramAndListsTheLocalDbs()
@@ -297,7 +297,7 @@ namespace TalmeRio.Tests
             using (var wc = new WebClient()) Assert.Equal(new byte[] { 1, 2, 3 }, wc.DownloadData(site.Root + "dnDb.php?idx=1&jwt=" + site.IssueToken("admin")));
         }
 
-        // ---- the engineering tool (jobs 16, 17) ----------------------------------------------
+        // ---- the engineering tool ----------------------------------------------
 
         [Fact]
         public void EngineeringToolListsSlotsAndTheLicenceServerRefusesItsCommands()
@@ -342,7 +342,7 @@ namespace TalmeRio.Tests
             typeof(FormAdmin).GetField("conn", Any).SetValue(null, null);
         }
 
-        // ---- exit backup, data upload and the portal pages (jobs 18, 133-137) -----------------
+        // ---- exit backup, data upload and the portal pages -----------------
 
         [Fact]
         public void ExitDialogBackupCopiesTheDbAndTheServerRefusesTheUpload()

@@ -15,7 +15,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// The start ([start], jobs 1-11 and 19): the community menu and its registry, a new
+    /// The start: the community menu and its registry, a new
     /// community's database, the show-first file, the first-run setup, the setup wizard and the
     /// backups. Each test runs in its own working directory (the program's root), behind the
     /// licence and expiry checks of FormMain_Load.

@@ -15,7 +15,7 @@ using static TalmeRio.Tests.TestUi;
 namespace TalmeRio.Tests
 {
     /// <summary>
-    /// [store]: the convenience-store collection (jobs 120-132): the setup steps of Form711, the
+    /// The convenience-store collection: the setup steps of Form711, the
     /// store-number workbook, bill batches, Form711Func (bills, payment-list and bank-statement
     /// imports), the review and Form711Keyin, each through the buttons and page calls the program
     /// uses, on a fresh community.
@@ -119,7 +119,7 @@ namespace TalmeRio.Tests
         // ---- jobs ----
 
         [Fact]
-        public void Job120_Step1MemberNumbersSavedPerArea()
+        public void Step1MemberNumbersSavedPerArea()
         {
             Community();
             var f = Open711();
@@ -134,7 +134,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job121_Step2StatementLayoutAndFeeToDebt()
+        public void Step2StatementLayoutAndFeeToDebt()
         {
             Community(false);
             var f = Open711();
@@ -151,7 +151,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job122_Step3PayListLayout()
+        public void Step3PayListLayout()
         {
             Community(false);
             var f = Open711();
@@ -163,7 +163,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job123_Step4SlipCellsAndBlankForm()
+        public void Step4SlipCellsAndBlankForm()
         {
             Community(false);
             var f = Open711();
@@ -180,7 +180,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job124_CollectionBank()
+        public void CollectionBank()
         {
             Community(false);
             var f = Open711();
@@ -193,7 +193,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job125_PaymentSiteAndBackupNote()
+        public void PaymentSiteAndBackupNote()
         {
             Community(false);
             var f = Open711();
@@ -206,7 +206,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job126_StoreNumberWorkbookDownAndUp()
+        public void StoreNumberWorkbookDownAndUp()
         {
             Community();
             string bin = Path.GetDirectoryName(typeof(StoreTests).Assembly.Location);
@@ -229,7 +229,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job127_BillBatchListedAndDeleted()
+        public void BillBatchListedAndDeleted()
         {
             Community();
             MakeBills();
@@ -243,7 +243,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job128_BillsMadeAndWrittenOnTheBlankForm()
+        public void BillsMadeAndWrittenOnTheBlankForm()
         {
             Community();
             File.Copy(Book(new[] { "繳費單" }), GlobalState.EXCELEmptyX, true);
@@ -264,7 +264,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job129_PayListImportedAndUnknownPayerReviewed()
+        public void PayListImportedAndUnknownPayerReviewed()
         {
             Community();
             var fn = MakeBills();
@@ -278,7 +278,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job130_StatementPostsReceiptAndFeeGoesToDebt()
+        public void StatementPostsReceiptAndFeeGoesToDebt()
         {
             Community();
             Exec("update housemain set idx=9 where idx=3");   // B1's bill idx (3) is not its household idx
@@ -295,7 +295,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job131_ReviewRefundAndFix()
+        public void ReviewRefundAndFix()
         {
             Community();
             var fn = MakeBills();
@@ -321,7 +321,7 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
-        public void Job132_StorePaymentKeyedInViewedAndDeleted()
+        public void StorePaymentKeyedInViewedAndDeleted()
         {
             Community();
             var fn = MakeBills();
