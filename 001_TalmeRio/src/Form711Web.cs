@@ -18,11 +18,11 @@ namespace TalmeRio
 		private TextBoxPro[] txsB6;
 
 		// 頁B6元件編號對照
-		private const int Form711_BNB60 = 0;
-		private const int Form711_BNB61 = 1;
-		private const int Form711_BNB62 = 2;
-		private const int Form711_TXB60 = 0;
-		private const int Form711_TXB61 = 1;
+		private const int Form711Web_BNB60 = 0;
+		private const int Form711Web_BNB61 = 1;
+		private const int Form711Web_BNB62 = 2;
+		private const int Form711Web_TXB60 = 0;
+		private const int Form711Web_TXB61 = 1;
 
 		public Form711Web()
 		{
@@ -78,11 +78,11 @@ namespace TalmeRio
 			bnsB6[2] = new ImgBn("public_b7", new Size(130, 74), new Point(781, 49));
 
 			// 共用圖片按鈕製作
-			bnsB6[0].SetEvent(AccB6, Form711_BNB60.ToString());
+			bnsB6[0].SetEvent(AccB6, Form711Web_BNB60.ToString());
 			ResBox.ImgBnAdd(ref bnsB6[0]);
-			bnsB6[1].SetEvent(AccB6, Form711_BNB61.ToString());
+			bnsB6[1].SetEvent(AccB6, Form711Web_BNB61.ToString());
 			ResBox.ImgBnAdd(ref bnsB6[1]);
-			bnsB6[2].SetEvent(AccB6, Form711_BNB62.ToString());
+			bnsB6[2].SetEvent(AccB6, Form711Web_BNB62.ToString());
 			ResBox.ImgBnAdd(ref bnsB6[2]);
 
 			// 讀取主按鈕壓縮檔
@@ -119,17 +119,17 @@ namespace TalmeRio
 			switch (h)
 			{
 				// 關視窗
-				case Form711_BNB60:
+				case Form711Web_BNB60:
 					// Closing moves the window off-screen instead of hiding it. The instance stays
 					// alive, and ShowPanel moves it back.
 					this.Location = new Point(10000, 0);
 					break;
 				// 連結開啟功能
-				case Form711_BNB61:
+				case Form711Web_BNB61:
 					OpenLink();
 					break;
 				// 存檔設定
-				case Form711_BNB62:
+				case Form711Web_BNB62:
 					Save6();
 					break;
 			}
@@ -142,16 +142,16 @@ namespace TalmeRio
 			string[] vals = SqliteFunc.GetSM6();
 
 			// 連結網址
-			txsB6[Form711_TXB60].SetValueAndNotReadOnly(vals[0]);
-			txsB6[Form711_TXB61].SetValueAndNotReadOnly(vals[1]);
+			txsB6[Form711Web_TXB60].SetValueAndNotReadOnly(vals[0]);
+			txsB6[Form711Web_TXB61].SetValueAndNotReadOnly(vals[1]);
 		}
 
 		// 存檔鈕按下時儲存設定
 		private void Save6()
 		{
 			string[] arps = new string[] { "", "" };
-			arps[0] = txsB6[Form711_TXB60].GetSaveValue();
-			arps[1] = txsB6[Form711_TXB61].GetSaveValue();
+			arps[0] = txsB6[Form711Web_TXB60].GetSaveValue();
+			arps[1] = txsB6[Form711Web_TXB61].GetSaveValue();
 
 			// 存檔 傳回值小於0為失敗
 			int n = SqliteFunc.Sm6Save(arps);

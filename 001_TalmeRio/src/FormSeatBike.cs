@@ -7,29 +7,29 @@ namespace TalmeRio
 {
     public class FormSeatBike : Form
     {
-        private const int FormSeatCar_BN0 = 0;
-        private const int FormSeatCar_BN1 = 1;
-        private const int FormSeatCar_BN3 = 3;
-        private const int FormSeatCar_BN4 = 4;
-        private const int FormSeatCar_BN5 = 5;
-        private const int FormSeatCar_BN6 = 6;
+        private const int FormSeatBike_BN0 = 0;
+        private const int FormSeatBike_BN1 = 1;
+        private const int FormSeatBike_BN3 = 3;
+        private const int FormSeatBike_BN4 = 4;
+        private const int FormSeatBike_BN5 = 5;
+        private const int FormSeatBike_BN6 = 6;
 
-        private const int FormSeatCar_TX0 = 0;
-        private const int FormSeatCar_TX1 = 1;
-        private const int FormSeatCar_TX3 = 3;
-        private const int FormSeatCar_TX4 = 4;
-        private const int FormSeatCar_TX5 = 5;
-        private const int FormSeatCar_TX6 = 6;
-        private const int FormSeatCar_TX7 = 7;
-        private const int FormSeatCar_TX8 = 8;
-        private const int FormSeatCar_TX9 = 9;
-        private const int FormSeatCar_TX10 = 10;
-        private const int FormSeatCar_TX11 = 11;
-        private const int FormSeatCar_TX12 = 12;
-        private const int FormSeatCar_TX13 = 13;
-        private const int FormSeatCar_TX14 = 14;
-        private const int FormSeatCar_TX15 = 15;
-        private const int FormSeatCar_TX16 = 16;
+        private const int FormSeatBike_TX0 = 0;
+        private const int FormSeatBike_TX1 = 1;
+        private const int FormSeatBike_TX3 = 3;
+        private const int FormSeatBike_TX4 = 4;
+        private const int FormSeatBike_TX5 = 5;
+        private const int FormSeatBike_TX6 = 6;
+        private const int FormSeatBike_TX7 = 7;
+        private const int FormSeatBike_TX8 = 8;
+        private const int FormSeatBike_TX9 = 9;
+        private const int FormSeatBike_TX10 = 10;
+        private const int FormSeatBike_TX11 = 11;
+        private const int FormSeatBike_TX12 = 12;
+        private const int FormSeatBike_TX13 = 13;
+        private const int FormSeatBike_TX14 = 14;
+        private const int FormSeatBike_TX15 = 15;
+        private const int FormSeatBike_TX16 = 16;
 
         private const int FormSeatCarPOpt_BN0 = 0;
         private const int FormSeatCarPOpt_BN1 = 1;
@@ -63,9 +63,9 @@ namespace TalmeRio
             bns2[1] = new ImgBn("car_a2", new Size(158, 38), new Point(19, 53));
 
             // bns2 reuses ids 0 and 1, but they go to BnAcc2, where they mean owned and public.
-            bns2[0].SetEvent(new TwoStringDelegate(BnAcc2), FormSeatCar_BN0.ToString());
+            bns2[0].SetEvent(new TwoStringDelegate(BnAcc2), FormSeatBike_BN0.ToString());
             ResBox.ImgBnAdd(ref bns2[0]);
-            bns2[1].SetEvent(new TwoStringDelegate(BnAcc2), FormSeatCar_BN1.ToString());
+            bns2[1].SetEvent(new TwoStringDelegate(BnAcc2), FormSeatBike_BN1.ToString());
             ResBox.ImgBnAdd(ref bns2[1]);
 
             panel1.Controls.Add(bns2[0]);
@@ -81,18 +81,18 @@ namespace TalmeRio
             bns[5] = new ImgBn("public_b8", new Size(130, 50), new Point(811, 297));
             bns[6] = new ImgBn("public_a2", new Size(130, 50), new Point(811, 357));
 
-            bns[0].SetEvent(new TwoStringDelegate(BnAcc), FormSeatCar_BN0.ToString());
+            bns[0].SetEvent(new TwoStringDelegate(BnAcc), FormSeatBike_BN0.ToString());
             ResBox.ImgBnAdd(ref bns[0]);
-            bns[1].SetEvent(new TwoStringDelegate(BnAcc), FormSeatCar_BN1.ToString());
+            bns[1].SetEvent(new TwoStringDelegate(BnAcc), FormSeatBike_BN1.ToString());
             ResBox.ImgBnAdd(ref bns[1]);
 
-            bns[3].SetEvent(new TwoStringDelegate(BnAcc), FormSeatCar_BN3.ToString());
+            bns[3].SetEvent(new TwoStringDelegate(BnAcc), FormSeatBike_BN3.ToString());
             ResBox.ImgBnAdd(ref bns[3]);
-            bns[4].SetEvent(new TwoStringDelegate(BnAcc), FormSeatCar_BN4.ToString());
+            bns[4].SetEvent(new TwoStringDelegate(BnAcc), FormSeatBike_BN4.ToString());
             ResBox.ImgBnAdd(ref bns[4]);
-            bns[5].SetEvent(new TwoStringDelegate(BnAcc), FormSeatCar_BN5.ToString());
+            bns[5].SetEvent(new TwoStringDelegate(BnAcc), FormSeatBike_BN5.ToString());
             ResBox.ImgBnAdd(ref bns[5]);
-            bns[6].SetEvent(new TwoStringDelegate(BnAcc), FormSeatCar_BN6.ToString());
+            bns[6].SetEvent(new TwoStringDelegate(BnAcc), FormSeatBike_BN6.ToString());
             ResBox.ImgBnAdd(ref bns[6]);
             ResBox.ImgBnRun("3cb.zip");
 
@@ -160,13 +160,13 @@ namespace TalmeRio
 
             // In the household and plate boxes, Enter moves focus to the next control in tab
             // order.
-            txs[4].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
-            txs[9].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
-            txs[10].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
-            txs[11].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
-            txs[12].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
-            txs[13].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
-            txs[14].KeyDown += new KeyEventHandler(FormSeatCar_EnterKeyDown);
+            txs[4].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
+            txs[9].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
+            txs[10].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
+            txs[11].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
+            txs[12].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
+            txs[13].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
+            txs[14].KeyDown += new KeyEventHandler(FormSeatBike_EnterKeyDown);
 
             Controls.Add(txs[0]);
             Controls.Add(txs[1]);
@@ -187,13 +187,13 @@ namespace TalmeRio
 
             txs[16].KeyPress += new KeyPressEventHandler(NumMinusKeyPress);
 
-            txs[9].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
-            txs[10].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
-            txs[11].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
-            txs[12].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
-            txs[13].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
-            txs[14].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
-            txs[15].KeyPress += new KeyPressEventHandler(FormSeatCar_OnlyEngNumKeyPress);
+            txs[9].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
+            txs[10].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
+            txs[11].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
+            txs[12].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
+            txs[13].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
+            txs[14].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
+            txs[15].KeyPress += new KeyPressEventHandler(FormSeatBike_OnlyEngNumKeyPress);
 
             txs[0].CharacterCasing = CharacterCasing.Upper;
             txs[3].CharacterCasing = CharacterCasing.Upper;
@@ -206,7 +206,7 @@ namespace TalmeRio
             txs[14].CharacterCasing = CharacterCasing.Upper;
 
             txs[16].TextChanged += new EventHandler(FormSeatBikeTagChange_TextChanged);
-            txs[3].TextChanged += new EventHandler(FormSeatCar_TextChanged);
+            txs[3].TextChanged += new EventHandler(FormSeatBike_TextChanged);
 
             // The form and panel1 are hidden by moving them to x = 10000 rather than closing them.
             // The form stays open, and ShowWindow and ShowAdd bring it back by setting Location to
@@ -273,7 +273,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormSeatCar_TextChanged(Object sender, EventArgs e)
+        private void FormSeatBike_TextChanged(Object sender, EventArgs e)
         {
             // Keeps the header box txs[0] equal to the space number as it is typed.
             txs[0].Text = txs[3].Text;
@@ -283,20 +283,20 @@ namespace TalmeRio
         {
             switch (Convert.ToInt32(t))
             {
-                case FormSeatCar_BN0:
+                case FormSeatBike_BN0:
                     this.Location = new System.Drawing.Point(10000, 0);
                     break;
-                case FormSeatCar_BN1:
+                case FormSeatBike_BN1:
                     panel1.Location = new System.Drawing.Point(226, 95);
                     break;
-                case FormSeatCar_BN3:
+                case FormSeatBike_BN3:
                     // Saves and hides. If the save fails, the form stays open so the entry can be
                     // corrected.
                     int ret = SaveData();
                     if (ret > 0)
                         this.Location = new System.Drawing.Point(10000, 0);
                     break;
-                case FormSeatCar_BN4:
+                case FormSeatBike_BN4:
                     // After a successful save, the form is cleared for the next new space.
                     int ret4 = SaveData();
                     if (ret4 > 0)
@@ -304,10 +304,10 @@ namespace TalmeRio
                         this.ShowAdd();
                     }
                     break;
-                case FormSeatCar_BN5:
+                case FormSeatBike_BN5:
                     FormPayList.ShowSeat("機車位繳費記錄", snoIdx);
                     break;
-                case FormSeatCar_BN6:
+                case FormSeatBike_BN6:
                     int tag = SqliteFunc.GetHouseIDFormTag(txs[4].Text);
                     // A negative id means no household has this tag.
                     if (tag < 0)
@@ -332,7 +332,7 @@ namespace TalmeRio
             bool shadow = false;
             switch (Convert.ToInt32(t))
             {
-                case FormSeatCar_BN0:
+                case FormSeatBike_BN0:
                     if (optP1 != 0)
                         shadow = true;
 
@@ -343,7 +343,7 @@ namespace TalmeRio
                     if (shadow)
                         FormAlert.Show("自有公有已修改，確定修改請按編輯完成!!", true);
                     break;
-                case FormSeatCar_BN1:
+                case FormSeatBike_BN1:
                     if (optP1 != 1)
                         shadow = true;
 
@@ -390,7 +390,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormSeatCar_OnlyNumKeyPress(object sender, KeyPressEventArgs e)
+        private void FormSeatBike_OnlyNumKeyPress(object sender, KeyPressEventArgs e)
         {
             if (((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == 8) || e.KeyChar == '.')
             {
@@ -406,7 +406,7 @@ namespace TalmeRio
         /// Allows letters, digits, '-', '.', '/' and backspace. This filter is used on the plate
         /// boxes and the note.
         /// </summary>
-        private void FormSeatCar_OnlyEngNumKeyPress(object sender,
+        private void FormSeatBike_OnlyEngNumKeyPress(object sender,
       KeyPressEventArgs e)
         {
             if (((e.KeyChar >= 'a' && e.KeyChar <= 'z') || (e.KeyChar >= 'A' &&
@@ -420,7 +420,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormSeatCar_OnlyYearMKeyPress(object sender, KeyPressEventArgs e)
+        private void FormSeatBike_OnlyYearMKeyPress(object sender, KeyPressEventArgs e)
         {
             if (((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == 8 ||
               e.KeyChar == '.') || e.KeyChar == '/')
@@ -433,7 +433,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormSeatCar_OnlyEngNumSlashKeyPress(object sender, KeyPressEventArgs e)
+        private void FormSeatBike_OnlyEngNumSlashKeyPress(object sender, KeyPressEventArgs e)
         {
             if (((e.KeyChar >= 'a' && e.KeyChar <= 'z') || (e.KeyChar >= 'A' &&
               e.KeyChar <= 'Z') || (e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == '-' || e.KeyChar == 8 || e.KeyChar == '.') || e.KeyChar == '/')
@@ -446,7 +446,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormSeatCar_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormSeatBike_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -489,8 +489,8 @@ namespace TalmeRio
             // further down. ShowAdd shows both again.
             bns[4].Visible = false;
 
-            snoIdx = Convert.ToInt32(dats[FormSeatCar_BN0]);
-            int sno = Convert.ToInt32(dats[FormSeatCar_BN0]);
+            snoIdx = Convert.ToInt32(dats[FormSeatBike_BN0]);
+            int sno = Convert.ToInt32(dats[FormSeatBike_BN0]);
 
             txs[0].Text = dats[3];
 
@@ -648,7 +648,7 @@ namespace TalmeRio
             // The array length comes from TX13, which is 13, so entries 0 to 12 are filled.
             // Entries 2 and 3 are always "0" and "4", the same values ShowWindow and ShowAdd put
             // in optP1 and optP2.
-            string[] val = new string[FormSeatCar_TX13];
+            string[] val = new string[FormSeatBike_TX13];
             val[0] = snoIdx.ToString();
             val[1] = txs[3].Text;
             val[2] = "0";

@@ -25,56 +25,56 @@ namespace TalmeRio
         /// are used both as event tags and as case labels, so they must stay in step with the
         /// array.
         /// </summary>
-        private const int FormViewPCash_BNV10 = 0; //返回
-        private const int FormViewPCash_BNV11 = 1; //列印
-        private const int FormViewPCash_BNV12 = 2; //存檔
-        private const int FormViewPCash_BNV13 = 3;
-        private const int FormViewPCash_BNV14 = 4; //縮小
-        private const int FormViewPCash_BNV15 = 5; //頁碼一
-        private const int FormViewPCash_BNV16 = 6; //頁碼二
-        private const int FormViewPCash_BNV17 = 7; //合計
-        private const int FormViewPCash_BNV18 = 8; //備註
-        private const int FormViewPCash_BNV19 = 9;
-        private const int FormViewPCash_BNV110 = 10;
-        private const int FormViewPCash_BNV111 = 11;
-        private const int FormViewPCash_BNV112 = 12;
-        private const int FormViewPCash_BNV113 = 13;
-        private const int FormViewPCash_BNV114 = 14;
-        private const int FormViewPCash_BNV115 = 15;
-        private const int FormViewPCash_BNV116 = 16;
-        private const int FormViewPCash_BNV117 = 17;
-        private const int FormViewPCash_BNV118 = 18;
-        private const int FormViewPCash_BNV119 = 19;
-        private const int FormViewPCash_BNV120 = 20;
-        private const int FormViewPCash_BNV121 = 21;
-        private const int FormViewPCash_BNV122 = 22;
-        private const int FormViewPCash_BNV123 = 23;
-        private const int FormViewPCash_BNV124 = 24;
-        private const int FormViewPCash_BNV125 = 25;
-        private const int FormViewPCash_BNV126 = 26;
-        private const int FormViewPCash_BNV127 = 27;
-        private const int FormViewPCash_BNV128 = 28;
-        private const int FormViewPCash_BNV129 = 29;
-        private const int FormViewPCash_BNV130 = 30;
-        private const int FormViewPCash_BNV131 = 31;
-        private const int FormViewPCash_BNV132 = 32;
-        private const int FormViewPCash_BNV133 = 33;
-        private const int FormViewPCash_BNV134 = 34;
-        private const int FormViewPCash_BNV135 = 35;
-        private const int FormViewPCash_BNV136 = 36;
-        private const int FormViewPCash_BNV137 = 37;
-        private const int FormViewPCash_BNV138 = 38;
-        private const int FormViewPCash_BNV139 = 39;
-        private const int FormViewPCash_BNV140 = 40;
-        private const int FormViewPCash_BNV141 = 41;
-        private const int FormViewPCash_BNV142 = 42; //100%
-        private const int FormViewPCash_BNV143 = 43; //寬
-        private const int FormViewPCash_BNV144 = 44; //高
-        private const int FormViewPCash_BNV145 = 45; //上一頁
-        private const int FormViewPCash_BNV146 = 46; //下一頁
+        private const int FormViewHde_BNV10 = 0; //返回
+        private const int FormViewHde_BNV11 = 1; //列印
+        private const int FormViewHde_BNV12 = 2; //存檔
+        private const int FormViewHde_BNV13 = 3;
+        private const int FormViewHde_BNV14 = 4; //縮小
+        private const int FormViewHde_BNV15 = 5; //頁碼一
+        private const int FormViewHde_BNV16 = 6; //頁碼二
+        private const int FormViewHde_BNV17 = 7; //合計
+        private const int FormViewHde_BNV18 = 8; //備註
+        private const int FormViewHde_BNV19 = 9;
+        private const int FormViewHde_BNV110 = 10;
+        private const int FormViewHde_BNV111 = 11;
+        private const int FormViewHde_BNV112 = 12;
+        private const int FormViewHde_BNV113 = 13;
+        private const int FormViewHde_BNV114 = 14;
+        private const int FormViewHde_BNV115 = 15;
+        private const int FormViewHde_BNV116 = 16;
+        private const int FormViewHde_BNV117 = 17;
+        private const int FormViewHde_BNV118 = 18;
+        private const int FormViewHde_BNV119 = 19;
+        private const int FormViewHde_BNV120 = 20;
+        private const int FormViewHde_BNV121 = 21;
+        private const int FormViewHde_BNV122 = 22;
+        private const int FormViewHde_BNV123 = 23;
+        private const int FormViewHde_BNV124 = 24;
+        private const int FormViewHde_BNV125 = 25;
+        private const int FormViewHde_BNV126 = 26;
+        private const int FormViewHde_BNV127 = 27;
+        private const int FormViewHde_BNV128 = 28;
+        private const int FormViewHde_BNV129 = 29;
+        private const int FormViewHde_BNV130 = 30;
+        private const int FormViewHde_BNV131 = 31;
+        private const int FormViewHde_BNV132 = 32;
+        private const int FormViewHde_BNV133 = 33;
+        private const int FormViewHde_BNV134 = 34;
+        private const int FormViewHde_BNV135 = 35;
+        private const int FormViewHde_BNV136 = 36;
+        private const int FormViewHde_BNV137 = 37;
+        private const int FormViewHde_BNV138 = 38;
+        private const int FormViewHde_BNV139 = 39;
+        private const int FormViewHde_BNV140 = 40;
+        private const int FormViewHde_BNV141 = 41;
+        private const int FormViewHde_BNV142 = 42; //100%
+        private const int FormViewHde_BNV143 = 43; //寬
+        private const int FormViewHde_BNV144 = 44; //高
+        private const int FormViewHde_BNV145 = 45; //上一頁
+        private const int FormViewHde_BNV146 = 46; //下一頁
 
-        private const int FormViewPCash_TXV10 = 0;
-        private const int FormViewPCash_TXV11 = 1;
+        private const int FormViewHde_TXV10 = 0;
+        private const int FormViewHde_TXV11 = 1;
         #endregion
         #region PDF 繪製
         private PdfViewer pv1;
@@ -187,99 +187,99 @@ namespace TalmeRio
             #region 事件
             // Each button's tag is its constant as a string. BnAccV1 parses it back with
             // Convert.ToInt32, so tags must stay numeric and equal to the button index.
-            bnsV1[(int)0].SetEvent(BnAccV1, FormViewPCash_BNV10.ToString());
+            bnsV1[(int)0].SetEvent(BnAccV1, FormViewHde_BNV10.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)0]);
-            bnsV1[(int)1].SetEvent(BnAccV1, FormViewPCash_BNV11.ToString());
+            bnsV1[(int)1].SetEvent(BnAccV1, FormViewHde_BNV11.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)1]);
-            bnsV1[(int)2].SetEvent(BnAccV1, FormViewPCash_BNV12.ToString());
+            bnsV1[(int)2].SetEvent(BnAccV1, FormViewHde_BNV12.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)2]);
-            bnsV1[(int)3].SetEvent(BnAccV1, FormViewPCash_BNV13.ToString());
+            bnsV1[(int)3].SetEvent(BnAccV1, FormViewHde_BNV13.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)3]);
-            bnsV1[(int)4].SetEvent(BnAccV1, FormViewPCash_BNV14.ToString());
+            bnsV1[(int)4].SetEvent(BnAccV1, FormViewHde_BNV14.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)4]);
-            bnsV1[(int)5].SetEvent(BnAccV1, FormViewPCash_BNV15.ToString());
+            bnsV1[(int)5].SetEvent(BnAccV1, FormViewHde_BNV15.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)5]);
-            bnsV1[(int)6].SetEvent(BnAccV1, FormViewPCash_BNV16.ToString());
+            bnsV1[(int)6].SetEvent(BnAccV1, FormViewHde_BNV16.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)6]);
-            bnsV1[(int)7].SetEvent(BnAccV1, FormViewPCash_BNV17.ToString());
+            bnsV1[(int)7].SetEvent(BnAccV1, FormViewHde_BNV17.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)7]);
-            bnsV1[(int)8].SetEvent(BnAccV1, FormViewPCash_BNV18.ToString());
+            bnsV1[(int)8].SetEvent(BnAccV1, FormViewHde_BNV18.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)8]);
-            bnsV1[(int)9].SetEvent(BnAccV1, FormViewPCash_BNV19.ToString());
+            bnsV1[(int)9].SetEvent(BnAccV1, FormViewHde_BNV19.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)9]);
-            bnsV1[(int)10].SetEvent(BnAccV1, FormViewPCash_BNV110.ToString());
+            bnsV1[(int)10].SetEvent(BnAccV1, FormViewHde_BNV110.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)10]);
-            bnsV1[(int)11].SetEvent(BnAccV1, FormViewPCash_BNV111.ToString());
+            bnsV1[(int)11].SetEvent(BnAccV1, FormViewHde_BNV111.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)11]);
-            bnsV1[(int)12].SetEvent(BnAccV1, FormViewPCash_BNV112.ToString());
+            bnsV1[(int)12].SetEvent(BnAccV1, FormViewHde_BNV112.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)12]);
-            bnsV1[(int)13].SetEvent(BnAccV1, FormViewPCash_BNV113.ToString());
+            bnsV1[(int)13].SetEvent(BnAccV1, FormViewHde_BNV113.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)13]);
-            bnsV1[(int)14].SetEvent(BnAccV1, FormViewPCash_BNV114.ToString());
+            bnsV1[(int)14].SetEvent(BnAccV1, FormViewHde_BNV114.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)14]);
-            bnsV1[(int)15].SetEvent(BnAccV1, FormViewPCash_BNV115.ToString());
+            bnsV1[(int)15].SetEvent(BnAccV1, FormViewHde_BNV115.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)15]);
-            bnsV1[(int)16].SetEvent(BnAccV1, FormViewPCash_BNV116.ToString());
+            bnsV1[(int)16].SetEvent(BnAccV1, FormViewHde_BNV116.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)16]);
-            bnsV1[(int)17].SetEvent(BnAccV1, FormViewPCash_BNV117.ToString());
+            bnsV1[(int)17].SetEvent(BnAccV1, FormViewHde_BNV117.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)17]);
-            bnsV1[(int)18].SetEvent(BnAccV1, FormViewPCash_BNV118.ToString());
+            bnsV1[(int)18].SetEvent(BnAccV1, FormViewHde_BNV118.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)18]);
-            bnsV1[(int)19].SetEvent(BnAccV1, FormViewPCash_BNV119.ToString());
+            bnsV1[(int)19].SetEvent(BnAccV1, FormViewHde_BNV119.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)19]);
-            bnsV1[(int)20].SetEvent(BnAccV1, FormViewPCash_BNV120.ToString());
+            bnsV1[(int)20].SetEvent(BnAccV1, FormViewHde_BNV120.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)20]);
-            bnsV1[(int)21].SetEvent(BnAccV1, FormViewPCash_BNV121.ToString());
+            bnsV1[(int)21].SetEvent(BnAccV1, FormViewHde_BNV121.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)21]);
-            bnsV1[(int)22].SetEvent(BnAccV1, FormViewPCash_BNV122.ToString());
+            bnsV1[(int)22].SetEvent(BnAccV1, FormViewHde_BNV122.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)22]);
-            bnsV1[(int)23].SetEvent(BnAccV1, FormViewPCash_BNV123.ToString());
+            bnsV1[(int)23].SetEvent(BnAccV1, FormViewHde_BNV123.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)23]);
-            bnsV1[(int)24].SetEvent(BnAccV1, FormViewPCash_BNV124.ToString());
+            bnsV1[(int)24].SetEvent(BnAccV1, FormViewHde_BNV124.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)24]);
-            bnsV1[(int)25].SetEvent(BnAccV1, FormViewPCash_BNV125.ToString());
+            bnsV1[(int)25].SetEvent(BnAccV1, FormViewHde_BNV125.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)25]);
-            bnsV1[(int)26].SetEvent(BnAccV1, FormViewPCash_BNV126.ToString());
+            bnsV1[(int)26].SetEvent(BnAccV1, FormViewHde_BNV126.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)26]);
-            bnsV1[(int)27].SetEvent(BnAccV1, FormViewPCash_BNV127.ToString());
+            bnsV1[(int)27].SetEvent(BnAccV1, FormViewHde_BNV127.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)27]);
-            bnsV1[(int)28].SetEvent(BnAccV1, FormViewPCash_BNV128.ToString());
+            bnsV1[(int)28].SetEvent(BnAccV1, FormViewHde_BNV128.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)28]);
-            bnsV1[(int)29].SetEvent(BnAccV1, FormViewPCash_BNV129.ToString());
+            bnsV1[(int)29].SetEvent(BnAccV1, FormViewHde_BNV129.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)29]);
-            bnsV1[(int)30].SetEvent(BnAccV1, FormViewPCash_BNV130.ToString());
+            bnsV1[(int)30].SetEvent(BnAccV1, FormViewHde_BNV130.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)30]);
-            bnsV1[(int)31].SetEvent(BnAccV1, FormViewPCash_BNV131.ToString());
+            bnsV1[(int)31].SetEvent(BnAccV1, FormViewHde_BNV131.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)31]);
-            bnsV1[(int)32].SetEvent(BnAccV1, FormViewPCash_BNV132.ToString());
+            bnsV1[(int)32].SetEvent(BnAccV1, FormViewHde_BNV132.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)32]);
-            bnsV1[(int)33].SetEvent(BnAccV1, FormViewPCash_BNV133.ToString());
+            bnsV1[(int)33].SetEvent(BnAccV1, FormViewHde_BNV133.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)33]);
-            bnsV1[(int)34].SetEvent(BnAccV1, FormViewPCash_BNV134.ToString());
+            bnsV1[(int)34].SetEvent(BnAccV1, FormViewHde_BNV134.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)34]);
-            bnsV1[(int)35].SetEvent(BnAccV1, FormViewPCash_BNV135.ToString());
+            bnsV1[(int)35].SetEvent(BnAccV1, FormViewHde_BNV135.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)35]);
-            bnsV1[(int)36].SetEvent(BnAccV1, FormViewPCash_BNV136.ToString());
+            bnsV1[(int)36].SetEvent(BnAccV1, FormViewHde_BNV136.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)36]);
-            bnsV1[(int)37].SetEvent(BnAccV1, FormViewPCash_BNV137.ToString());
+            bnsV1[(int)37].SetEvent(BnAccV1, FormViewHde_BNV137.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)37]);
-            bnsV1[(int)38].SetEvent(BnAccV1, FormViewPCash_BNV138.ToString());
+            bnsV1[(int)38].SetEvent(BnAccV1, FormViewHde_BNV138.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)38]);
-            bnsV1[(int)39].SetEvent(BnAccV1, FormViewPCash_BNV139.ToString());
+            bnsV1[(int)39].SetEvent(BnAccV1, FormViewHde_BNV139.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)39]);
-            bnsV1[(int)40].SetEvent(BnAccV1, FormViewPCash_BNV140.ToString());
+            bnsV1[(int)40].SetEvent(BnAccV1, FormViewHde_BNV140.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)40]);
-            bnsV1[(int)41].SetEvent(BnAccV1, FormViewPCash_BNV141.ToString());
+            bnsV1[(int)41].SetEvent(BnAccV1, FormViewHde_BNV141.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)41]);
-            bnsV1[(int)42].SetEvent(BnAccV1, FormViewPCash_BNV142.ToString());
+            bnsV1[(int)42].SetEvent(BnAccV1, FormViewHde_BNV142.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)42]);
-            bnsV1[(int)43].SetEvent(BnAccV1, FormViewPCash_BNV143.ToString());
+            bnsV1[(int)43].SetEvent(BnAccV1, FormViewHde_BNV143.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)43]);
-            bnsV1[(int)44].SetEvent(BnAccV1, FormViewPCash_BNV144.ToString());
+            bnsV1[(int)44].SetEvent(BnAccV1, FormViewHde_BNV144.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)44]);
-            bnsV1[(int)45].SetEvent(BnAccV1, FormViewPCash_BNV145.ToString());
+            bnsV1[(int)45].SetEvent(BnAccV1, FormViewHde_BNV145.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)45]);
-            bnsV1[(int)46].SetEvent(BnAccV1, FormViewPCash_BNV146.ToString());
+            bnsV1[(int)46].SetEvent(BnAccV1, FormViewHde_BNV146.ToString());
             ResBox.ImgBnAdd(ref bnsV1[(int)46]);
             #endregion
             #region RUN
@@ -376,147 +376,147 @@ namespace TalmeRio
         {
             switch (Convert.ToInt32(t))
             {
-                case FormViewPCash_BNV10: //返回
+                case FormViewHde_BNV10: //返回
                     break;
-                case FormViewPCash_BNV11: //列印
+                case FormViewHde_BNV11: //列印
                     ShowPrint();
                     break;
-                case FormViewPCash_BNV12: //存檔
+                case FormViewHde_BNV12: //存檔
                     SavePDF();
                     break;
-                case FormViewPCash_BNV13:
+                case FormViewHde_BNV13:
                     break;
-                case FormViewPCash_BNV14: //縮小
+                case FormViewHde_BNV14: //縮小
                     // Minimising moves the form to x = 10000 instead of changing WindowState.
                     // ShowWindow and MakePDF put it back at posMain.
                     Location = new System.Drawing.Point(10000, 0);
                     break;
-                case FormViewPCash_BNV15: //頁碼一
+                case FormViewHde_BNV15: //頁碼一
                     ShowPage(0);
                     break;
-                case FormViewPCash_BNV16: //頁碼二
+                case FormViewHde_BNV16: //頁碼二
                     ShowPage(1);
                     break;
-                case FormViewPCash_BNV17: //合計
+                case FormViewHde_BNV17: //合計
                     ShowPage(2);
                     break;
-                case FormViewPCash_BNV18: //備註
+                case FormViewHde_BNV18: //備註
                     ShowPage(3);
                     break;
-                case FormViewPCash_BNV19:
+                case FormViewHde_BNV19:
                     ShowPage(4);
                     break;
-                case FormViewPCash_BNV110:
+                case FormViewHde_BNV110:
                     ShowPage(5);
                     break;
-                case FormViewPCash_BNV111:
+                case FormViewHde_BNV111:
                     ShowPage(6);
                     break;
-                case FormViewPCash_BNV112:
+                case FormViewHde_BNV112:
                     ShowPage(7);
                     break;
-                case FormViewPCash_BNV113:
+                case FormViewHde_BNV113:
                     ShowPage(8);
                     break;
-                case FormViewPCash_BNV114:
+                case FormViewHde_BNV114:
                     ShowPage(9);
                     break;
-                case FormViewPCash_BNV115:
+                case FormViewHde_BNV115:
                     ShowPage(10);
                     break;
-                case FormViewPCash_BNV116:
+                case FormViewHde_BNV116:
                     ShowPage(11);
                     break;
-                case FormViewPCash_BNV117:
+                case FormViewHde_BNV117:
                     ShowPage(12);
                     break;
-                case FormViewPCash_BNV118:
+                case FormViewHde_BNV118:
                     ShowPage(13);
                     break;
-                case FormViewPCash_BNV119:
+                case FormViewHde_BNV119:
                     ShowPage(14);
                     break;
-                case FormViewPCash_BNV120:
+                case FormViewHde_BNV120:
                     ShowPage(15);
                     break;
-                case FormViewPCash_BNV121:
+                case FormViewHde_BNV121:
                     ShowPage(16);
                     break;
-                case FormViewPCash_BNV122:
+                case FormViewHde_BNV122:
                     ShowPage(17);
                     break;
-                case FormViewPCash_BNV123:
+                case FormViewHde_BNV123:
                     ShowPage(18);
                     break;
-                case FormViewPCash_BNV124:
+                case FormViewHde_BNV124:
                     ShowPage(19);
                     break;
-                case FormViewPCash_BNV125:
+                case FormViewHde_BNV125:
                     ShowPage(20);
                     break;
-                case FormViewPCash_BNV126:
+                case FormViewHde_BNV126:
                     ShowPage(21);
                     break;
-                case FormViewPCash_BNV127:
+                case FormViewHde_BNV127:
                     ShowPage(22);
                     break;
-                case FormViewPCash_BNV128:
+                case FormViewHde_BNV128:
                     ShowPage(23);
                     break;
-                case FormViewPCash_BNV129:
+                case FormViewHde_BNV129:
                     ShowPage(24);
                     break;
-                case FormViewPCash_BNV130:
+                case FormViewHde_BNV130:
                     ShowPage(25);
                     break;
-                case FormViewPCash_BNV131:
+                case FormViewHde_BNV131:
                     ShowPage(26);
                     break;
-                case FormViewPCash_BNV132:
+                case FormViewHde_BNV132:
                     ShowPage(27);
                     break;
-                case FormViewPCash_BNV133:
+                case FormViewHde_BNV133:
                     ShowPage(28);
                     break;
-                case FormViewPCash_BNV134:
+                case FormViewHde_BNV134:
                     ShowPage(29);
                     break;
-                case FormViewPCash_BNV135:
+                case FormViewHde_BNV135:
                     ShowPage(30);
                     break;
-                case FormViewPCash_BNV136:
+                case FormViewHde_BNV136:
                     ShowPage(31);
                     break;
-                case FormViewPCash_BNV137:
+                case FormViewHde_BNV137:
                     ShowPage(32);
                     break;
-                case FormViewPCash_BNV138:
+                case FormViewHde_BNV138:
                     ShowPage(33);
                     break;
-                case FormViewPCash_BNV139:
+                case FormViewHde_BNV139:
                     ShowPage(34);
                     break;
-                case FormViewPCash_BNV140:
+                case FormViewHde_BNV140:
                     ShowPage(35);
                     break;
-                case FormViewPCash_BNV141:
+                case FormViewHde_BNV141:
                     ShowPage(36);
                     break;
-                case FormViewPCash_BNV142: //100%
+                case FormViewHde_BNV142: //100%
                     ShowCenter();
                     break;
-                case FormViewPCash_BNV143: //寬
+                case FormViewHde_BNV143: //寬
                     ShowWidth();
                     break;
-                case FormViewPCash_BNV144: //高
+                case FormViewHde_BNV144: //高
                     ShowHeight();
                     break;
-                case FormViewPCash_BNV145:  //上一頁
+                case FormViewHde_BNV145:  //上一頁
                     // Page is zero-based. Going back stops at page 0.
                     int tok = pv1.Renderer.Page;
                     if (tok > 0) pv1.Renderer.Page = tok - 1;
                     break;
-                case FormViewPCash_BNV146:  //下一頁
+                case FormViewHde_BNV146:  //下一頁
                     int toc = pv1.Renderer.Page;
                     int cnt = pv1.Document.PageCount;
                     // Going forward stops at the last page, PageCount − 1. With a 3-page document
@@ -525,7 +525,7 @@ namespace TalmeRio
                     break;
             }
         }
-        private void FormViewPCash_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewHde_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -537,7 +537,7 @@ namespace TalmeRio
         #endregion
         #region PDF
         private bool pdfLoding = false;
-        private void FormViewPCash_Load(object sender, EventArgs e)
+        private void FormViewHde_Load(object sender, EventArgs e)
         {
             pdfLoding = true;
             // The flag is set before subscribing, so the first display change raised by the viewer
@@ -558,7 +558,7 @@ namespace TalmeRio
                 return;
             // Shows a one-based "current/total" counter. For example, zero-based page 2 of 12
             // reads "3/12".
-            txsV1[(int)FormViewPCash_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
+            txsV1[(int)FormViewHde_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
         }
         private void SavePDF()
         {
@@ -726,7 +726,7 @@ namespace TalmeRio
         private Document MakePdfA5()
         {
             // The title box is filled here, so it is refreshed every time the report is rebuilt.
-            txsV1[FormViewPCash_TXV10].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(DateTime.Now.ToString("yyyy-MM-dd")) + " 管理費欠繳明細表");
+            txsV1[FormViewHde_TXV10].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(DateTime.Now.ToString("yyyy-MM-dd")) + " 管理費欠繳明細表");
             Document result = Document.Create(container =>
             {
                 container.Page(page =>
@@ -856,7 +856,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewPCash";
-            this.Load += new System.EventHandler(this.FormViewPCash_Load);
+            this.Load += new System.EventHandler(this.FormViewHde_Load);
             this.ResumeLayout(false);
 
         }

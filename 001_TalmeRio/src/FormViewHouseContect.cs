@@ -36,57 +36,57 @@ namespace TalmeRio {
         private TextBoxPro[] txsV1;
         //
         #region BNV //Button編號
-        private const int FormViewPCash_BNV10 = 0;
-        private const int FormViewPCash_BNV11 = FormViewPCash_BNV10 + 1;
-        private const int FormViewPCash_BNV12 = FormViewPCash_BNV11 + 1;
-        private const int FormViewPCash_BNV13 = FormViewPCash_BNV12 + 1;
-        private const int FormViewPCash_BNV14 = FormViewPCash_BNV13 + 1;
-        private const int FormViewPCash_BNV15 = FormViewPCash_BNV14 + 1;
-        private const int FormViewPCash_BNV16 = FormViewPCash_BNV15 + 1;
-        private const int FormViewPCash_BNV17 = FormViewPCash_BNV16 + 1;
-        private const int FormViewPCash_BNV18 = FormViewPCash_BNV17 + 1;
-        private const int FormViewPCash_BNV19 = FormViewPCash_BNV18 + 1;
-        private const int FormViewPCash_BNV110 = FormViewPCash_BNV19 + 1;
-        private const int FormViewPCash_BNV111 = FormViewPCash_BNV110 + 1;
-        private const int FormViewPCash_BNV112 = FormViewPCash_BNV111 + 1;
-        private const int FormViewPCash_BNV113 = FormViewPCash_BNV112 + 1;
-        private const int FormViewPCash_BNV114 = FormViewPCash_BNV113 + 1;
-        private const int FormViewPCash_BNV115 = FormViewPCash_BNV114 + 1;
-        private const int FormViewPCash_BNV116 = FormViewPCash_BNV115 + 1;
-        private const int FormViewPCash_BNV117 = FormViewPCash_BNV116 + 1;
-        private const int FormViewPCash_BNV118 = FormViewPCash_BNV117 + 1;
-        private const int FormViewPCash_BNV119 = FormViewPCash_BNV118 + 1;
-        private const int FormViewPCash_BNV120 = FormViewPCash_BNV119 + 1;
-        private const int FormViewPCash_BNV121 = FormViewPCash_BNV120 + 1;
-        private const int FormViewPCash_BNV122 = FormViewPCash_BNV121 + 1;
-        private const int FormViewPCash_BNV123 = FormViewPCash_BNV122 + 1;
-        private const int FormViewPCash_BNV124 = FormViewPCash_BNV123 + 1;
-        private const int FormViewPCash_BNV125 = FormViewPCash_BNV124 + 1;
-        private const int FormViewPCash_BNV126 = FormViewPCash_BNV125 + 1;
-        private const int FormViewPCash_BNV127 = FormViewPCash_BNV126 + 1;
-        private const int FormViewPCash_BNV128 = FormViewPCash_BNV127 + 1;
-        private const int FormViewPCash_BNV129 = FormViewPCash_BNV128 + 1;
-        private const int FormViewPCash_BNV130 = FormViewPCash_BNV129 + 1;
-        private const int FormViewPCash_BNV131 = FormViewPCash_BNV130 + 1;
-        private const int FormViewPCash_BNV132 = FormViewPCash_BNV131 + 1;
-        private const int FormViewPCash_BNV133 = FormViewPCash_BNV132 + 1;
-        private const int FormViewPCash_BNV134 = FormViewPCash_BNV133 + 1;
-        private const int FormViewPCash_BNV135 = FormViewPCash_BNV134 + 1;
-        private const int FormViewPCash_BNV136 = FormViewPCash_BNV135 + 1;
-        private const int FormViewPCash_BNV137 = FormViewPCash_BNV136 + 1;
-        private const int FormViewPCash_BNV138 = FormViewPCash_BNV137 + 1;
-        private const int FormViewPCash_BNV139 = FormViewPCash_BNV138 + 1;
-        private const int FormViewPCash_BNV140 = FormViewPCash_BNV139 + 1;
-        private const int FormViewPCash_BNV141 = FormViewPCash_BNV140 + 1;
-        private const int FormViewPCash_BNV142 = FormViewPCash_BNV141 + 1;
-        private const int FormViewPCash_BNV143 = FormViewPCash_BNV142 + 1;
-        private const int FormViewPCash_BNV144 = FormViewPCash_BNV143 + 1;
-        private const int FormViewPCash_BNV145 = FormViewPCash_BNV144 + 1;
-        private const int FormViewPCash_BNV146 = FormViewPCash_BNV145 + 1;
+        private const int FormViewHouseContect_BNV10 = 0;
+        private const int FormViewHouseContect_BNV11 = FormViewHouseContect_BNV10 + 1;
+        private const int FormViewHouseContect_BNV12 = FormViewHouseContect_BNV11 + 1;
+        private const int FormViewHouseContect_BNV13 = FormViewHouseContect_BNV12 + 1;
+        private const int FormViewHouseContect_BNV14 = FormViewHouseContect_BNV13 + 1;
+        private const int FormViewHouseContect_BNV15 = FormViewHouseContect_BNV14 + 1;
+        private const int FormViewHouseContect_BNV16 = FormViewHouseContect_BNV15 + 1;
+        private const int FormViewHouseContect_BNV17 = FormViewHouseContect_BNV16 + 1;
+        private const int FormViewHouseContect_BNV18 = FormViewHouseContect_BNV17 + 1;
+        private const int FormViewHouseContect_BNV19 = FormViewHouseContect_BNV18 + 1;
+        private const int FormViewHouseContect_BNV110 = FormViewHouseContect_BNV19 + 1;
+        private const int FormViewHouseContect_BNV111 = FormViewHouseContect_BNV110 + 1;
+        private const int FormViewHouseContect_BNV112 = FormViewHouseContect_BNV111 + 1;
+        private const int FormViewHouseContect_BNV113 = FormViewHouseContect_BNV112 + 1;
+        private const int FormViewHouseContect_BNV114 = FormViewHouseContect_BNV113 + 1;
+        private const int FormViewHouseContect_BNV115 = FormViewHouseContect_BNV114 + 1;
+        private const int FormViewHouseContect_BNV116 = FormViewHouseContect_BNV115 + 1;
+        private const int FormViewHouseContect_BNV117 = FormViewHouseContect_BNV116 + 1;
+        private const int FormViewHouseContect_BNV118 = FormViewHouseContect_BNV117 + 1;
+        private const int FormViewHouseContect_BNV119 = FormViewHouseContect_BNV118 + 1;
+        private const int FormViewHouseContect_BNV120 = FormViewHouseContect_BNV119 + 1;
+        private const int FormViewHouseContect_BNV121 = FormViewHouseContect_BNV120 + 1;
+        private const int FormViewHouseContect_BNV122 = FormViewHouseContect_BNV121 + 1;
+        private const int FormViewHouseContect_BNV123 = FormViewHouseContect_BNV122 + 1;
+        private const int FormViewHouseContect_BNV124 = FormViewHouseContect_BNV123 + 1;
+        private const int FormViewHouseContect_BNV125 = FormViewHouseContect_BNV124 + 1;
+        private const int FormViewHouseContect_BNV126 = FormViewHouseContect_BNV125 + 1;
+        private const int FormViewHouseContect_BNV127 = FormViewHouseContect_BNV126 + 1;
+        private const int FormViewHouseContect_BNV128 = FormViewHouseContect_BNV127 + 1;
+        private const int FormViewHouseContect_BNV129 = FormViewHouseContect_BNV128 + 1;
+        private const int FormViewHouseContect_BNV130 = FormViewHouseContect_BNV129 + 1;
+        private const int FormViewHouseContect_BNV131 = FormViewHouseContect_BNV130 + 1;
+        private const int FormViewHouseContect_BNV132 = FormViewHouseContect_BNV131 + 1;
+        private const int FormViewHouseContect_BNV133 = FormViewHouseContect_BNV132 + 1;
+        private const int FormViewHouseContect_BNV134 = FormViewHouseContect_BNV133 + 1;
+        private const int FormViewHouseContect_BNV135 = FormViewHouseContect_BNV134 + 1;
+        private const int FormViewHouseContect_BNV136 = FormViewHouseContect_BNV135 + 1;
+        private const int FormViewHouseContect_BNV137 = FormViewHouseContect_BNV136 + 1;
+        private const int FormViewHouseContect_BNV138 = FormViewHouseContect_BNV137 + 1;
+        private const int FormViewHouseContect_BNV139 = FormViewHouseContect_BNV138 + 1;
+        private const int FormViewHouseContect_BNV140 = FormViewHouseContect_BNV139 + 1;
+        private const int FormViewHouseContect_BNV141 = FormViewHouseContect_BNV140 + 1;
+        private const int FormViewHouseContect_BNV142 = FormViewHouseContect_BNV141 + 1;
+        private const int FormViewHouseContect_BNV143 = FormViewHouseContect_BNV142 + 1;
+        private const int FormViewHouseContect_BNV144 = FormViewHouseContect_BNV143 + 1;
+        private const int FormViewHouseContect_BNV145 = FormViewHouseContect_BNV144 + 1;
+        private const int FormViewHouseContect_BNV146 = FormViewHouseContect_BNV145 + 1;
         #endregion
         //TXV //Txbox編號
-        private const int FormViewPCash_TXV10 = 0;
-        private const int FormViewPCash_TXV11 = FormViewPCash_TXV10 + 1;
+        private const int FormViewHouseContect_TXV10 = 0;
+        private const int FormViewHouseContect_TXV11 = FormViewHouseContect_TXV10 + 1;
         //
         private PdfViewer pv1; 
         //
@@ -122,397 +122,397 @@ namespace TalmeRio {
         }
         #region V1
         private void InitV1() {
-            // The size 47 is FormViewPCash_BNV146 + 1. A new button needs a new constant and a
+            // The size 47 is FormViewHouseContect_BNV146 + 1. A new button needs a new constant and a
             // larger array.
             bnsV1 = new ImgBn[47]; //初始化
             
             ResBox.Clear();
             #region 按鈕組
-            bnsV1[FormViewPCash_BNV10] = new ImgBn("report_a1", new Size(90, 90), new Point(1561, 16)); 
-            bnsV1[FormViewPCash_BNV11] = new ImgBn("report_a2", new Size(90, 90), new Point(1561, 121)); 
-            bnsV1[FormViewPCash_BNV12] = new ImgBn("report_a4", new Size(90, 90), new Point(1561, 226)); 
-            bnsV1[FormViewPCash_BNV13] = new ImgBn("report_a6", new Size(90, 90), new Point(1561, 829)); 
-            bnsV1[FormViewPCash_BNV14] = new ImgBn("report_a7", new Size(90, 90), new Point(1561, 934)); 
+            bnsV1[FormViewHouseContect_BNV10] = new ImgBn("report_a1", new Size(90, 90), new Point(1561, 16)); 
+            bnsV1[FormViewHouseContect_BNV11] = new ImgBn("report_a2", new Size(90, 90), new Point(1561, 121)); 
+            bnsV1[FormViewHouseContect_BNV12] = new ImgBn("report_a4", new Size(90, 90), new Point(1561, 226)); 
+            bnsV1[FormViewHouseContect_BNV13] = new ImgBn("report_a6", new Size(90, 90), new Point(1561, 829)); 
+            bnsV1[FormViewHouseContect_BNV14] = new ImgBn("report_a7", new Size(90, 90), new Point(1561, 934)); 
 
-            bnsV1[FormViewPCash_BNV15] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120)); 
+            bnsV1[FormViewHouseContect_BNV15] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120)); 
             // Page buttons form two columns of 18, at x 1046 and x 1296. Each step is 44 pixels,
             // so y runs 170, 214, and so on up to 918 (170 + 17 × 44).
-            bnsV1[FormViewPCash_BNV16] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 170)); 
-            bnsV1[FormViewPCash_BNV17] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 214)); 
-            bnsV1[FormViewPCash_BNV18] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 258)); 
-            bnsV1[FormViewPCash_BNV19] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302)); 
-            bnsV1[FormViewPCash_BNV110] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346)); 
-            bnsV1[FormViewPCash_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390)); 
-            bnsV1[FormViewPCash_BNV112] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434)); 
-            bnsV1[FormViewPCash_BNV113] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478)); 
-            bnsV1[FormViewPCash_BNV114] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522)); 
-            bnsV1[FormViewPCash_BNV115] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 566)); 
-            bnsV1[FormViewPCash_BNV116] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 610)); 
-            bnsV1[FormViewPCash_BNV117] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 654)); 
-            bnsV1[FormViewPCash_BNV118] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 698)); 
-            bnsV1[FormViewPCash_BNV119] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 742)); 
-            bnsV1[FormViewPCash_BNV120] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 786)); 
-            bnsV1[FormViewPCash_BNV121] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 830)); 
-            bnsV1[FormViewPCash_BNV122] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 874)); 
-            bnsV1[FormViewPCash_BNV123] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 918)); 
-            bnsV1[FormViewPCash_BNV124] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 170)); 
-            bnsV1[FormViewPCash_BNV125] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 214)); 
-            bnsV1[FormViewPCash_BNV126] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 258)); 
-            bnsV1[FormViewPCash_BNV127] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302)); 
-            bnsV1[FormViewPCash_BNV128] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346)); 
-            bnsV1[FormViewPCash_BNV129] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390)); 
-            bnsV1[FormViewPCash_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434)); 
-            bnsV1[FormViewPCash_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478)); 
-            bnsV1[FormViewPCash_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522)); 
-            bnsV1[FormViewPCash_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566)); 
-            bnsV1[FormViewPCash_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610)); 
-            bnsV1[FormViewPCash_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654)); 
-            bnsV1[FormViewPCash_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698)); 
-            bnsV1[FormViewPCash_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742)); 
-            bnsV1[FormViewPCash_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786)); 
-            bnsV1[FormViewPCash_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830)); 
-            bnsV1[FormViewPCash_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874)); 
-            bnsV1[FormViewPCash_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918)); 
+            bnsV1[FormViewHouseContect_BNV16] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 170)); 
+            bnsV1[FormViewHouseContect_BNV17] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 214)); 
+            bnsV1[FormViewHouseContect_BNV18] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 258)); 
+            bnsV1[FormViewHouseContect_BNV19] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302)); 
+            bnsV1[FormViewHouseContect_BNV110] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346)); 
+            bnsV1[FormViewHouseContect_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390)); 
+            bnsV1[FormViewHouseContect_BNV112] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434)); 
+            bnsV1[FormViewHouseContect_BNV113] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478)); 
+            bnsV1[FormViewHouseContect_BNV114] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522)); 
+            bnsV1[FormViewHouseContect_BNV115] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 566)); 
+            bnsV1[FormViewHouseContect_BNV116] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 610)); 
+            bnsV1[FormViewHouseContect_BNV117] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 654)); 
+            bnsV1[FormViewHouseContect_BNV118] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 698)); 
+            bnsV1[FormViewHouseContect_BNV119] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 742)); 
+            bnsV1[FormViewHouseContect_BNV120] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 786)); 
+            bnsV1[FormViewHouseContect_BNV121] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 830)); 
+            bnsV1[FormViewHouseContect_BNV122] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 874)); 
+            bnsV1[FormViewHouseContect_BNV123] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 918)); 
+            bnsV1[FormViewHouseContect_BNV124] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 170)); 
+            bnsV1[FormViewHouseContect_BNV125] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 214)); 
+            bnsV1[FormViewHouseContect_BNV126] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 258)); 
+            bnsV1[FormViewHouseContect_BNV127] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302)); 
+            bnsV1[FormViewHouseContect_BNV128] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346)); 
+            bnsV1[FormViewHouseContect_BNV129] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390)); 
+            bnsV1[FormViewHouseContect_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434)); 
+            bnsV1[FormViewHouseContect_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478)); 
+            bnsV1[FormViewHouseContect_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522)); 
+            bnsV1[FormViewHouseContect_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566)); 
+            bnsV1[FormViewHouseContect_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610)); 
+            bnsV1[FormViewHouseContect_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654)); 
+            bnsV1[FormViewHouseContect_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698)); 
+            bnsV1[FormViewHouseContect_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742)); 
+            bnsV1[FormViewHouseContect_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786)); 
+            bnsV1[FormViewHouseContect_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830)); 
+            bnsV1[FormViewHouseContect_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874)); 
+            bnsV1[FormViewHouseContect_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918)); 
 
-            bnsV1[FormViewPCash_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
-            bnsV1[FormViewPCash_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
-            bnsV1[FormViewPCash_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
-            bnsV1[FormViewPCash_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, 982));
-            bnsV1[FormViewPCash_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, 982));
+            bnsV1[FormViewHouseContect_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
+            bnsV1[FormViewHouseContect_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
+            bnsV1[FormViewHouseContect_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
+            bnsV1[FormViewHouseContect_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, 982));
+            bnsV1[FormViewHouseContect_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, 982));
 
             
             // Each button passes its own index as text to BnAccV1, which converts it back to pick
             // the action.
-            bnsV1[FormViewPCash_BNV10].SetEvent(BnAccV1, FormViewPCash_BNV10.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV10]);
-            bnsV1[FormViewPCash_BNV11].SetEvent(BnAccV1, FormViewPCash_BNV11.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV11]);
-            bnsV1[FormViewPCash_BNV12].SetEvent(BnAccV1, FormViewPCash_BNV12.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV12]);
-            bnsV1[FormViewPCash_BNV13].SetEvent(BnAccV1, FormViewPCash_BNV13.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV13]); 
-            bnsV1[FormViewPCash_BNV14].SetEvent(BnAccV1, FormViewPCash_BNV14.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV14]);
-            bnsV1[FormViewPCash_BNV15].SetEvent(BnAccV1, FormViewPCash_BNV15.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV15]);
-            bnsV1[FormViewPCash_BNV16].SetEvent(BnAccV1, FormViewPCash_BNV16.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV16]);
-            bnsV1[FormViewPCash_BNV17].SetEvent(BnAccV1, FormViewPCash_BNV17.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV17]);
-            bnsV1[FormViewPCash_BNV18].SetEvent(BnAccV1, FormViewPCash_BNV18.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV18]);
-            bnsV1[FormViewPCash_BNV19].SetEvent(BnAccV1, FormViewPCash_BNV19.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV19]);
-            bnsV1[FormViewPCash_BNV110].SetEvent(BnAccV1, FormViewPCash_BNV110.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV110]);
-            bnsV1[FormViewPCash_BNV111].SetEvent(BnAccV1, FormViewPCash_BNV111.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV111]);
-            bnsV1[FormViewPCash_BNV112].SetEvent(BnAccV1, FormViewPCash_BNV112.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV112]);
-            bnsV1[FormViewPCash_BNV113].SetEvent(BnAccV1, FormViewPCash_BNV113.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV113]);
-            bnsV1[FormViewPCash_BNV114].SetEvent(BnAccV1, FormViewPCash_BNV114.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV114]);
-            bnsV1[FormViewPCash_BNV115].SetEvent(BnAccV1, FormViewPCash_BNV115.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV115]);
-            bnsV1[FormViewPCash_BNV116].SetEvent(BnAccV1, FormViewPCash_BNV116.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV116]);
-            bnsV1[FormViewPCash_BNV117].SetEvent(BnAccV1, FormViewPCash_BNV117.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV117]);
-            bnsV1[FormViewPCash_BNV118].SetEvent(BnAccV1, FormViewPCash_BNV118.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV118]);
-            bnsV1[FormViewPCash_BNV119].SetEvent(BnAccV1, FormViewPCash_BNV119.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV119]);
-            bnsV1[FormViewPCash_BNV120].SetEvent(BnAccV1, FormViewPCash_BNV120.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV120]);
-            bnsV1[FormViewPCash_BNV121].SetEvent(BnAccV1, FormViewPCash_BNV121.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV121]);
-            bnsV1[FormViewPCash_BNV122].SetEvent(BnAccV1, FormViewPCash_BNV122.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV122]);
-            bnsV1[FormViewPCash_BNV123].SetEvent(BnAccV1, FormViewPCash_BNV123.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV123]);
-            bnsV1[FormViewPCash_BNV124].SetEvent(BnAccV1, FormViewPCash_BNV124.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV124]);
-            bnsV1[FormViewPCash_BNV125].SetEvent(BnAccV1, FormViewPCash_BNV125.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV125]);
-            bnsV1[FormViewPCash_BNV126].SetEvent(BnAccV1, FormViewPCash_BNV126.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV126]);
-            bnsV1[FormViewPCash_BNV127].SetEvent(BnAccV1, FormViewPCash_BNV127.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV127]);
-            bnsV1[FormViewPCash_BNV128].SetEvent(BnAccV1, FormViewPCash_BNV128.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV128]);
-            bnsV1[FormViewPCash_BNV129].SetEvent(BnAccV1, FormViewPCash_BNV129.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV129]);
-            bnsV1[FormViewPCash_BNV130].SetEvent(BnAccV1, FormViewPCash_BNV130.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV130]);
-            bnsV1[FormViewPCash_BNV131].SetEvent(BnAccV1, FormViewPCash_BNV131.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV131]);
-            bnsV1[FormViewPCash_BNV132].SetEvent(BnAccV1, FormViewPCash_BNV132.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV132]);
-            bnsV1[FormViewPCash_BNV133].SetEvent(BnAccV1, FormViewPCash_BNV133.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV133]);
-            bnsV1[FormViewPCash_BNV134].SetEvent(BnAccV1, FormViewPCash_BNV134.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV134]);
-            bnsV1[FormViewPCash_BNV135].SetEvent(BnAccV1, FormViewPCash_BNV135.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV135]);
-            bnsV1[FormViewPCash_BNV136].SetEvent(BnAccV1, FormViewPCash_BNV136.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV136]);
-            bnsV1[FormViewPCash_BNV137].SetEvent(BnAccV1, FormViewPCash_BNV137.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV137]);
-            bnsV1[FormViewPCash_BNV138].SetEvent(BnAccV1, FormViewPCash_BNV138.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV138]);
-            bnsV1[FormViewPCash_BNV139].SetEvent(BnAccV1, FormViewPCash_BNV139.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV139]);
-            bnsV1[FormViewPCash_BNV140].SetEvent(BnAccV1, FormViewPCash_BNV140.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV140]);
-            bnsV1[FormViewPCash_BNV141].SetEvent(BnAccV1, FormViewPCash_BNV141.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV141]);
-            bnsV1[FormViewPCash_BNV142].SetEvent(BnAccV1, FormViewPCash_BNV142.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV142]);
-            bnsV1[FormViewPCash_BNV143].SetEvent(BnAccV1, FormViewPCash_BNV143.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV143]);
-            bnsV1[FormViewPCash_BNV144].SetEvent(BnAccV1, FormViewPCash_BNV144.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV144]);
-            bnsV1[FormViewPCash_BNV145].SetEvent(BnAccV1, FormViewPCash_BNV145.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV145]);
-            bnsV1[FormViewPCash_BNV146].SetEvent(BnAccV1, FormViewPCash_BNV146.ToString()); 
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV146]);
+            bnsV1[FormViewHouseContect_BNV10].SetEvent(BnAccV1, FormViewHouseContect_BNV10.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV10]);
+            bnsV1[FormViewHouseContect_BNV11].SetEvent(BnAccV1, FormViewHouseContect_BNV11.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV11]);
+            bnsV1[FormViewHouseContect_BNV12].SetEvent(BnAccV1, FormViewHouseContect_BNV12.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV12]);
+            bnsV1[FormViewHouseContect_BNV13].SetEvent(BnAccV1, FormViewHouseContect_BNV13.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV13]); 
+            bnsV1[FormViewHouseContect_BNV14].SetEvent(BnAccV1, FormViewHouseContect_BNV14.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV14]);
+            bnsV1[FormViewHouseContect_BNV15].SetEvent(BnAccV1, FormViewHouseContect_BNV15.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV15]);
+            bnsV1[FormViewHouseContect_BNV16].SetEvent(BnAccV1, FormViewHouseContect_BNV16.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV16]);
+            bnsV1[FormViewHouseContect_BNV17].SetEvent(BnAccV1, FormViewHouseContect_BNV17.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV17]);
+            bnsV1[FormViewHouseContect_BNV18].SetEvent(BnAccV1, FormViewHouseContect_BNV18.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV18]);
+            bnsV1[FormViewHouseContect_BNV19].SetEvent(BnAccV1, FormViewHouseContect_BNV19.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV19]);
+            bnsV1[FormViewHouseContect_BNV110].SetEvent(BnAccV1, FormViewHouseContect_BNV110.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV110]);
+            bnsV1[FormViewHouseContect_BNV111].SetEvent(BnAccV1, FormViewHouseContect_BNV111.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV111]);
+            bnsV1[FormViewHouseContect_BNV112].SetEvent(BnAccV1, FormViewHouseContect_BNV112.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV112]);
+            bnsV1[FormViewHouseContect_BNV113].SetEvent(BnAccV1, FormViewHouseContect_BNV113.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV113]);
+            bnsV1[FormViewHouseContect_BNV114].SetEvent(BnAccV1, FormViewHouseContect_BNV114.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV114]);
+            bnsV1[FormViewHouseContect_BNV115].SetEvent(BnAccV1, FormViewHouseContect_BNV115.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV115]);
+            bnsV1[FormViewHouseContect_BNV116].SetEvent(BnAccV1, FormViewHouseContect_BNV116.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV116]);
+            bnsV1[FormViewHouseContect_BNV117].SetEvent(BnAccV1, FormViewHouseContect_BNV117.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV117]);
+            bnsV1[FormViewHouseContect_BNV118].SetEvent(BnAccV1, FormViewHouseContect_BNV118.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV118]);
+            bnsV1[FormViewHouseContect_BNV119].SetEvent(BnAccV1, FormViewHouseContect_BNV119.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV119]);
+            bnsV1[FormViewHouseContect_BNV120].SetEvent(BnAccV1, FormViewHouseContect_BNV120.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV120]);
+            bnsV1[FormViewHouseContect_BNV121].SetEvent(BnAccV1, FormViewHouseContect_BNV121.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV121]);
+            bnsV1[FormViewHouseContect_BNV122].SetEvent(BnAccV1, FormViewHouseContect_BNV122.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV122]);
+            bnsV1[FormViewHouseContect_BNV123].SetEvent(BnAccV1, FormViewHouseContect_BNV123.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV123]);
+            bnsV1[FormViewHouseContect_BNV124].SetEvent(BnAccV1, FormViewHouseContect_BNV124.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV124]);
+            bnsV1[FormViewHouseContect_BNV125].SetEvent(BnAccV1, FormViewHouseContect_BNV125.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV125]);
+            bnsV1[FormViewHouseContect_BNV126].SetEvent(BnAccV1, FormViewHouseContect_BNV126.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV126]);
+            bnsV1[FormViewHouseContect_BNV127].SetEvent(BnAccV1, FormViewHouseContect_BNV127.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV127]);
+            bnsV1[FormViewHouseContect_BNV128].SetEvent(BnAccV1, FormViewHouseContect_BNV128.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV128]);
+            bnsV1[FormViewHouseContect_BNV129].SetEvent(BnAccV1, FormViewHouseContect_BNV129.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV129]);
+            bnsV1[FormViewHouseContect_BNV130].SetEvent(BnAccV1, FormViewHouseContect_BNV130.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV130]);
+            bnsV1[FormViewHouseContect_BNV131].SetEvent(BnAccV1, FormViewHouseContect_BNV131.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV131]);
+            bnsV1[FormViewHouseContect_BNV132].SetEvent(BnAccV1, FormViewHouseContect_BNV132.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV132]);
+            bnsV1[FormViewHouseContect_BNV133].SetEvent(BnAccV1, FormViewHouseContect_BNV133.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV133]);
+            bnsV1[FormViewHouseContect_BNV134].SetEvent(BnAccV1, FormViewHouseContect_BNV134.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV134]);
+            bnsV1[FormViewHouseContect_BNV135].SetEvent(BnAccV1, FormViewHouseContect_BNV135.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV135]);
+            bnsV1[FormViewHouseContect_BNV136].SetEvent(BnAccV1, FormViewHouseContect_BNV136.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV136]);
+            bnsV1[FormViewHouseContect_BNV137].SetEvent(BnAccV1, FormViewHouseContect_BNV137.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV137]);
+            bnsV1[FormViewHouseContect_BNV138].SetEvent(BnAccV1, FormViewHouseContect_BNV138.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV138]);
+            bnsV1[FormViewHouseContect_BNV139].SetEvent(BnAccV1, FormViewHouseContect_BNV139.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV139]);
+            bnsV1[FormViewHouseContect_BNV140].SetEvent(BnAccV1, FormViewHouseContect_BNV140.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV140]);
+            bnsV1[FormViewHouseContect_BNV141].SetEvent(BnAccV1, FormViewHouseContect_BNV141.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV141]);
+            bnsV1[FormViewHouseContect_BNV142].SetEvent(BnAccV1, FormViewHouseContect_BNV142.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV142]);
+            bnsV1[FormViewHouseContect_BNV143].SetEvent(BnAccV1, FormViewHouseContect_BNV143.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV143]);
+            bnsV1[FormViewHouseContect_BNV144].SetEvent(BnAccV1, FormViewHouseContect_BNV144.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV144]);
+            bnsV1[FormViewHouseContect_BNV145].SetEvent(BnAccV1, FormViewHouseContect_BNV145.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV145]);
+            bnsV1[FormViewHouseContect_BNV146].SetEvent(BnAccV1, FormViewHouseContect_BNV146.ToString()); 
+            ResBox.ImgBnAdd(ref bnsV1[FormViewHouseContect_BNV146]);
             
             ResBox.ImgBnRun("16v.zip"); // 必須先執行，置換按鈕文字圖
             ResBox.ImgBnInit(); // 必須最後執行
             
-            // FormViewPCash_BNV136 is used here as a count, not as a button. Its value is 36, the
+            // FormViewHouseContect_BNV136 is used here as a count, not as a button. Its value is 36, the
             // number of page buttons from BNV16 (index 6) to BNV141 (index 41).
-            for (int a1 = 0; a1 < FormViewPCash_BNV136; a1++) { 
-                bnsV1[FormViewPCash_BNV16 + a1].BackColor = Color.Transparent;
-                bnsV1[FormViewPCash_BNV16 + a1].SetOnOff();
-                for (int a2 = 0; a2 < FormViewPCash_BNV136; a2++) {
+            for (int a1 = 0; a1 < FormViewHouseContect_BNV136; a1++) { 
+                bnsV1[FormViewHouseContect_BNV16 + a1].BackColor = Color.Transparent;
+                bnsV1[FormViewHouseContect_BNV16 + a1].SetOnOff();
+                for (int a2 = 0; a2 < FormViewHouseContect_BNV136; a2++) {
                     if (a1 == a2) continue;
-                    bnsV1[FormViewPCash_BNV16 + a1].AddXOR(bnsV1[FormViewPCash_BNV16 + a2]);
+                    bnsV1[FormViewHouseContect_BNV16 + a1].AddXOR(bnsV1[FormViewHouseContect_BNV16 + a2]);
                 }
             }
-            bnsV1[FormViewPCash_BNV10].Visible = false;//下載
-            bnsV1[FormViewPCash_BNV13].Visible = false;//消除
+            bnsV1[FormViewHouseContect_BNV10].Visible = false;//下載
+            bnsV1[FormViewHouseContect_BNV13].Visible = false;//消除
             
-            Controls.Add(bnsV1[FormViewPCash_BNV10]);
-            Controls.Add(bnsV1[FormViewPCash_BNV11]);
-            Controls.Add(bnsV1[FormViewPCash_BNV12]);
-            Controls.Add(bnsV1[FormViewPCash_BNV13]);
-            Controls.Add(bnsV1[FormViewPCash_BNV14]);
-            Controls.Add(bnsV1[FormViewPCash_BNV15]);
-            Controls.Add(bnsV1[FormViewPCash_BNV16]);
-            Controls.Add(bnsV1[FormViewPCash_BNV17]);
-            Controls.Add(bnsV1[FormViewPCash_BNV18]);
-            Controls.Add(bnsV1[FormViewPCash_BNV19]);
-            Controls.Add(bnsV1[FormViewPCash_BNV110]);
-            Controls.Add(bnsV1[FormViewPCash_BNV111]);
-            Controls.Add(bnsV1[FormViewPCash_BNV112]);
-            Controls.Add(bnsV1[FormViewPCash_BNV113]);
-            Controls.Add(bnsV1[FormViewPCash_BNV114]);
-            Controls.Add(bnsV1[FormViewPCash_BNV115]);
-            Controls.Add(bnsV1[FormViewPCash_BNV116]);
-            Controls.Add(bnsV1[FormViewPCash_BNV117]);
-            Controls.Add(bnsV1[FormViewPCash_BNV118]);
-            Controls.Add(bnsV1[FormViewPCash_BNV119]);
-            Controls.Add(bnsV1[FormViewPCash_BNV120]);
-            Controls.Add(bnsV1[FormViewPCash_BNV121]);
-            Controls.Add(bnsV1[FormViewPCash_BNV122]);
-            Controls.Add(bnsV1[FormViewPCash_BNV123]);
-            Controls.Add(bnsV1[FormViewPCash_BNV124]);
-            Controls.Add(bnsV1[FormViewPCash_BNV125]);
-            Controls.Add(bnsV1[FormViewPCash_BNV126]);
-            Controls.Add(bnsV1[FormViewPCash_BNV127]);
-            Controls.Add(bnsV1[FormViewPCash_BNV128]);
-            Controls.Add(bnsV1[FormViewPCash_BNV129]);
-            Controls.Add(bnsV1[FormViewPCash_BNV130]);
-            Controls.Add(bnsV1[FormViewPCash_BNV131]);
-            Controls.Add(bnsV1[FormViewPCash_BNV132]);
-            Controls.Add(bnsV1[FormViewPCash_BNV133]);
-            Controls.Add(bnsV1[FormViewPCash_BNV134]);
-            Controls.Add(bnsV1[FormViewPCash_BNV135]);
-            Controls.Add(bnsV1[FormViewPCash_BNV136]);
-            Controls.Add(bnsV1[FormViewPCash_BNV137]);
-            Controls.Add(bnsV1[FormViewPCash_BNV138]);
-            Controls.Add(bnsV1[FormViewPCash_BNV139]);
-            Controls.Add(bnsV1[FormViewPCash_BNV140]);
-            Controls.Add(bnsV1[FormViewPCash_BNV141]);
-            Controls.Add(bnsV1[FormViewPCash_BNV142]);
-            Controls.Add(bnsV1[FormViewPCash_BNV143]);
-            Controls.Add(bnsV1[FormViewPCash_BNV144]);
-            Controls.Add(bnsV1[FormViewPCash_BNV145]);
-            Controls.Add(bnsV1[FormViewPCash_BNV146]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV10]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV11]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV12]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV13]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV14]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV15]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV16]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV17]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV18]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV19]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV110]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV111]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV112]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV113]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV114]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV115]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV116]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV117]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV118]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV119]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV120]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV121]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV122]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV123]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV124]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV125]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV126]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV127]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV128]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV129]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV130]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV131]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV132]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV133]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV134]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV135]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV136]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV137]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV138]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV139]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV140]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV141]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV142]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV143]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV144]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV145]);
+            Controls.Add(bnsV1[FormViewHouseContect_BNV146]);
             
             #endregion
             #region TXV
-            // The size 2 is FormViewPCash_TXV11 + 1.
+            // The size 2 is FormViewHouseContect_TXV11 + 1.
             txsV1 = new TextBoxPro[2];
-            txsV1[FormViewPCash_TXV10] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(480, 40),
+            txsV1[FormViewHouseContect_TXV10] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(480, 40),
                 new System.Drawing.Point(1051, 42),
                 System.Drawing.Color.FromArgb(255, 45, 45, 45), System.Drawing.Color.FromArgb(255, 226, 226, 226),
                 22f, 1, false, false, 2, 20, 0, 0);
             // The page counter fills the gap between Previous and Next. Previous ends at 1278
             // (1208 + 70), this 60-wide box covers 1279 to 1338, and Next starts at 1340.
-            txsV1[FormViewPCash_TXV11] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(60, 40),
+            txsV1[FormViewHouseContect_TXV11] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(60, 40),
                 new System.Drawing.Point(1279, 991),
                 System.Drawing.Color.FromArgb(255, 61, 68, 101), System.Drawing.Color.FromArgb(255, 232, 232, 232),
                 14f, 1, true, false, 2, 6, 0, 0);
             
-            Controls.Add(txsV1[FormViewPCash_TXV10].txtBox);
-            Controls.Add(txsV1[FormViewPCash_TXV11].txtBox);
+            Controls.Add(txsV1[FormViewHouseContect_TXV10].txtBox);
+            Controls.Add(txsV1[FormViewHouseContect_TXV11].txtBox);
             
-            txsV1[FormViewPCash_TXV10].Init(0, "", KeyPressType.All, false, false);
-            txsV1[FormViewPCash_TXV11].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewHouseContect_TXV10].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewHouseContect_TXV11].Init(0, "", KeyPressType.All, false, false);
             
-            bnsV1[FormViewPCash_BNV15].Visible = false; //report_b1隱藏
-            bnsV1[FormViewPCash_BNV11].Visible = false; //列印隱藏
+            bnsV1[FormViewHouseContect_BNV15].Visible = false; //report_b1隱藏
+            bnsV1[FormViewHouseContect_BNV11].Visible = false; //列印隱藏
             #endregion
         }
         private void BnAccV1(string t, string arp) {
             // t is the button index that SetEvent received as text. Each case must match the index
             // used when that button was wired.
             switch (Convert.ToInt32(t)) { // 這裡是依照上方設定的按鈕編號
-                case FormViewPCash_BNV10://下載PDF
+                case FormViewHouseContect_BNV10://下載PDF
                     break;
-                case FormViewPCash_BNV11://列印
+                case FormViewHouseContect_BNV11://列印
                     ShowPrint();
                     break;
-                case FormViewPCash_BNV12://儲存PDF
+                case FormViewHouseContect_BNV12://儲存PDF
                     SavePDF();
                     break;
-                case FormViewPCash_BNV13://消除
+                case FormViewHouseContect_BNV13://消除
                     break;
-                case FormViewPCash_BNV14://關閉
+                case FormViewHouseContect_BNV14://關閉
                     // The form is moved off-screen instead of closed. The instance in Core and its
                     // buttons stay alive, and ShowWindow moves it back to posMain.
                     Location = new Point(10000, 0);
                     break;
-                case FormViewPCash_BNV15:
-                    ShowPage(FormViewPCash_BNV15 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV15:
+                    ShowPage(FormViewHouseContect_BNV15 - FormViewHouseContect_BNV16 + 1);
                     break;
                 // Page buttons call ShowPage(index - 5): BNV16 gives 1 and BNV141 gives 36.
-                case FormViewPCash_BNV16:
-                    ShowPage(FormViewPCash_BNV16 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV16:
+                    ShowPage(FormViewHouseContect_BNV16 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV17:
-                    ShowPage(FormViewPCash_BNV17 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV17:
+                    ShowPage(FormViewHouseContect_BNV17 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV18:
-                    ShowPage(FormViewPCash_BNV18 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV18:
+                    ShowPage(FormViewHouseContect_BNV18 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV19:
-                    ShowPage(FormViewPCash_BNV19 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV19:
+                    ShowPage(FormViewHouseContect_BNV19 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV110:
-                    ShowPage(FormViewPCash_BNV110 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV110:
+                    ShowPage(FormViewHouseContect_BNV110 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV111:
-                    ShowPage(FormViewPCash_BNV111 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV111:
+                    ShowPage(FormViewHouseContect_BNV111 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV112:
-                    ShowPage(FormViewPCash_BNV112 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV112:
+                    ShowPage(FormViewHouseContect_BNV112 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV113:
-                    ShowPage(FormViewPCash_BNV113 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV113:
+                    ShowPage(FormViewHouseContect_BNV113 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV114:
-                    ShowPage(FormViewPCash_BNV114 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV114:
+                    ShowPage(FormViewHouseContect_BNV114 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV115:
-                    ShowPage(FormViewPCash_BNV115 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV115:
+                    ShowPage(FormViewHouseContect_BNV115 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV116:
-                    ShowPage(FormViewPCash_BNV116 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV116:
+                    ShowPage(FormViewHouseContect_BNV116 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV117:
-                    ShowPage(FormViewPCash_BNV117 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV117:
+                    ShowPage(FormViewHouseContect_BNV117 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV118:
-                    ShowPage(FormViewPCash_BNV118 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV118:
+                    ShowPage(FormViewHouseContect_BNV118 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV119:
-                    ShowPage(FormViewPCash_BNV119 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV119:
+                    ShowPage(FormViewHouseContect_BNV119 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV120:
-                    ShowPage(FormViewPCash_BNV120 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV120:
+                    ShowPage(FormViewHouseContect_BNV120 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV121:
-                    ShowPage(FormViewPCash_BNV121 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV121:
+                    ShowPage(FormViewHouseContect_BNV121 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV122:
-                    ShowPage(FormViewPCash_BNV122 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV122:
+                    ShowPage(FormViewHouseContect_BNV122 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV123:
-                    ShowPage(FormViewPCash_BNV123 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV123:
+                    ShowPage(FormViewHouseContect_BNV123 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV124:
-                    ShowPage(FormViewPCash_BNV124 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV124:
+                    ShowPage(FormViewHouseContect_BNV124 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV125:
-                    ShowPage(FormViewPCash_BNV125 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV125:
+                    ShowPage(FormViewHouseContect_BNV125 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV126:
-                    ShowPage(FormViewPCash_BNV126 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV126:
+                    ShowPage(FormViewHouseContect_BNV126 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV127:
-                    ShowPage(FormViewPCash_BNV127 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV127:
+                    ShowPage(FormViewHouseContect_BNV127 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV128:
-                    ShowPage(FormViewPCash_BNV128 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV128:
+                    ShowPage(FormViewHouseContect_BNV128 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV129:
-                    ShowPage(FormViewPCash_BNV129 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV129:
+                    ShowPage(FormViewHouseContect_BNV129 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV130:
-                    ShowPage(FormViewPCash_BNV130 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV130:
+                    ShowPage(FormViewHouseContect_BNV130 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV131:
-                    ShowPage(FormViewPCash_BNV131 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV131:
+                    ShowPage(FormViewHouseContect_BNV131 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV132:
-                    ShowPage(FormViewPCash_BNV132 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV132:
+                    ShowPage(FormViewHouseContect_BNV132 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV133:
-                    ShowPage(FormViewPCash_BNV133 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV133:
+                    ShowPage(FormViewHouseContect_BNV133 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV134:
-                    ShowPage(FormViewPCash_BNV134 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV134:
+                    ShowPage(FormViewHouseContect_BNV134 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV135:
-                    ShowPage(FormViewPCash_BNV135 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV135:
+                    ShowPage(FormViewHouseContect_BNV135 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV136:
-                    ShowPage(FormViewPCash_BNV136 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV136:
+                    ShowPage(FormViewHouseContect_BNV136 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV137:
-                    ShowPage(FormViewPCash_BNV137 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV137:
+                    ShowPage(FormViewHouseContect_BNV137 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV138:
-                    ShowPage(FormViewPCash_BNV138 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV138:
+                    ShowPage(FormViewHouseContect_BNV138 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV139:
-                    ShowPage(FormViewPCash_BNV139 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV139:
+                    ShowPage(FormViewHouseContect_BNV139 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV140:
-                    ShowPage(FormViewPCash_BNV140 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV140:
+                    ShowPage(FormViewHouseContect_BNV140 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV141:
-                    ShowPage(FormViewPCash_BNV141 - FormViewPCash_BNV16 + 1);
+                case FormViewHouseContect_BNV141:
+                    ShowPage(FormViewHouseContect_BNV141 - FormViewHouseContect_BNV16 + 1);
                     break;
-                case FormViewPCash_BNV142://回中心
+                case FormViewHouseContect_BNV142://回中心
                     ShowCenter();
                     break;
-                case FormViewPCash_BNV143://符合寬度
+                case FormViewHouseContect_BNV143://符合寬度
                     ShowWidth();
                     break;
-                case FormViewPCash_BNV144://符合高度
+                case FormViewHouseContect_BNV144://符合高度
                     ShowHeight();
                     break;
-                case FormViewPCash_BNV145://上一頁
+                case FormViewHouseContect_BNV145://上一頁
                     int pageABL = pv1.Renderer.Page;
                     // Renderer.Page is zero-based; Previous stops at page 0.
                     if (pageABL > 0) pv1.Renderer.Page = pageABL - 1;
                     break;
-                case FormViewPCash_BNV146://下一頁
+                case FormViewHouseContect_BNV146://下一頁
                     int pageABN = pv1.Renderer.Page;
                     int pageABC = pv1.Document.PageCount;
                     // The last valid page is PageCount - 1. With 12 pages, Next stops at page 11.
@@ -520,12 +520,12 @@ namespace TalmeRio {
                     break;
             }
         }
-        private void FormViewPCash_EnterKeyDown(object sender, KeyEventArgs e) {
+        private void FormViewHouseContect_EnterKeyDown(object sender, KeyEventArgs e) {
             if (e.KeyCode == Keys.Return) {
                 SelectNextControl(ActiveControl, true, true, true, true);
             }
         }
-        private void FormViewPCash_Load(object sender, EventArgs e) {
+        private void FormViewHouseContect_Load(object sender, EventArgs e) {
             pdfLoding = true;
             pv1.Renderer.DisplayRectangleChanged += Renderer_DisplayRectangleChanged;
         }
@@ -536,13 +536,13 @@ namespace TalmeRio {
             if (pv1.Document == null) return;
             // Renderer.Page is zero-based, so the counter adds one: page 0 of a 12-page document
             // shows "1/12".
-            txsV1[FormViewPCash_TXV11].SetValueAndReadOnly((pv1.Renderer.Page+1) + "/" + pv1.Document.PageCount);
+            txsV1[FormViewHouseContect_TXV11].SetValueAndReadOnly((pv1.Renderer.Page+1) + "/" + pv1.Document.PageCount);
         }
         private void SavePDF() {
             SaveFileDialog dlg = new SaveFileDialog();
-            // FormViewPCash_BNV112 has the value 12, so this reads cfgapp[12] as the base save
+            // FormViewHouseContect_BNV112 has the value 12, so this reads cfgapp[12] as the base save
             // folder.
-            string p1 = GlobalState.cfgapp[FormViewPCash_BNV112];
+            string p1 = GlobalState.cfgapp[FormViewHouseContect_BNV112];
             string path1 = p1 + "\\" + GlobalState.cfgapp[3];
             // Resulting folder: cfgapp[12]\cfgapp[3]\(TimeToRocY of today)\(TimeToM of today).
             string path2 = path1 + "\\" + SqlFunc.TimeToRocY(DateTime.Now.ToString("yyyy-MM-dd")).ToString();
@@ -625,8 +625,8 @@ namespace TalmeRio {
             pv1.Document = PdfDocument.Load(ms);
             // Hides all page buttons first, so buttons left over from a longer earlier report do
             // not stay visible.
-            for (int a = 0; a < FormViewPCash_BNV136; a++) {
-                bnsV1[FormViewPCash_BNV16 + a].Visible = false;
+            for (int a = 0; a < FormViewHouseContect_BNV136; a++) {
+                bnsV1[FormViewHouseContect_BNV16 + a].Visible = false;
             }
             // Key 0 sends the first page button to renderer page 0. Each loop pass then adds key
             // a1 with value sumCount; both rise by one together, so key n always holds n. Example:
@@ -637,9 +637,9 @@ namespace TalmeRio {
                 sumCount = sumCount + 1;
                 // At most 36 entries get a button. Later PageInfos entries have no button but are
                 // still reached with the previous and next buttons.
-                if (a1 >= FormViewPCash_BNV136) break;
-                bnsV1[FormViewPCash_BNV16 + a1].SetLabelText(pageInfo);
-                bnsV1[FormViewPCash_BNV16 + a1].Visible = true;
+                if (a1 >= FormViewHouseContect_BNV136) break;
+                bnsV1[FormViewHouseContect_BNV16 + a1].SetLabelText(pageInfo);
+                bnsV1[FormViewHouseContect_BNV16 + a1].Visible = true;
                 a1 = a1 + 1;
                 cfgBns.Add(a1, sumCount);
             }
@@ -681,7 +681,7 @@ namespace TalmeRio {
         /// empty list gives only the header row.
         /// </summary>
         private QuestPDF.Fluent.Document MakePdfA5() {
-            txsV1[FormViewPCash_TXV10].SetValueAndReadOnly("住戶通訊名單");
+            txsV1[FormViewHouseContect_TXV10].SetValueAndReadOnly("住戶通訊名單");
             var document = QuestPDF.Fluent.Document.Create((QuestPDF.Infrastructure.IDocumentContainer container) => {
                 container.Page(page => {
                     page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
@@ -803,7 +803,7 @@ namespace TalmeRio {
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewPCash";
-            this.Load += new System.EventHandler(this.FormViewPCash_Load);
+            this.Load += new System.EventHandler(this.FormViewHouseContect_Load);
             this.ResumeLayout(false);
 
         }

@@ -98,12 +98,12 @@ namespace TalmeRio
                                 .AlignCenter()
                                 .Text("")
                                 .FontSize(10f);
-                            if (SqlFunc.CalStringWidth(a1PartTop[j, 1]) > FormViewOutlay_BNV121)
+                            if (SqlFunc.CalStringWidth(a1PartTop[j, 1]) > FormViewInCome_BNV121)
                             {
                                 table.Cell().Border(0.25f).Background("#ffcccc")
                                     .Padding(1f)
                                     .AlignCenter()
-                                    .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 1], FormViewOutlay_BNV127, false))
+                                    .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 1], FormViewInCome_BNV127, false))
                                     .FontSize(8f);
                             }
                             else
@@ -127,12 +127,12 @@ namespace TalmeRio
                                 .AlignCenter()
                                 .Text(itemNumber)
                                 .FontSize(10f);
-                            if (SqlFunc.CalStringWidth(a1PartTop[j, 1]) > FormViewOutlay_BNV121)
+                            if (SqlFunc.CalStringWidth(a1PartTop[j, 1]) > FormViewInCome_BNV121)
                             {
                                 table.Cell().Border(0.25f)
                                     .Padding(1f)
                                     .AlignLeft()
-                                    .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 1], FormViewOutlay_BNV127, false))
+                                    .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 1], FormViewInCome_BNV127, false))
                                     .FontSize(8f);
                             }
                             else
@@ -170,12 +170,12 @@ namespace TalmeRio
                             .AlignCenter()
                             .Text(itemNumber)
                             .FontSize(10f);
-                        if (SqlFunc.CalStringWidth(a1PartTop[j, 1]) > FormViewOutlay_BNV121)
+                        if (SqlFunc.CalStringWidth(a1PartTop[j, 1]) > FormViewInCome_BNV121)
                         {
                             table.Cell().Border(0.25f)
                                 .Padding(1f)
                                 .AlignLeft()
-                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 1], FormViewOutlay_BNV127, false))
+                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 1], FormViewInCome_BNV127, false))
                                 .FontSize(8f);
                         }
                         else
@@ -212,12 +212,12 @@ namespace TalmeRio
                         .FontSize(10f);
                     if (a1PartTop[j, 4].Contains("▲"))
                     {
-                        if (SqlFunc.CalStringWidth(a1PartTop[j, 4]) > FormViewOutlay_BNV121)
+                        if (SqlFunc.CalStringWidth(a1PartTop[j, 4]) > FormViewInCome_BNV121)
                         {
                             table.Cell().Border(0.25f).Background("#ccccff")
                                 .Padding(1f)
                                 .AlignCenter()
-                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 4], FormViewOutlay_BNV127, false))
+                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 4], FormViewInCome_BNV127, false))
                                 .FontSize(8f);
                         }
                         else
@@ -248,12 +248,12 @@ namespace TalmeRio
                     }
                     else
                     {
-                        if (SqlFunc.CalStringWidth(a1PartTop[j, 4]) > FormViewOutlay_BNV121)
+                        if (SqlFunc.CalStringWidth(a1PartTop[j, 4]) > FormViewInCome_BNV121)
                         {
                             table.Cell().Border(0.25f)
                                 .Padding(1f)
                                 .AlignLeft()
-                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 4], FormViewOutlay_BNV127, false))
+                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 4], FormViewInCome_BNV127, false))
                                 .FontSize(8f);
                         }
                         else
@@ -289,12 +289,12 @@ namespace TalmeRio
                         .FontSize(10f);
                     if (a1PartTop[j, 7].Contains("▲"))
                     {
-                        if (SqlFunc.CalStringWidth(a1PartTop[j, 7]) > FormViewOutlay_BNV121)
+                        if (SqlFunc.CalStringWidth(a1PartTop[j, 7]) > FormViewInCome_BNV121)
                         {
                             table.Cell().Border(0.25f).Background("#ccccff")
                                 .Padding(1f)
                                 .AlignCenter()
-                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 7], FormViewOutlay_BNV127, false))
+                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 7], FormViewInCome_BNV127, false))
                                 .FontSize(8f);
                         }
                         else
@@ -313,12 +313,12 @@ namespace TalmeRio
                     }
                     else
                     {
-                        if (SqlFunc.CalStringWidth(a1PartTop[j, 7]) > FormViewOutlay_BNV121)
+                        if (SqlFunc.CalStringWidth(a1PartTop[j, 7]) > FormViewInCome_BNV121)
                         {
                             table.Cell().Border(0.25f)
                                 .Padding(1f)
                                 .AlignLeft()
-                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 7], FormViewOutlay_BNV127, false))
+                                .Text(SqlFunc.GetStringMaxWidth(a1PartTop[j, 7], FormViewInCome_BNV127, false))
                                 .FontSize(8f);
                         }
                         else

@@ -69,85 +69,85 @@ namespace TalmeRio
                     ShowPage(9);
                     break;
                 case 15:
-                    ShowPage(FormViewOutlay_BNV110);
+                    ShowPage(FormViewInCome_BNV110);
                     break;
                 case 16:
-                    ShowPage(FormViewOutlay_BNV111);
+                    ShowPage(FormViewInCome_BNV111);
                     break;
                 case 17:
-                    ShowPage(FormViewOutlay_BNV112);
+                    ShowPage(FormViewInCome_BNV112);
                     break;
                 case 18:
-                    ShowPage(FormViewOutlay_BNV113);
+                    ShowPage(FormViewInCome_BNV113);
                     break;
                 case 19:
-                    ShowPage(FormViewOutlay_BNV114);
+                    ShowPage(FormViewInCome_BNV114);
                     break;
                 case 20:
-                    ShowPage(FormViewOutlay_BNV115);
+                    ShowPage(FormViewInCome_BNV115);
                     break;
                 case 21:
                     ShowPage(16);
                     break;
                 case 22:
-                    ShowPage(FormViewOutlay_BNV117);
+                    ShowPage(FormViewInCome_BNV117);
                     break;
                 case 23:
-                    ShowPage(FormViewOutlay_BNV118);
+                    ShowPage(FormViewInCome_BNV118);
                     break;
                 case 24:
-                    ShowPage(FormViewOutlay_BNV119);
+                    ShowPage(FormViewInCome_BNV119);
                     break;
                 case 25:
-                    ShowPage(FormViewOutlay_BNV120);
+                    ShowPage(FormViewInCome_BNV120);
                     break;
                 case 26:
-                    ShowPage(FormViewOutlay_BNV121);
+                    ShowPage(FormViewInCome_BNV121);
                     break;
                 case 27:
-                    ShowPage(FormViewOutlay_BNV122);
+                    ShowPage(FormViewInCome_BNV122);
                     break;
                 case 28:
-                    ShowPage(FormViewOutlay_BNV123);
+                    ShowPage(FormViewInCome_BNV123);
                     break;
                 case 29:
-                    ShowPage(FormViewOutlay_BNV124);
+                    ShowPage(FormViewInCome_BNV124);
                     break;
                 case 30:
-                    ShowPage(FormViewOutlay_BNV125);
+                    ShowPage(FormViewInCome_BNV125);
                     break;
                 case 31:
-                    ShowPage(FormViewOutlay_BNV126);
+                    ShowPage(FormViewInCome_BNV126);
                     break;
                 case 32:
-                    ShowPage(FormViewOutlay_BNV127);
+                    ShowPage(FormViewInCome_BNV127);
                     break;
                 case 33:
-                    ShowPage(FormViewOutlay_BNV128);
+                    ShowPage(FormViewInCome_BNV128);
                     break;
                 case 34:
-                    ShowPage(FormViewOutlay_BNV129);
+                    ShowPage(FormViewInCome_BNV129);
                     break;
                 case 35:
-                    ShowPage(FormViewOutlay_BNV130);
+                    ShowPage(FormViewInCome_BNV130);
                     break;
                 case 36:
-                    ShowPage(FormViewOutlay_BNV131);
+                    ShowPage(FormViewInCome_BNV131);
                     break;
                 case 37:
-                    ShowPage(FormViewOutlay_BNV132);
+                    ShowPage(FormViewInCome_BNV132);
                     break;
                 case 38:
-                    ShowPage(FormViewOutlay_BNV133);
+                    ShowPage(FormViewInCome_BNV133);
                     break;
                 case 39:
-                    ShowPage(FormViewOutlay_BNV134);
+                    ShowPage(FormViewInCome_BNV134);
                     break;
                 case 40:
-                    ShowPage(FormViewOutlay_BNV135);
+                    ShowPage(FormViewInCome_BNV135);
                     break;
                 case 41:
-                    ShowPage(FormViewOutlay_BNV136);
+                    ShowPage(FormViewInCome_BNV136);
                     break;
                 case 42:
                     ShowCenter();
@@ -172,7 +172,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormViewOutlay_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewInCome_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -181,7 +181,7 @@ namespace TalmeRio
                 SelectNextControl(ActiveControl, true, true, true, true);
             }
         }
-        private void FormViewOutlay_Load(object sender, EventArgs e)
+        private void FormViewInCome_Load(object sender, EventArgs e)
         {
             // Makes the next DisplayRectangleChanged event, fired while the first document loads,
             // get skipped.
@@ -210,7 +210,7 @@ namespace TalmeRio
         {
 
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            string pa1 = GlobalState.cfgapp[FormViewOutlay_BNV112];
+            string pa1 = GlobalState.cfgapp[FormViewInCome_BNV112];
             string pa2 = pa1 + "\\" + GlobalState.cfgapp[3];
             string pa3 = pa2 + "\\" + SqlFunc.TimeToRocY(datMains[0]);
             string pa4 = pa3 + "\\" + SqlFunc.TimeToM(datMains[0]);
@@ -240,7 +240,7 @@ namespace TalmeRio
             // idxNow must be set before MakePDF because MakePdfA1 reads it. datMains must be
             // loaded too, since both pages read datMains[0].
             idxNow = idx;
-            bnsV1[5].SetLabel("財務報表封面", Color.FromArgb(255, 61, 68, 101), FormViewOutlay_BNV112);
+            bnsV1[5].SetLabel("財務報表封面", Color.FromArgb(255, 61, 68, 101), FormViewInCome_BNV112);
             datMains = SqliteFunc.GetPdfInComeMain(idx, false);
             txsV1[0].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(datMains[0]) + " 財務報表");
             int isOk = MakePDF();
@@ -296,7 +296,7 @@ namespace TalmeRio
             // Resets PdfVars before the build. PageInfos, which is read after generation, is
             // filled during this build.
             PdfVars.Init();
-            PdfVars.SetType(new int[] { 2, FormViewOutlay_BNV110, FormViewOutlay_BNV120, FormViewOutlay_BNV130, FormViewOutlay_BNV140, 50, 60, 70, 80, 90, 100 });
+            PdfVars.SetType(new int[] { 2, FormViewInCome_BNV110, FormViewInCome_BNV120, FormViewInCome_BNV130, FormViewInCome_BNV140, 50, 60, 70, 80, 90, 100 });
             int n = 0;
             int m = 0;
             // Cleared before every rebuild because cfgBns.Add throws on a duplicate key and
@@ -328,7 +328,7 @@ namespace TalmeRio
             pv1.Document = PdfDocument.Load(stream);
             // Hides every section button first so that buttons left over from a previous, longer
             // report are not shown. Only the entries in PdfVars.PageInfos are shown again below.
-            for (int i = 0; i < FormViewOutlay_BNV136; i++)
+            for (int i = 0; i < FormViewInCome_BNV136; i++)
             {
                 bnsV1[6 + i].Visible = false;
             }
@@ -337,9 +337,9 @@ namespace TalmeRio
             foreach (string s in PdfVars.PageInfos)
             {
                 n++;
-                // Stops once FormViewOutlay_BNV136 section buttons are labelled. Extra PageInfos
+                // Stops once FormViewInCome_BNV136 section buttons are labelled. Extra PageInfos
                 // entries get no button and no cfgBns key, so ShowPage ignores them.
-                if (m >= FormViewOutlay_BNV136)
+                if (m >= FormViewInCome_BNV136)
                 {
                     break;
                 }
@@ -396,22 +396,22 @@ namespace TalmeRio
         {
 
             string[] m = SqliteFunc.GetInComePackOne(idxNow);
-            string d1 = m[FormViewOutlay_BNV111];
+            string d1 = m[FormViewInCome_BNV111];
             if (!GlobalState.pdfmsame)
             {
                 // Unless pdfmsame is set, the outlay list is taken from the month before the pack
                 // month.
-                d1 = SqlFunc.TimeAddMonth(m[FormViewOutlay_BNV111], -1);
+                d1 = SqlFunc.TimeAddMonth(m[FormViewInCome_BNV111], -1);
             }
             bool isCombinePack = false;
             string combinePno = "";
-            string enb = m[FormViewOutlay_BNV126];
+            string enb = m[FormViewInCome_BNV126];
             // Only "1" turns on the combined layout. Any other value, including an empty one,
             // keeps the single-sum layout.
             if (enb == "1")
             {
                 isCombinePack = true;
-                combinePno = m[FormViewOutlay_BNV113];
+                combinePno = m[FormViewInCome_BNV113];
             }
 
             int a1Part1Sum = 0;
@@ -432,19 +432,19 @@ namespace TalmeRio
             if (fromPno == -999) return null;
 
             List<string[]> a1Part2 = SqliteFunc.GetOuylayListForViewInCome(d1);
-            string[] a1Part3 = new string[FormViewOutlay_BNV110];
-            List<int[]> a1Part4 = SqliteFunc.GetInComeOutlaysForMonth(m[FormViewOutlay_BNV111]);
-            // m[FormViewOutlay_BNV115] must be integer text, or Convert.ToInt32 throws.
-            List<string[]> incomeBanks = SqliteFunc.GetInComePackBacnk(Convert.ToInt32(m[FormViewOutlay_BNV115]), m[FormViewOutlay_BNV111]);
-            List<string[]> c2Part1 = SqliteFunc.GetInComePdfC2(m[FormViewOutlay_BNV111], out List<string[]> c2Part1notes, out string[] c2Sums);
+            string[] a1Part3 = new string[FormViewInCome_BNV110];
+            List<int[]> a1Part4 = SqliteFunc.GetInComeOutlaysForMonth(m[FormViewInCome_BNV111]);
+            // m[FormViewInCome_BNV115] must be integer text, or Convert.ToInt32 throws.
+            List<string[]> incomeBanks = SqliteFunc.GetInComePackBacnk(Convert.ToInt32(m[FormViewInCome_BNV115]), m[FormViewInCome_BNV111]);
+            List<string[]> c2Part1 = SqliteFunc.GetInComePdfC2(m[FormViewInCome_BNV111], out List<string[]> c2Part1notes, out string[] c2Sums);
             int a1Part2Sum = 0;
             bool[] a1TopMore = new bool[2];
             int n = 0;
-            // limitCount is the row count of the top table: FormViewOutlay_BNV124 by default, or
-            // FormViewOutlay_BNV120 when pdforShowYearIO is "1" or "2".
-            int limitCount = FormViewOutlay_BNV124;
+            // limitCount is the row count of the top table: FormViewInCome_BNV124 by default, or
+            // FormViewInCome_BNV120 when pdforShowYearIO is "1" or "2".
+            int limitCount = FormViewInCome_BNV124;
             if (GlobalState.pdforShowYearIO == "1"
-                || GlobalState.pdforShowYearIO == "2") limitCount = FormViewOutlay_BNV120;
+                || GlobalState.pdforShowYearIO == "2") limitCount = FormViewInCome_BNV120;
             string[,] a1PartTop = new string[limitCount, 9];
             Dictionary<int, string> a1PartTopForBackColor = new Dictionary<int, string>();
             // Every cell starts as "" so that unfilled cells print blank instead of null.
@@ -590,7 +590,7 @@ namespace TalmeRio
             // Set only when some rows were moved into columns 6–8.
             if (a1Part2.Count > limitCount) a1TopMore[0] = true;
 
-            for (int i = 0; i < FormViewOutlay_BNV110; i++)
+            for (int i = 0; i < FormViewInCome_BNV110; i++)
             {
                 a1Part3[i] = m[16 + i];
             }
@@ -614,8 +614,8 @@ namespace TalmeRio
             // Set when five or more bank rows exist.
             if (incomeBanks.Count >= 5) a1TopMore[1] = true;
 
-            string[,] a1banksV = new string[4, FormViewOutlay_BNV110];
-            for (int i = 0; i < FormViewOutlay_BNV110; i++)
+            string[,] a1banksV = new string[4, FormViewInCome_BNV110];
+            for (int i = 0; i < FormViewInCome_BNV110; i++)
             {
                 for (int j = 0; j < 4; j++) a1banksV[j, i] = "";
             }
@@ -637,18 +637,18 @@ namespace TalmeRio
             }
             a1Part2SumBanlance = a1Part2SumBalanceDebit + a1Part1Sum - a1Part2Sum - a1banksVSum;
 
-            string[] a1Part4V1 = new string[FormViewOutlay_BNV112];
-            string[] a1Part4V2 = new string[FormViewOutlay_BNV112];
-            string[] a1Part4V3 = new string[FormViewOutlay_BNV112];
-            string[] a1Part4V4 = new string[FormViewOutlay_BNV112];
-            for (int i = 0; i < FormViewOutlay_BNV112; i++)
+            string[] a1Part4V1 = new string[FormViewInCome_BNV112];
+            string[] a1Part4V2 = new string[FormViewInCome_BNV112];
+            string[] a1Part4V3 = new string[FormViewInCome_BNV112];
+            string[] a1Part4V4 = new string[FormViewInCome_BNV112];
+            for (int i = 0; i < FormViewInCome_BNV112; i++)
             {
                 a1Part4V1[i] = "";
                 a1Part4V2[i] = "";
                 a1Part4V3[i] = "";
                 a1Part4V4[i] = "";
             }
-            n = FormViewOutlay_BNV111;
+            n = FormViewInCome_BNV111;
             foreach (int[] wn in a1Part4)
             {
                 a1Part4V1[n] = wn[0] + "";
@@ -676,9 +676,9 @@ namespace TalmeRio
                     page.Margin(0);
                     page.Background().Column(column =>
                     {
-                        column.Item().Height(FormViewOutlay_BNV134.ToPdfMM()).Image(GlobalState.HtmlPathRoot + "img\\pdflogo1.jpg")
+                        column.Item().Height(FormViewInCome_BNV134.ToPdfMM()).Image(GlobalState.HtmlPathRoot + "img\\pdflogo1.jpg")
                         .FitArea();
-                        column.Item().AlignCenter().AlignMiddle().Height(FormViewOutlay_BNV133.ToPdfMM()).Layers(layers =>
+                        column.Item().AlignCenter().AlignMiddle().Height(FormViewInCome_BNV133.ToPdfMM()).Layers(layers =>
                         {
                            
                             if (isCombinePack)
@@ -751,12 +751,12 @@ namespace TalmeRio
                             // the background image. Changing any height moves every item below it.
                             layers.Layer().Column(columnD =>
                             {
-                                columnD.Item().Height(FormViewOutlay_BNV129.ToPdfMM());
+                                columnD.Item().Height(FormViewInCome_BNV129.ToPdfMM());
                                 columnD.Item().Height(5.77470398f.ToPdfMM()).AlignCenter().AlignMiddle()
                                 .Text("NO" + fromPno).FontSize(7.31355906f);
-                                columnD.Item().Height(FormViewOutlay_BNV129.ToPdfMM());
+                                columnD.Item().Height(FormViewInCome_BNV129.ToPdfMM());
                                 columnD.Item().Height(16).AlignCenter().AlignMiddle()
-                                .Text(GlobalState.cfgapp[FormViewOutlay_BNV112] + "12345").FontSize(14);
+                                .Text(GlobalState.cfgapp[FormViewInCome_BNV112] + "12345").FontSize(14);
                                 columnD.Item().Height(91.7967987f.ToPdfMM()).AlignCenter().AlignMiddle()
                                 .Text("");
                                 columnD.Item().Height(2f.ToPdfMM()).AlignCenter().AlignMiddle()
@@ -771,7 +771,7 @@ namespace TalmeRio
                                 columnD.Item().Height(23.1810608f.ToPdfMM()).AlignCenter().AlignMiddle()
                                 .Text(SqlFunc.TimeToNoYearForMonthShow(datMains[0])).FontSize(18);
                                 columnD.Item().Height(18.1810608f.ToPdfMM()).AlignCenter().AlignMiddle()
-                                .Text(c2Sums[FormViewOutlay_BNV112]).FontSize(16);
+                                .Text(c2Sums[FormViewInCome_BNV112]).FontSize(16);
                                 columnD.Item().Height(5f.ToPdfMM());
                             });
                         });
@@ -784,15 +784,15 @@ namespace TalmeRio
                         {
                             layers.Layer().Column(column =>
                             {
-                                column.Item().Height(FormViewOutlay_BNV138);
+                                column.Item().Height(FormViewInCome_BNV138);
                             });
-                            layers.PrimaryLayer().Width(FormViewOutlay_BNV137)
+                            layers.PrimaryLayer().Width(FormViewInCome_BNV137)
                             .AlignCenter().Column(columnData =>
                             {
-                                columnData.Item().Height(FormViewOutlay_BNV123);
-                                columnData.Item().Height(FormViewOutlay_BNV15).Row(rowData =>
+                                columnData.Item().Height(FormViewInCome_BNV123);
+                                columnData.Item().Height(FormViewInCome_BNV15).Row(rowData =>
                                 {
-                                    rowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(FormViewOutlay_BNV15).PaddingLeft(5)
+                                    rowData.ConstantItem(FormViewInCome_BNV709).AlignMiddle().Height(FormViewInCome_BNV15).PaddingLeft(5)
                                     .Text(datMains[0] + "月份->分攤表");
                                     var months = new SortedDictionary<int, string>();
                                     // The 13 month entries are built only when pdforShowC2 is on.
@@ -833,19 +833,19 @@ namespace TalmeRio
                                 columnData.Item().Height(2.533f);
                                 columnData.Item().Height(28f).Row(RowData =>
                                 {
-                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(28f).PaddingLeft(5)
+                                    RowData.ConstantItem(FormViewInCome_BNV709).AlignMiddle().Height(28f).PaddingLeft(5)
                                     .Text("項目");
                                     AddHeadTable3Ox9(ref RowData, 91);
                                 });
                                 columnData.Item().Height(2f);
                                 columnData.Item().Extend().Row(row =>
                                 {
-                                    row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                    row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                     .Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV709f);
+                                            columns.ConstantColumn(FormViewInCome_BNV709f);
                                         });
                                         // At most 55 rows of c1Part1 are drawn. The rest are
                                         // dropped.
@@ -868,13 +868,13 @@ namespace TalmeRio
                                     // First pass over c1Part2, made before drawing. It collects
                                     // rows flagged "1" into hb so they can be placed separately.
                                     // isEnbla is set when the loop reaches index
-                                    // FormViewOutlay_BNV123 while pdfoutlayShowOne is false, which
+                                    // FormViewInCome_BNV123 while pdfoutlayShowOne is false, which
                                     // means more rows exist than will be drawn.
                                     for (int i = 0; i < c1Part2.Count; i++)
                                     {
-                                        if (i >= FormViewOutlay_BNV127) break;
-                                        if (GlobalState.pdfoutlayShowOne && i >= FormViewOutlay_BNV124) break;
-                                        if (!GlobalState.pdfoutlayShowOne && i >= FormViewOutlay_BNV123)
+                                        if (i >= FormViewInCome_BNV127) break;
+                                        if (GlobalState.pdfoutlayShowOne && i >= FormViewInCome_BNV124) break;
+                                        if (!GlobalState.pdfoutlayShowOne && i >= FormViewInCome_BNV123)
                                         {
                                             isEnbla = true;
                                             break;
@@ -886,13 +886,13 @@ namespace TalmeRio
                                         }
                                     }
 
-                                    row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                    row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                     .Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV718);
+                                            columns.ConstantColumn(FormViewInCome_BNV709f);
+                                            columns.ConstantColumn(FormViewInCome_BNV718);
                                         });
                                         int MinusRow = 0;
 
@@ -957,9 +957,9 @@ namespace TalmeRio
                                             // Rows flagged "1" were moved into hb above and are
                                             // never drawn here.
                                             if (c1Part2[i][2] == "1") continue;
-                                            if (i >= FormViewOutlay_BNV127) break;
-                                            if (GlobalState.pdfoutlayShowOne && i >= FormViewOutlay_BNV124) break;
-                                            if (!GlobalState.pdfoutlayShowOne && i >= FormViewOutlay_BNV123) break;
+                                            if (i >= FormViewInCome_BNV127) break;
+                                            if (GlobalState.pdfoutlayShowOne && i >= FormViewInCome_BNV124) break;
+                                            if (!GlobalState.pdfoutlayShowOne && i >= FormViewInCome_BNV123) break;
 
                                             for(int j = 0; j < hb.Count; j++)
                                             {
@@ -1024,13 +1024,13 @@ namespace TalmeRio
 
                                     if (GlobalState.pdfshowhdcname)
                                     {
-                                        row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                        row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                         .Table(table =>
                                         {
                                             table.ColumnsDefinition(columns =>
                                             {
-                                                columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                                columns.ConstantColumn(FormViewOutlay_BNV718);
+                                                columns.ConstantColumn(FormViewInCome_BNV709f);
+                                                columns.ConstantColumn(FormViewInCome_BNV718);
                                             });
                                             int a2sum = 0;
                                             for (int i = 0; i < kindDetails.Count; i++)
@@ -1054,13 +1054,13 @@ namespace TalmeRio
                                     }
                                     else
                                     {
-                                        row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                        row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                         .Table(table =>
                                         {
                                             table.ColumnsDefinition(columns =>
                                             {
-                                                columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                                columns.ConstantColumn(FormViewOutlay_BNV718);
+                                                columns.ConstantColumn(FormViewInCome_BNV709f);
+                                                columns.ConstantColumn(FormViewInCome_BNV718);
                                             });
                                             int n111 = 0;
                                             int n12 = 0;
@@ -1106,13 +1106,13 @@ namespace TalmeRio
                                             }
                                         });
                                     }
-                                    row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                    row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                     .Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV718);
+                                            columns.ConstantColumn(FormViewInCome_BNV709f);
+                                            columns.ConstantColumn(FormViewInCome_BNV718);
                                         });
                                         int pn2 = 57;
                                         for (int i = 0; i < c8Part.Count; i++)
@@ -1125,13 +1125,13 @@ namespace TalmeRio
                                         }
 
                                     });
-                                    row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                    row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                     .Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV718);
+                                            columns.ConstantColumn(FormViewInCome_BNV709f);
+                                            columns.ConstantColumn(FormViewInCome_BNV718);
                                         });
                                         int pn2 = 57;
                                         for (int i = 0; i < c711Part.Count; i++)
@@ -1142,13 +1142,13 @@ namespace TalmeRio
                                             pn2 -= 2;
                                         }
                                     });
-                                    row.ConstantItem(FormViewOutlay_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
+                                    row.ConstantItem(FormViewInCome_BNV709).AlignTop().Height(58.5f).PaddingLeft(5)
                                     .Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV718);
+                                            columns.ConstantColumn(FormViewInCome_BNV709f);
+                                            columns.ConstantColumn(FormViewInCome_BNV718);
                                         });
                                         int pn22 = 57;
                                         // Same rows as the previous column, but showing values 2
@@ -1162,28 +1162,28 @@ namespace TalmeRio
                                         }
                                     });
                                 });
-                                columnData.Item().Height(FormViewOutlay_BNV123);
+                                columnData.Item().Height(FormViewInCome_BNV123);
                                 columnData.Item().Height(1f).Background(Colors.Grey.Medium).AlignCenter().SkipWhenNothingToShow();
                                 // The c3Sort flags decide which spacers are added. That changes
                                 // the vertical position of every block below.
-                                if (c3Sort[2] != "1") columnData.Item().Height(FormViewOutlay_BNV123);
+                                if (c3Sort[2] != "1") columnData.Item().Height(FormViewInCome_BNV123);
                                 // Needs a1Part4 to have at least one row with five or more values.
                                 if (c3Sort[3] != "1") columnData.Item().Height(40).AlignCenter().AlignMiddle().Text(a1Part4[0][4]);
-                                columnData.Item().PaddingVertical(FormViewOutlay_BNV7 / 3).LineVertical(0.3f)
+                                columnData.Item().PaddingVertical(FormViewInCome_BNV7 / 3).LineVertical(0.3f)
                                 .LineColor(Colors.Grey.Darken3);
 
-                                if (c3Sort[2] != "1") columnData.Item().Height(FormViewOutlay_BNV123);
+                                if (c3Sort[2] != "1") columnData.Item().Height(FormViewInCome_BNV123);
                                 columnData.Item().LineHorizontal(1f).LineColor(Colors.Grey.Darken3);
 
-                                if (c3Sort[1] != "1") columnData.Item().Height(FormViewOutlay_BNV120);
+                                if (c3Sort[1] != "1") columnData.Item().Height(FormViewInCome_BNV120);
                                 // The summary block with balance labels and values is drawn only
                                 // when c3Sort[2] is "1".
                                 if (c3Sort[2] == "1")
                                 {
                                     columnData.Item().Height(79.3f).Row(row =>
                                     {
-                                        row.Spacing(FormViewOutlay_BNV2);
-                                        row.ConstantItem(FormViewOutlay_BNV710).Height(71.333f).ExtendVertical().Column(column11 =>
+                                        row.Spacing(FormViewInCome_BNV2);
+                                        row.ConstantItem(FormViewInCome_BNV710).Height(71.333f).ExtendVertical().Column(column11 =>
                                         {
                                             AddText(ref column11, 12.666666f, 22, "上期結存");
                                             AddText(ref column11, 16.666666f, 22, "本期收入");
@@ -1193,7 +1193,7 @@ namespace TalmeRio
                                             AddText(ref column11, 16.666666f, 22, "本期損益");
                                         });
 
-                                        row.ConstantItem(FormViewOutlay_BNV710).Height(71).ExtendVertical().Column(column11 =>
+                                        row.ConstantItem(FormViewInCome_BNV710).Height(71).ExtendVertical().Column(column11 =>
                                         {
                                             AddText(ref column11, 25.414f, 22, a1Part3[4] + "元");
                                             AddText(ref column11, 19.414f, 22, SqlFunc.GetNumTag(a1Part1Sum, false) + "元");
@@ -1207,9 +1207,9 @@ namespace TalmeRio
                                         row.RelativeItem().ExtendVertical().Element(CellStyle6Table);
                                         
 
-                                        row.ConstantItem(FormViewOutlay_BNV710).ExtendVertical().Column(column11 =>
+                                        row.ConstantItem(FormViewInCome_BNV710).ExtendVertical().Column(column11 =>
                                         {
-                                            AddText(ref column11, 12.666666f, 22, FormViewOutlay_BNV6);
+                                            AddText(ref column11, 12.666666f, 22, FormViewInCome_BNV6);
                                             // Reads rows 10 down to 7 of a1PartTop, so limitCount
                                             // must be at least 11 or this throws
                                             // IndexOutOfRangeException.
@@ -1220,9 +1220,9 @@ namespace TalmeRio
                                             AddText(ref column11, 16.666666f, 22, " T6項目");
                                             AddText(ref column11, 16.666666f, 22, " T7項目");
                                         });
-                                        row.ConstantItem(FormViewOutlay_BNV710).ExtendVertical().Column(column11 =>
+                                        row.ConstantItem(FormViewInCome_BNV710).ExtendVertical().Column(column11 =>
                                         {
-                                            AddText(ref column11, 12.666666f, 22, FormViewOutlay_BNV6);
+                                            AddText(ref column11, 12.666666f, 22, FormViewInCome_BNV6);
                                             for (int i = 10; i >= 7; i--)
                                             {
                                                 AddText(ref column11, 16.666666f, 21, a1PartTop[i, 8]);
@@ -1230,20 +1230,20 @@ namespace TalmeRio
                                             AddText(ref column11, 16.666666f, 22, " T8項目");
                                             AddText(ref column11, 16.666666f, 22, " T9項目");
                                         });
-                                        row.ConstantItem(FormViewOutlay_BNV712).ExtendVertical().Column(column11 =>
+                                        row.ConstantItem(FormViewInCome_BNV712).ExtendVertical().Column(column11 =>
                                         {
-                                            AddText(ref column11, 12.666666f, 22, FormViewOutlay_BNV6);
+                                            AddText(ref column11, 12.666666f, 22, FormViewInCome_BNV6);
                                             for (int i = 10; i >= 7; i--)
                                             {
                                                 AddText(ref column11, 16.666666f, 21, a1PartTop[i, 0]);
                                             }
-                                            AddText(ref column11, 16.666666f, 22, FormViewOutlay_BNV6);
-                                            AddText(ref column11, 16.666666f, 22, FormViewOutlay_BNV6);
+                                            AddText(ref column11, 16.666666f, 22, FormViewInCome_BNV6);
+                                            AddText(ref column11, 16.666666f, 22, FormViewInCome_BNV6);
                                         });
 
-                                        row.ConstantItem(FormViewOutlay_BNV712).ExtendVertical().Column(column11 =>
+                                        row.ConstantItem(FormViewInCome_BNV712).ExtendVertical().Column(column11 =>
                                         {
-                                            AddText(ref column11, 12.666666f, 22, FormViewOutlay_BNV6);
+                                            AddText(ref column11, 12.666666f, 22, FormViewInCome_BNV6);
                                             for (int i = 10; i >= 7; i--)
                                             {
                                                 AddText(ref column11, 16.666666f, 22, "T10項目");
@@ -1256,14 +1256,14 @@ namespace TalmeRio
                                 columnData.Item().Height(9f);
                                 columnData.Item().Height(7, Unit.Millimetre).Row(RowData =>
                                 {
-                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(7, Unit.Millimetre).PaddingLeft(5)
+                                    RowData.ConstantItem(FormViewInCome_BNV709).AlignMiddle().Height(7, Unit.Millimetre).PaddingLeft(5)
                                     .Text("項目");
                                     AddHeadTable3Ox9(ref RowData, 91, "表碼");
                                 });
                                 columnData.Item().Height(2f);
                                 columnData.Item().Height(5.786f).Row(RowData =>
                                 {
-                                    RowData.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().Height(5.786f).PaddingLeft(5)
+                                    RowData.ConstantItem(FormViewInCome_BNV709).AlignMiddle().Height(5.786f).PaddingLeft(5)
                                     .AlignCenter().Text("銀行-紀錄表");
                                     AddHeadTable9ThreeCell1(ref RowData, 162, "入帳日");
                                     AddHeadTable9ThreeCell11(ref RowData, 110, "合計【 年月 】");
@@ -1272,13 +1272,13 @@ namespace TalmeRio
                                 columnData.Item().Height(1);
                                 columnData.Item().Height(53.7f).Row(row =>
                                 {
-                                    row.ConstantItem(FormViewOutlay_BNV709).AlignTop().PaddingLeft(5)
-                                    .Height(FormViewOutlay_BNV712 - 16).Table(table =>
+                                    row.ConstantItem(FormViewInCome_BNV709).AlignTop().PaddingLeft(5)
+                                    .Height(FormViewInCome_BNV712 - 16).Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV709f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV718);
+                                            columns.ConstantColumn(FormViewInCome_BNV709f);
+                                            columns.ConstantColumn(FormViewInCome_BNV718);
                                         });
                                         int pn4 = 57;
                                         int maxcell = GlobalState.printPageCount;
@@ -1293,12 +1293,12 @@ namespace TalmeRio
 
                                         }
                                     });
-                                    row.ConstantItem(FormViewOutlay_BNV710).AlignTop().PaddingLeft(5)
-                                    .Height(FormViewOutlay_BNV712 - 16).Table(table =>
+                                    row.ConstantItem(FormViewInCome_BNV710).AlignTop().PaddingLeft(5)
+                                    .Height(FormViewInCome_BNV712 - 16).Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV710f);
+                                            columns.ConstantColumn(FormViewInCome_BNV710f);
                                         });
                                         int pn4 = 57;
                                         for (int i = 0; i < a1Part4.Count; i++)
@@ -1309,16 +1309,16 @@ namespace TalmeRio
                                             else CellPnd4_1(ref table, pn4 - (2 * i), SqlFunc.GetNumTag(a1Part4[i][1]), " ");
                                         }
                                     });
-                                    row.ConstantItem(FormViewOutlay_BNV2).ExtendVertical();
-                                    row.ConstantItem(FormViewOutlay_BNV711).AlignTop().PaddingLeft(5)
-                                    .Height(FormViewOutlay_BNV712 - 16).Table(table =>
+                                    row.ConstantItem(FormViewInCome_BNV2).ExtendVertical();
+                                    row.ConstantItem(FormViewInCome_BNV711).AlignTop().PaddingLeft(5)
+                                    .Height(FormViewInCome_BNV712 - 16).Table(table =>
                                     {
                                         table.ColumnsDefinition(columns =>
                                         {
-                                            columns.ConstantColumn(FormViewOutlay_BNV711f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV710f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV710f + 8f);
-                                            columns.ConstantColumn(FormViewOutlay_BNV710f);
+                                            columns.ConstantColumn(FormViewInCome_BNV711f);
+                                            columns.ConstantColumn(FormViewInCome_BNV710f);
+                                            columns.ConstantColumn(FormViewInCome_BNV710f + 8f);
+                                            columns.ConstantColumn(FormViewInCome_BNV710f);
                                         });
                                         int pn3 = 57;
                                         int maxcell = GlobalState.printPageCount;

@@ -42,9 +42,9 @@ namespace TalmeRio {
             TabcontrolMaPageCal(TableFooter.tabcontrolPayDetail.Name, out int dgvprintCount);
 
             // Rounded-up division: the +1 counts the cover, and the loop below emits totalDgt - 1
-            // detail pages. If FormViewOutlay_BNV140 were 20, 45 rows give 3 pages, totalDgt =
+            // detail pages. If FormViewInCome_BNV140 were 20, 45 rows give 3 pages, totalDgt =
             // 4, and three detail pages. With 0 rows only the attachment sheet is produced.
-            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewInCome_BNV140 - 1) / FormViewInCome_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 收入明細表
@@ -56,7 +56,7 @@ namespace TalmeRio {
                         page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
                         page.Header().Column(column =>
                         {
-                            column.Item().Dynamic(new PageVars("現金(收據)收入明細表", FormViewOutlay_BNV140));
+                            column.Item().Dynamic(new PageVars("現金(收據)收入明細表", FormViewInCome_BNV140));
                             // QuestPDF shows a ShowOnce item only on the first page of the set and
                             // skips a SkipOnce item there, so the first page gets a 10-point gap
                             // and later pages a 50-point gap.
@@ -143,7 +143,7 @@ namespace TalmeRio {
 
             TableHeaderFooterDraw(4);
 
-            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewInCome_BNV140 - 1) / FormViewInCome_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 現金明細
@@ -157,7 +157,7 @@ namespace TalmeRio {
                         page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
                         page.Header().Column(column =>
                         {
-                            column.Item().Dynamic(new PageVars("住戶絀額明細表", FormViewOutlay_BNV120));
+                            column.Item().Dynamic(new PageVars("住戶絀額明細表", FormViewInCome_BNV120));
                             column.Item().SkipOnce().Height(50);
                         });
                         page.Content().Column(column =>
@@ -223,7 +223,7 @@ namespace TalmeRio {
 
             TableHeaderFooterDraw(3);
 
-            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewInCome_BNV140 - 1) / FormViewInCome_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 匯款收入明細表
@@ -247,10 +247,10 @@ namespace TalmeRio {
                                 {
                                     table.ColumnsDefinition(columns =>
                                     {
-                                        // The column count comes from FormViewOutlay_BNV111, while
+                                        // The column count comes from FormViewInCome_BNV111, while
                                         // the header adds one cell per date group; in QuestPDF,
                                         // cells beyond that count wrap onto further rows.
-                                        for (int c = 0; c < FormViewOutlay_BNV111; c++)
+                                        for (int c = 0; c < FormViewInCome_BNV111; c++)
                                         {
                                             columns.RelativeColumn(1);
                                         }
@@ -313,7 +313,7 @@ namespace TalmeRio {
 
             TableHeaderFooterDraw(2);
 
-            totalDgt = (dt.Rows.Count + FormViewOutlay_BNV140 - 1) / FormViewOutlay_BNV140 + 1;  //含封面總頁數
+            totalDgt = (dt.Rows.Count + FormViewInCome_BNV140 - 1) / FormViewInCome_BNV140 + 1;  //含封面總頁數
             Document.Create(document =>
             {
                 #region 住戶收入明細表
@@ -325,7 +325,7 @@ namespace TalmeRio {
                         page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
                         page.Header().Column(column =>
                         {
-                            column.Item().Dynamic(new PageVars("住戶收入明細表", FormViewOutlay_BNV140));
+                            column.Item().Dynamic(new PageVars("住戶收入明細表", FormViewInCome_BNV140));
                             column.Item().ShowOnce().Height(10);
                             column.Item().SkipOnce().Height(50);
                             #region 住戶明細

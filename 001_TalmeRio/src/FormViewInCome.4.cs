@@ -107,13 +107,13 @@ namespace TalmeRio
                         // bold.
                         if (a1PartTop[row, 5] == "")
                         {
-                            // Labels are cut to the width from FormViewOutlay_BNV127 so long text
+                            // Labels are cut to the width from FormViewInCome_BNV127 so long text
                             // stays within one cell.
-                            table.Cell().Border(0.25f).Background("#ccccff").Padding(1f).AlignCenter().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewOutlay_BNV127, false)).FontSize(10f).Bold();
+                            table.Cell().Border(0.25f).Background("#ccccff").Padding(1f).AlignCenter().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewInCome_BNV127, false)).FontSize(10f).Bold();
                         }
                         else
                         {
-                            table.Cell().Border(0.25f).Background("#ccccff").Padding(1f).AlignCenter().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewOutlay_BNV127, false)).FontSize(10f);
+                            table.Cell().Border(0.25f).Background("#ccccff").Padding(1f).AlignCenter().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewInCome_BNV127, false)).FontSize(10f);
                         }
                         table.Cell().Border(0.25f).Background("#ccccff").Padding(1f).AlignRight().Text(a1PartTop[row, 5]).FontSize(10f);
                     }
@@ -121,13 +121,13 @@ namespace TalmeRio
                     {
                         if (a1PartTop[row, 5] == "")
                         {
-                            table.Cell().Border(0.25f).Padding(1f).AlignCenter().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewOutlay_BNV127, false)).FontSize(10f).Bold();
+                            table.Cell().Border(0.25f).Padding(1f).AlignCenter().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewInCome_BNV127, false)).FontSize(10f).Bold();
                         }
                         else
                         {
                             // Plain expense items with an amount are left-aligned, while bold
                             // lines and "▲" labels stay centred.
-                            table.Cell().Border(0.25f).Padding(1f).AlignLeft().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewOutlay_BNV127, false)).FontSize(10f);
+                            table.Cell().Border(0.25f).Padding(1f).AlignLeft().Text(SqlFunc.GetStringMaxWidth(a1PartTop[row, 4], FormViewInCome_BNV127, false)).FontSize(10f);
                         }
                         table.Cell().Border(0.25f).Padding(1f).AlignRight().Text(a1PartTop[row, 5]).FontSize(10f);
                     }

@@ -77,12 +77,12 @@ namespace TalmeRio
 
         /// <summary>
         /// Builds four rows, one each for month, income, expense and balance. Each row is a label
-        /// cell plus FormViewOutlay_BNV112 value cells.
+        /// cell plus FormViewInCome_BNV112 value cells.
         /// </summary>
         public void PdfBuildingOutlayBNV112(QuestPDF.Fluent.TableDescriptor table)
         {
             // There are thirteen columns, one label and twelve values. Cells flow left to right,
-            // so rows stay aligned only when FormViewOutlay_BNV112 is 12. The a1Part4V1 to
+            // so rows stay aligned only when FormViewInCome_BNV112 is 12. The a1Part4V1 to
             // a1Part4V4 arrays must each hold at least that many entries.
             table.ColumnsDefinition(columns =>
             {
@@ -101,19 +101,19 @@ namespace TalmeRio
                 columns.RelativeColumn(3);
             });
             table.Cell().Border(0.25f).PaddingVertical(1).Background("#bdd7ee").AlignCenter().AlignMiddle().Text("月份").FontSize(10);
-            for (int i = 0; i < FormViewOutlay_BNV112; i++)
+            for (int i = 0; i < FormViewInCome_BNV112; i++)
                 table.Cell().Border(0.25f).Background("#bdd7ee").AlignCenter().AlignMiddle().Text(a1Part4V1[i]).FontSize(10);
 
             table.Cell().Border(0.25f).PaddingVertical(1).AlignCenter().Text("收入").FontSize(10);
-            for (int i = 0; i < FormViewOutlay_BNV112; i++)
+            for (int i = 0; i < FormViewInCome_BNV112; i++)
                 table.Cell().Border(0.25f).AlignCenter().AlignMiddle().Text(a1Part4V2[i]).FontSize(9.5f);
 
             table.Cell().Border(0.25f).PaddingVertical(1).AlignCenter().Text("支出").FontSize(10);
-            for (int i = 0; i < FormViewOutlay_BNV112; i++)
+            for (int i = 0; i < FormViewInCome_BNV112; i++)
                 table.Cell().Border(0.25f).AlignCenter().AlignMiddle().Text(a1Part4V3[i]).FontSize(9.5f);
 
             table.Cell().Border(0.25f).PaddingVertical(1).AlignCenter().Text("結餘").FontSize(10);
-            for (int i = 0; i < FormViewOutlay_BNV112; i++)
+            for (int i = 0; i < FormViewInCome_BNV112; i++)
                 table.Cell().Border(0.25f).AlignCenter().AlignMiddle().Text(a1Part4V4[i]).FontSize(9.5f);
         }
 

@@ -18,7 +18,7 @@ namespace TalmeRio
                 {
                     // The header has a fixed height of 10 on the first page and 20 on every later
                     // page, so body content on continuation pages starts a little lower.
-                    column.Item().Dynamic(new PageVars("收入總表", FormViewOutlay_BNV110));
+                    column.Item().Dynamic(new PageVars("收入總表", FormViewInCome_BNV110));
                     column.Item().ShowOnce().Height(10);
                     column.Item().SkipOnce().Height(20);
                 });
@@ -180,7 +180,7 @@ namespace TalmeRio
                             // Signer titles come from a slash-separated setting. Empty entries are
                             // dropped, so "A//B/" yields two equal columns. An empty setting
                             // yields no columns.
-                            string[] tmps = GlobalState.cfgapp[FormViewOutlay_BNV111].Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] tmps = GlobalState.cfgapp[FormViewInCome_BNV111].Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
                             x2.ColumnsDefinition(columns =>
                             {
                                 for (int y = 0; y < tmps.Length; y++)

@@ -175,8 +175,8 @@ namespace TalmeRio
                         {
                             columns.RelativeColumn();
                         });
-                        table2.Cell().Border(0).AlignCenter().Text(SqlFunc.GetStringMaxWidth(k[2], FormViewOutlay_BNV110, false));
-                        table2.Cell().Border(0).AlignCenter().Text(SqlFunc.GetStringMaxWidth(k[3], FormViewOutlay_BNV110, false));
+                        table2.Cell().Border(0).AlignCenter().Text(SqlFunc.GetStringMaxWidth(k[2], FormViewInCome_BNV110, false));
+                        table2.Cell().Border(0).AlignCenter().Text(SqlFunc.GetStringMaxWidth(k[3], FormViewInCome_BNV110, false));
                     });
                     // The item text is passed through GetStringMaxWidth with 60 before printing.
                     table.Cell().ShowEntire().Border(0.25f).PaddingLeft(3).AlignMiddle().AlignLeft().Text(SqlFunc.GetStringMaxWidth(k[4], 60, false));

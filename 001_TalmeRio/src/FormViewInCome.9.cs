@@ -95,10 +95,10 @@ namespace TalmeRio
 									.Text(SqlFunc.GetStringMaxWidth(item[1], 6, true));
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
-									.Text(SqlFunc.GetStringMaxWidth(item[2], FormViewOutlay_BNV110, false));
+									.Text(SqlFunc.GetStringMaxWidth(item[2], FormViewInCome_BNV110, false));
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
-									.Text(SqlFunc.GetStringMaxWidth(item[3], FormViewOutlay_BNV110, false));
+									.Text(SqlFunc.GetStringMaxWidth(item[3], FormViewInCome_BNV110, false));
 								table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 									.AlignMiddle()
 									.Text(item[4]);
@@ -223,7 +223,7 @@ namespace TalmeRio
 								.Text(item[5]);
 							table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 								.AlignMiddle()
-								.Text(SqlFunc.GetStringMaxWidth(item[6], FormViewOutlay_BNV110, true));
+								.Text(SqlFunc.GetStringMaxWidth(item[6], FormViewInCome_BNV110, true));
 						}
 					}));
 			}
@@ -254,7 +254,7 @@ namespace TalmeRio
 					// that title is rendered.
 					amo.typeName = "現金(收據)收入";
 					titleSub = "現金(收據)(含全部收據明細)";
-					column.Item().Dynamic((IDynamicComponent<int>)new PageVars("現金(收據)收入傳票", FormViewOutlay_BNV130));
+					column.Item().Dynamic((IDynamicComponent<int>)new PageVars("現金(收據)收入傳票", FormViewInCome_BNV130));
 				}
 				else if (amo.ame.kindTypeNo == 1)
 				{

@@ -54,7 +54,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewInCome";
-            this.Load += new System.EventHandler(this.FormViewOutlay_Load);
+            this.Load += new System.EventHandler(this.FormViewInCome_Load);
             this.ResumeLayout(false);
 
         }

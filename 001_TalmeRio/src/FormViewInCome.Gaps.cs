@@ -18,27 +18,27 @@ namespace TalmeRio
     {
         #region 版面常數 (A1 分攤表, 單位: 點)
         /// <summary>分攤表各欄寬度 (6 欄)</summary>
-        private const float FormViewOutlay_BNV709 = 340f;
+        private const float FormViewInCome_BNV709 = 340f;
         /// <summary>分攤表欄內的名稱欄寬</summary>
-        private const float FormViewOutlay_BNV709f = 220f;
+        private const float FormViewInCome_BNV709f = 220f;
         /// <summary>分攤表欄內的金額欄寬</summary>
-        private const float FormViewOutlay_BNV718 = 110f;
+        private const float FormViewInCome_BNV718 = 110f;
         /// <summary>月收支欄與摘要欄寬</summary>
-        private const float FormViewOutlay_BNV710 = 180f;
+        private const float FormViewInCome_BNV710 = 180f;
         /// <summary>月收支欄內的欄寬</summary>
-        private const float FormViewOutlay_BNV710f = 170f;
+        private const float FormViewInCome_BNV710f = 170f;
         /// <summary>銀行欄寬</summary>
-        private const float FormViewOutlay_BNV711 = 700f;
+        private const float FormViewInCome_BNV711 = 700f;
         /// <summary>銀行欄內的銀行名稱欄寬</summary>
-        private const float FormViewOutlay_BNV711f = 150f;
+        private const float FormViewInCome_BNV711f = 150f;
         /// <summary>摘要小欄寬; 銀行列高度為此值 - 16</summary>
-        private const int FormViewOutlay_BNV712 = 69;
+        private const int FormViewInCome_BNV712 = 69;
         /// <summary>欄間距</summary>
-        private const float FormViewOutlay_BNV2 = 10f;
+        private const float FormViewInCome_BNV2 = 10f;
         /// <summary>摘要欄的空白列文字</summary>
-        private const string FormViewOutlay_BNV6 = "";
+        private const string FormViewInCome_BNV6 = "";
         /// <summary>分隔線上下的間距 (除以 3 使用)</summary>
-        private const int FormViewOutlay_BNV7 = 6;
+        private const int FormViewInCome_BNV7 = 6;
 
         /// <summary>分攤表儲存格的列高</summary>
         private const float CellRowHeight = 14f;
@@ -222,7 +222,7 @@ namespace TalmeRio
             bool isTitle = code != 90;
             foreach (string s in cells)
             {
-                var t = row.ConstantItem(FormViewOutlay_BNV709).AlignMiddle().PaddingLeft(5).Text(s).FontSize(isTitle ? 10 : 7);
+                var t = row.ConstantItem(FormViewInCome_BNV709).AlignMiddle().PaddingLeft(5).Text(s).FontSize(isTitle ? 10 : 7);
                 if (isTitle) t.Bold();
             }
         }

@@ -36,56 +36,56 @@ namespace TalmeRio
         ImgBn[] bnsV1;
         TextBoxPro[] txsV1;
 
-        private const int FormViewOutlay_BNV10 = 0;
-        private const int FormViewOutlay_BNV11 = 1;
-        private const int FormViewOutlay_BNV12 = 2;
-        private const int FormViewOutlay_BNV13 = 3;
-        private const int FormViewOutlay_BNV14 = 4;
-        private const int FormViewOutlay_BNV15 = 5;
-        private const int FormViewOutlay_BNV16 = 6;
-        private const int FormViewOutlay_BNV17 = 7;
-        private const int FormViewOutlay_BNV18 = 8;
-        private const int FormViewOutlay_BNV19 = 9;
-        private const int FormViewOutlay_BNV110 = 10;
-        private const int FormViewOutlay_BNV111 = 11;
-        private const int FormViewOutlay_BNV112 = 12;
-        private const int FormViewOutlay_BNV113 = 13;
-        private const int FormViewOutlay_BNV114 = 14;
-        private const int FormViewOutlay_BNV115 = 15;
-        private const int FormViewOutlay_BNV116 = 16;
-        private const int FormViewOutlay_BNV117 = 17;
-        private const int FormViewOutlay_BNV118 = 18;
-        private const int FormViewOutlay_BNV119 = 19;
-        private const int FormViewOutlay_BNV120 = 20;
-        private const int FormViewOutlay_BNV121 = 21;
-        private const int FormViewOutlay_BNV122 = 22;
-        private const int FormViewOutlay_BNV123 = 23;
-        private const int FormViewOutlay_BNV124 = 24;
-        private const int FormViewOutlay_BNV125 = 25;
-        private const int FormViewOutlay_BNV126 = 26;
-        private const int FormViewOutlay_BNV127 = 27;
-        private const int FormViewOutlay_BNV128 = 28;
-        private const int FormViewOutlay_BNV129 = 29;
-        private const int FormViewOutlay_BNV130 = 30;
-        private const int FormViewOutlay_BNV131 = 31;
-        private const int FormViewOutlay_BNV132 = 32;
-        private const int FormViewOutlay_BNV133 = 33;
-        private const int FormViewOutlay_BNV134 = 34;
-        private const int FormViewOutlay_BNV135 = 35;
-        private const int FormViewOutlay_BNV136 = 36;
-        private const int FormViewOutlay_BNV137 = 37;
-        private const int FormViewOutlay_BNV138 = 38;
-        private const int FormViewOutlay_BNV139 = 39;
-        private const int FormViewOutlay_BNV140 = 40;
-        private const int FormViewOutlay_BNV141 = 41;
-        private const int FormViewOutlay_BNV142 = 42;
-        private const int FormViewOutlay_BNV143 = 43;
-        private const int FormViewOutlay_BNV144 = 44;
-        private const int FormViewOutlay_BNV145 = 45;
-        private const int FormViewOutlay_BNV146 = 46;
+        private const int FormViewInComeDay_BNV10 = 0;
+        private const int FormViewInComeDay_BNV11 = 1;
+        private const int FormViewInComeDay_BNV12 = 2;
+        private const int FormViewInComeDay_BNV13 = 3;
+        private const int FormViewInComeDay_BNV14 = 4;
+        private const int FormViewInComeDay_BNV15 = 5;
+        private const int FormViewInComeDay_BNV16 = 6;
+        private const int FormViewInComeDay_BNV17 = 7;
+        private const int FormViewInComeDay_BNV18 = 8;
+        private const int FormViewInComeDay_BNV19 = 9;
+        private const int FormViewInComeDay_BNV110 = 10;
+        private const int FormViewInComeDay_BNV111 = 11;
+        private const int FormViewInComeDay_BNV112 = 12;
+        private const int FormViewInComeDay_BNV113 = 13;
+        private const int FormViewInComeDay_BNV114 = 14;
+        private const int FormViewInComeDay_BNV115 = 15;
+        private const int FormViewInComeDay_BNV116 = 16;
+        private const int FormViewInComeDay_BNV117 = 17;
+        private const int FormViewInComeDay_BNV118 = 18;
+        private const int FormViewInComeDay_BNV119 = 19;
+        private const int FormViewInComeDay_BNV120 = 20;
+        private const int FormViewInComeDay_BNV121 = 21;
+        private const int FormViewInComeDay_BNV122 = 22;
+        private const int FormViewInComeDay_BNV123 = 23;
+        private const int FormViewInComeDay_BNV124 = 24;
+        private const int FormViewInComeDay_BNV125 = 25;
+        private const int FormViewInComeDay_BNV126 = 26;
+        private const int FormViewInComeDay_BNV127 = 27;
+        private const int FormViewInComeDay_BNV128 = 28;
+        private const int FormViewInComeDay_BNV129 = 29;
+        private const int FormViewInComeDay_BNV130 = 30;
+        private const int FormViewInComeDay_BNV131 = 31;
+        private const int FormViewInComeDay_BNV132 = 32;
+        private const int FormViewInComeDay_BNV133 = 33;
+        private const int FormViewInComeDay_BNV134 = 34;
+        private const int FormViewInComeDay_BNV135 = 35;
+        private const int FormViewInComeDay_BNV136 = 36;
+        private const int FormViewInComeDay_BNV137 = 37;
+        private const int FormViewInComeDay_BNV138 = 38;
+        private const int FormViewInComeDay_BNV139 = 39;
+        private const int FormViewInComeDay_BNV140 = 40;
+        private const int FormViewInComeDay_BNV141 = 41;
+        private const int FormViewInComeDay_BNV142 = 42;
+        private const int FormViewInComeDay_BNV143 = 43;
+        private const int FormViewInComeDay_BNV144 = 44;
+        private const int FormViewInComeDay_BNV145 = 45;
+        private const int FormViewInComeDay_BNV146 = 46;
 
-        private const int FormViewOutlay_TXV10 = 0;
-        private const int FormViewOutlay_TXV11 = 1;
+        private const int FormViewInComeDay_TXV10 = 0;
+        private const int FormViewInComeDay_TXV11 = 1;
 
         private PdfViewer pv1;
 
@@ -136,8 +136,8 @@ namespace TalmeRio
             int gtot = SetInfo(idx);
             if (gtot < 0) { making = false; }
             // Buttons 0 and 3 stay hidden whenever the window is shown.
-            bnsV1[FormViewOutlay_BNV10].Visible = false;
-            bnsV1[FormViewOutlay_BNV13].Visible = false;
+            bnsV1[FormViewInComeDay_BNV10].Visible = false;
+            bnsV1[FormViewInComeDay_BNV13].Visible = false;
             this.Location = posMain;
             this.Show();
             this.BringToFront();
@@ -152,12 +152,12 @@ namespace TalmeRio
             // ImgBnRun and ImgBnInit.
             ResBox.Clear();
 
-            // FormViewOutlay_BNV16 is 6, so these buttons are 6 × 15 = 90 pixels square.
-            bnsV1[0] = new ImgBn("report_a1", new Size(FormViewOutlay_BNV16 * 15, FormViewOutlay_BNV16 * 15), new Point(1561, 16));
-            bnsV1[1] = new ImgBn("report_a2", new Size(FormViewOutlay_BNV16 * 15, FormViewOutlay_BNV16 * 15), new Point(1561, 121));
-            bnsV1[2] = new ImgBn("report_a4", new Size(FormViewOutlay_BNV16 * 15, FormViewOutlay_BNV16 * 15), new Point(1561, 226));
-            bnsV1[3] = new ImgBn("report_a6", new Size(FormViewOutlay_BNV16 * 15, FormViewOutlay_BNV16 * 15), new Point(1561, 829));
-            bnsV1[4] = new ImgBn("report_a7", new Size(FormViewOutlay_BNV16 * 15, FormViewOutlay_BNV16 * 15), new Point(1561, 934));
+            // FormViewInComeDay_BNV16 is 6, so these buttons are 6 × 15 = 90 pixels square.
+            bnsV1[0] = new ImgBn("report_a1", new Size(FormViewInComeDay_BNV16 * 15, FormViewInComeDay_BNV16 * 15), new Point(1561, 16));
+            bnsV1[1] = new ImgBn("report_a2", new Size(FormViewInComeDay_BNV16 * 15, FormViewInComeDay_BNV16 * 15), new Point(1561, 121));
+            bnsV1[2] = new ImgBn("report_a4", new Size(FormViewInComeDay_BNV16 * 15, FormViewInComeDay_BNV16 * 15), new Point(1561, 226));
+            bnsV1[3] = new ImgBn("report_a6", new Size(FormViewInComeDay_BNV16 * 15, FormViewInComeDay_BNV16 * 15), new Point(1561, 829));
+            bnsV1[4] = new ImgBn("report_a7", new Size(FormViewInComeDay_BNV16 * 15, FormViewInComeDay_BNV16 * 15), new Point(1561, 934));
             bnsV1[5] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120));
 
             // The section toggles are laid out in two columns of 18, at x = 1046 and x = 1296.
@@ -168,7 +168,7 @@ namespace TalmeRio
             bnsV1[9] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302));
             bnsV1[10] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346));
 
-            bnsV1[FormViewOutlay_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390));
+            bnsV1[FormViewInComeDay_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390));
             bnsV1[12] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434));
             bnsV1[13] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478));
             bnsV1[14] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522));
@@ -190,101 +190,101 @@ namespace TalmeRio
             bnsV1[27] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302));
             bnsV1[28] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346));
             bnsV1[29] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390));
-            bnsV1[FormViewOutlay_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434));
+            bnsV1[FormViewInComeDay_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434));
 
-            bnsV1[FormViewOutlay_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478));
-            bnsV1[FormViewOutlay_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522));
-            bnsV1[FormViewOutlay_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566));
-            bnsV1[FormViewOutlay_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610));
-            bnsV1[FormViewOutlay_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654));
+            bnsV1[FormViewInComeDay_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478));
+            bnsV1[FormViewInComeDay_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522));
+            bnsV1[FormViewInComeDay_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566));
+            bnsV1[FormViewInComeDay_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610));
+            bnsV1[FormViewInComeDay_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654));
 
-            bnsV1[FormViewOutlay_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698));
-            bnsV1[FormViewOutlay_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742));
-            bnsV1[FormViewOutlay_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786));
-            bnsV1[FormViewOutlay_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830));
-            bnsV1[FormViewOutlay_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874));
+            bnsV1[FormViewInComeDay_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698));
+            bnsV1[FormViewInComeDay_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742));
+            bnsV1[FormViewInComeDay_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786));
+            bnsV1[FormViewInComeDay_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830));
+            bnsV1[FormViewInComeDay_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874));
 
-            bnsV1[FormViewOutlay_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918));
+            bnsV1[FormViewInComeDay_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918));
 
-            bnsV1[FormViewOutlay_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
-            bnsV1[FormViewOutlay_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
-            bnsV1[FormViewOutlay_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
-            bnsV1[FormViewOutlay_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, 982));
-            bnsV1[FormViewOutlay_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, 982));
+            bnsV1[FormViewInComeDay_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
+            bnsV1[FormViewInComeDay_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
+            bnsV1[FormViewInComeDay_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
+            bnsV1[FormViewInComeDay_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, 982));
+            bnsV1[FormViewInComeDay_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, 982));
 
 
             // The tag passed to SetEvent is the button's own index as a string. BnAccV1 converts
             // it back to an int.
-            bnsV1[0].SetEvent(BnAccV1, FormViewOutlay_BNV10.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV10]);
-            bnsV1[1].SetEvent(BnAccV1, FormViewOutlay_BNV11.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV11]);
-            bnsV1[2].SetEvent(BnAccV1, FormViewOutlay_BNV12.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV12]);
-            bnsV1[3].SetEvent(BnAccV1, FormViewOutlay_BNV13.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV13]);
-            bnsV1[4].SetEvent(BnAccV1, FormViewOutlay_BNV14.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV14]);
-            bnsV1[5].SetEvent(BnAccV1, FormViewOutlay_BNV15.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV15]);
+            bnsV1[0].SetEvent(BnAccV1, FormViewInComeDay_BNV10.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV10]);
+            bnsV1[1].SetEvent(BnAccV1, FormViewInComeDay_BNV11.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV11]);
+            bnsV1[2].SetEvent(BnAccV1, FormViewInComeDay_BNV12.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV12]);
+            bnsV1[3].SetEvent(BnAccV1, FormViewInComeDay_BNV13.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV13]);
+            bnsV1[4].SetEvent(BnAccV1, FormViewInComeDay_BNV14.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV14]);
+            bnsV1[5].SetEvent(BnAccV1, FormViewInComeDay_BNV15.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV15]);
 
-            bnsV1[6].SetEvent(BnAccV1, FormViewOutlay_BNV16.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV16]);
-            bnsV1[7].SetEvent(BnAccV1, FormViewOutlay_BNV17.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV17]);
-            bnsV1[8].SetEvent(BnAccV1, FormViewOutlay_BNV18.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV18]);
-            bnsV1[9].SetEvent(BnAccV1, FormViewOutlay_BNV19.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV19]);
-            bnsV1[10].SetEvent(BnAccV1, FormViewOutlay_BNV110.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV110]);
+            bnsV1[6].SetEvent(BnAccV1, FormViewInComeDay_BNV16.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV16]);
+            bnsV1[7].SetEvent(BnAccV1, FormViewInComeDay_BNV17.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV17]);
+            bnsV1[8].SetEvent(BnAccV1, FormViewInComeDay_BNV18.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV18]);
+            bnsV1[9].SetEvent(BnAccV1, FormViewInComeDay_BNV19.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV19]);
+            bnsV1[10].SetEvent(BnAccV1, FormViewInComeDay_BNV110.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV110]);
 
-            bnsV1[FormViewOutlay_BNV111].SetEvent(BnAccV1, FormViewOutlay_BNV111.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV111]);
-            bnsV1[FormViewOutlay_BNV112].SetEvent(BnAccV1, FormViewOutlay_BNV112.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV112]);
-            bnsV1[FormViewOutlay_BNV113].SetEvent(BnAccV1, FormViewOutlay_BNV113.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV113]);
-            bnsV1[FormViewOutlay_BNV114].SetEvent(BnAccV1, FormViewOutlay_BNV114.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV114]);
-            bnsV1[FormViewOutlay_BNV115].SetEvent(BnAccV1, FormViewOutlay_BNV115.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV115]);
+            bnsV1[FormViewInComeDay_BNV111].SetEvent(BnAccV1, FormViewInComeDay_BNV111.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV111]);
+            bnsV1[FormViewInComeDay_BNV112].SetEvent(BnAccV1, FormViewInComeDay_BNV112.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV112]);
+            bnsV1[FormViewInComeDay_BNV113].SetEvent(BnAccV1, FormViewInComeDay_BNV113.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV113]);
+            bnsV1[FormViewInComeDay_BNV114].SetEvent(BnAccV1, FormViewInComeDay_BNV114.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV114]);
+            bnsV1[FormViewInComeDay_BNV115].SetEvent(BnAccV1, FormViewInComeDay_BNV115.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV115]);
 
-            bnsV1[16].SetEvent(BnAccV1, FormViewOutlay_BNV116.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV116]);
-            bnsV1[FormViewOutlay_BNV117].SetEvent(BnAccV1, FormViewOutlay_BNV117.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV117]);
-            bnsV1[FormViewOutlay_BNV118].SetEvent(BnAccV1, FormViewOutlay_BNV118.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV118]);
-            bnsV1[FormViewOutlay_BNV119].SetEvent(BnAccV1, FormViewOutlay_BNV119.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV119]);
-            bnsV1[FormViewOutlay_BNV120].SetEvent(BnAccV1, FormViewOutlay_BNV120.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV120]);
+            bnsV1[16].SetEvent(BnAccV1, FormViewInComeDay_BNV116.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV116]);
+            bnsV1[FormViewInComeDay_BNV117].SetEvent(BnAccV1, FormViewInComeDay_BNV117.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV117]);
+            bnsV1[FormViewInComeDay_BNV118].SetEvent(BnAccV1, FormViewInComeDay_BNV118.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV118]);
+            bnsV1[FormViewInComeDay_BNV119].SetEvent(BnAccV1, FormViewInComeDay_BNV119.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV119]);
+            bnsV1[FormViewInComeDay_BNV120].SetEvent(BnAccV1, FormViewInComeDay_BNV120.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV120]);
 
-            bnsV1[FormViewOutlay_BNV121].SetEvent(BnAccV1, FormViewOutlay_BNV121.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV121]);
-            bnsV1[FormViewOutlay_BNV122].SetEvent(BnAccV1, FormViewOutlay_BNV122.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV122]);
-            bnsV1[FormViewOutlay_BNV123].SetEvent(BnAccV1, FormViewOutlay_BNV123.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV123]);
-            bnsV1[FormViewOutlay_BNV124].SetEvent(BnAccV1, FormViewOutlay_BNV124.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV124]);
-            bnsV1[FormViewOutlay_BNV125].SetEvent(BnAccV1, FormViewOutlay_BNV125.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV125]);
+            bnsV1[FormViewInComeDay_BNV121].SetEvent(BnAccV1, FormViewInComeDay_BNV121.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV121]);
+            bnsV1[FormViewInComeDay_BNV122].SetEvent(BnAccV1, FormViewInComeDay_BNV122.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV122]);
+            bnsV1[FormViewInComeDay_BNV123].SetEvent(BnAccV1, FormViewInComeDay_BNV123.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV123]);
+            bnsV1[FormViewInComeDay_BNV124].SetEvent(BnAccV1, FormViewInComeDay_BNV124.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV124]);
+            bnsV1[FormViewInComeDay_BNV125].SetEvent(BnAccV1, FormViewInComeDay_BNV125.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV125]);
 
-            bnsV1[FormViewOutlay_BNV126].SetEvent(BnAccV1, FormViewOutlay_BNV126.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV126]);
-            bnsV1[FormViewOutlay_BNV127].SetEvent(BnAccV1, FormViewOutlay_BNV127.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV127]);
-            bnsV1[FormViewOutlay_BNV128].SetEvent(BnAccV1, FormViewOutlay_BNV128.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV128]);
-            bnsV1[FormViewOutlay_BNV129].SetEvent(BnAccV1, FormViewOutlay_BNV129.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV129]);
-            bnsV1[FormViewOutlay_BNV130].SetEvent(BnAccV1, FormViewOutlay_BNV130.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV130]);
+            bnsV1[FormViewInComeDay_BNV126].SetEvent(BnAccV1, FormViewInComeDay_BNV126.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV126]);
+            bnsV1[FormViewInComeDay_BNV127].SetEvent(BnAccV1, FormViewInComeDay_BNV127.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV127]);
+            bnsV1[FormViewInComeDay_BNV128].SetEvent(BnAccV1, FormViewInComeDay_BNV128.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV128]);
+            bnsV1[FormViewInComeDay_BNV129].SetEvent(BnAccV1, FormViewInComeDay_BNV129.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV129]);
+            bnsV1[FormViewInComeDay_BNV130].SetEvent(BnAccV1, FormViewInComeDay_BNV130.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV130]);
 
-            bnsV1[FormViewOutlay_BNV131].SetEvent(BnAccV1, FormViewOutlay_BNV131.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV131]);
-            bnsV1[FormViewOutlay_BNV132].SetEvent(BnAccV1, FormViewOutlay_BNV132.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV132]);
-            bnsV1[FormViewOutlay_BNV133].SetEvent(BnAccV1, FormViewOutlay_BNV133.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV133]);
-            bnsV1[FormViewOutlay_BNV134].SetEvent(BnAccV1, FormViewOutlay_BNV134.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV134]);
-            bnsV1[FormViewOutlay_BNV135].SetEvent(BnAccV1, FormViewOutlay_BNV135.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV135]);
+            bnsV1[FormViewInComeDay_BNV131].SetEvent(BnAccV1, FormViewInComeDay_BNV131.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV131]);
+            bnsV1[FormViewInComeDay_BNV132].SetEvent(BnAccV1, FormViewInComeDay_BNV132.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV132]);
+            bnsV1[FormViewInComeDay_BNV133].SetEvent(BnAccV1, FormViewInComeDay_BNV133.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV133]);
+            bnsV1[FormViewInComeDay_BNV134].SetEvent(BnAccV1, FormViewInComeDay_BNV134.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV134]);
+            bnsV1[FormViewInComeDay_BNV135].SetEvent(BnAccV1, FormViewInComeDay_BNV135.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV135]);
 
-            bnsV1[FormViewOutlay_BNV136].SetEvent(BnAccV1, FormViewOutlay_BNV136.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV136]);
-            bnsV1[FormViewOutlay_BNV137].SetEvent(BnAccV1, FormViewOutlay_BNV137.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV137]);
-            bnsV1[FormViewOutlay_BNV138].SetEvent(BnAccV1, FormViewOutlay_BNV138.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV138]);
-            bnsV1[FormViewOutlay_BNV139].SetEvent(BnAccV1, FormViewOutlay_BNV139.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV139]);
-            bnsV1[FormViewOutlay_BNV140].SetEvent(BnAccV1, FormViewOutlay_BNV140.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV140]);
+            bnsV1[FormViewInComeDay_BNV136].SetEvent(BnAccV1, FormViewInComeDay_BNV136.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV136]);
+            bnsV1[FormViewInComeDay_BNV137].SetEvent(BnAccV1, FormViewInComeDay_BNV137.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV137]);
+            bnsV1[FormViewInComeDay_BNV138].SetEvent(BnAccV1, FormViewInComeDay_BNV138.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV138]);
+            bnsV1[FormViewInComeDay_BNV139].SetEvent(BnAccV1, FormViewInComeDay_BNV139.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV139]);
+            bnsV1[FormViewInComeDay_BNV140].SetEvent(BnAccV1, FormViewInComeDay_BNV140.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV140]);
 
-            bnsV1[FormViewOutlay_BNV141].SetEvent(BnAccV1, FormViewOutlay_BNV141.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV141]);
+            bnsV1[FormViewInComeDay_BNV141].SetEvent(BnAccV1, FormViewInComeDay_BNV141.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV141]);
 
-            bnsV1[FormViewOutlay_BNV142].SetEvent(BnAccV1, FormViewOutlay_BNV142.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV142]);
-            bnsV1[FormViewOutlay_BNV143].SetEvent(BnAccV1, FormViewOutlay_BNV143.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV143]);
-            bnsV1[FormViewOutlay_BNV144].SetEvent(BnAccV1, FormViewOutlay_BNV144.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV144]);
-            bnsV1[FormViewOutlay_BNV145].SetEvent(BnAccV1, FormViewOutlay_BNV145.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV145]);
-            bnsV1[FormViewOutlay_BNV146].SetEvent(BnAccV1, FormViewOutlay_BNV146.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewOutlay_BNV146]);
+            bnsV1[FormViewInComeDay_BNV142].SetEvent(BnAccV1, FormViewInComeDay_BNV142.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV142]);
+            bnsV1[FormViewInComeDay_BNV143].SetEvent(BnAccV1, FormViewInComeDay_BNV143.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV143]);
+            bnsV1[FormViewInComeDay_BNV144].SetEvent(BnAccV1, FormViewInComeDay_BNV144.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV144]);
+            bnsV1[FormViewInComeDay_BNV145].SetEvent(BnAccV1, FormViewInComeDay_BNV145.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV145]);
+            bnsV1[FormViewInComeDay_BNV146].SetEvent(BnAccV1, FormViewInComeDay_BNV146.ToString()); ResBox.ImgBnAdd(ref bnsV1[FormViewInComeDay_BNV146]);
 
             ResBox.ImgBnRun("16v.zip");
             ResBox.ImgBnInit();
 
 
             // 報表加互斥
-            for (int t = 0; t < FormViewOutlay_BNV136; t++)
+            for (int t = 0; t < FormViewInComeDay_BNV136; t++)
             {
                 // Makes the 36 section buttons (indices 6 to 41) toggles that exclude each other.
                 // Each one is XOR-linked to the other 35, so 36 × 35 = 1260 links are made. This
                 // runs after ImgBnInit and before the buttons are added to Controls.
                 bnsV1[6 + t].BackColor = Color.Transparent;
                 bnsV1[6 + t].SetOnOff();
-                for (int j = 0; j < FormViewOutlay_BNV136; j++)
+                for (int j = 0; j < FormViewInComeDay_BNV136; j++)
                 {
                     if (t == j)
                     {
@@ -296,62 +296,62 @@ namespace TalmeRio
             }
 
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV10]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV11]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV12]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV13]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV14]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV15]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV10]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV11]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV12]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV13]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV14]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV15]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV16]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV17]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV18]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV19]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV110]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV16]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV17]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV18]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV19]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV110]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV111]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV112]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV113]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV114]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV115]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV111]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV112]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV113]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV114]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV115]);
 
             this.Controls.Add(bnsV1[16]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV117]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV118]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV119]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV120]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV117]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV118]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV119]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV120]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV121]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV122]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV123]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV124]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV125]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV121]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV122]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV123]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV124]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV125]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV126]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV127]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV128]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV129]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV130]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV126]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV127]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV128]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV129]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV130]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV131]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV132]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV133]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV134]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV135]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV131]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV132]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV133]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV134]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV135]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV136]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV137]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV138]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV139]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV140]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV136]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV137]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV138]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV139]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV140]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV141]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV141]);
 
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV142]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV143]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV144]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV145]);
-            this.Controls.Add(bnsV1[FormViewOutlay_BNV146]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV142]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV143]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV144]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV145]);
+            this.Controls.Add(bnsV1[FormViewInComeDay_BNV146]);
 
 
             // txsV1[0] shows the report title, and txsV1[1] shows the page counter written by
@@ -367,7 +367,7 @@ namespace TalmeRio
             txsV1[0].Init(0, "", KeyPressType.All, false, false);
             txsV1[1].Init(0, "", KeyPressType.All, false, false);
             // The print button is hidden right after it is created.
-            bnsV1[FormViewOutlay_BNV11].Visible = false; // 列印
+            bnsV1[FormViewInComeDay_BNV11].Visible = false; // 列印
         }
         /// <summary>
         /// t is the index string given to SetEvent, so each button's tag must equal its slot in
@@ -378,158 +378,158 @@ namespace TalmeRio
             int thit = Convert.ToInt32(t);
             switch (thit)
             {
-                case FormViewOutlay_BNV10:
+                case FormViewInComeDay_BNV10:
                     break;
-                case FormViewOutlay_BNV11: // 列印
+                case FormViewInComeDay_BNV11: // 列印
                     ShowPrint();
                     break;
-                case FormViewOutlay_BNV12: // 匯出PDF
+                case FormViewInComeDay_BNV12: // 匯出PDF
                     SavePDF();
                     break;
-                case FormViewOutlay_BNV13:
+                case FormViewInComeDay_BNV13:
                     break;
-                case FormViewOutlay_BNV14: // 收入傳票關閉
+                case FormViewInComeDay_BNV14: // 收入傳票關閉
                     // Closing only moves the form off-screen to x = 10000. The instance and its
                     // loaded PDF stay alive, and ShowWindow moves the form back to posMain.
                     this.Location = new Point(10000, 0);
                     break;
 
-                case FormViewOutlay_BNV15:
-                    ShowPage(FormViewOutlay_BNV10);
+                case FormViewInComeDay_BNV15:
+                    ShowPage(FormViewInComeDay_BNV10);
                     break;
                 // For buttons 6 to 41, button n calls ShowPage(n - 5).
-                case FormViewOutlay_BNV16:
-                    ShowPage(FormViewOutlay_BNV11);
+                case FormViewInComeDay_BNV16:
+                    ShowPage(FormViewInComeDay_BNV11);
                     break;
-                case FormViewOutlay_BNV17:
-                    ShowPage(FormViewOutlay_BNV12);
+                case FormViewInComeDay_BNV17:
+                    ShowPage(FormViewInComeDay_BNV12);
                     break;
-                case FormViewOutlay_BNV18:
-                    ShowPage(FormViewOutlay_BNV13);
+                case FormViewInComeDay_BNV18:
+                    ShowPage(FormViewInComeDay_BNV13);
                     break;
-                case FormViewOutlay_BNV19:
-                    ShowPage(FormViewOutlay_BNV14);
+                case FormViewInComeDay_BNV19:
+                    ShowPage(FormViewInComeDay_BNV14);
                     break;
-                case FormViewOutlay_BNV110:
-                    ShowPage(FormViewOutlay_BNV15);
+                case FormViewInComeDay_BNV110:
+                    ShowPage(FormViewInComeDay_BNV15);
                     break;
-                case FormViewOutlay_BNV111:
-                    ShowPage(FormViewOutlay_BNV16);
-                    break;
-
-                case FormViewOutlay_BNV112:
-                    ShowPage(FormViewOutlay_BNV17);
-                    break;
-                case FormViewOutlay_BNV113:
-                    ShowPage(FormViewOutlay_BNV18);
-                    break;
-                case FormViewOutlay_BNV114:
-                    ShowPage(FormViewOutlay_BNV19);
-                    break;
-                case FormViewOutlay_BNV115:
-                    ShowPage(FormViewOutlay_BNV110);
-                    break;
-                case FormViewOutlay_BNV116:
-                    ShowPage(FormViewOutlay_BNV111);
+                case FormViewInComeDay_BNV111:
+                    ShowPage(FormViewInComeDay_BNV16);
                     break;
 
-                case FormViewOutlay_BNV117:
-                    ShowPage(FormViewOutlay_BNV112);
+                case FormViewInComeDay_BNV112:
+                    ShowPage(FormViewInComeDay_BNV17);
                     break;
-                case FormViewOutlay_BNV118:
-                    ShowPage(FormViewOutlay_BNV113);
+                case FormViewInComeDay_BNV113:
+                    ShowPage(FormViewInComeDay_BNV18);
                     break;
-                case FormViewOutlay_BNV119:
-                    ShowPage(FormViewOutlay_BNV114);
+                case FormViewInComeDay_BNV114:
+                    ShowPage(FormViewInComeDay_BNV19);
                     break;
-                case FormViewOutlay_BNV120:
-                    ShowPage(FormViewOutlay_BNV115);
+                case FormViewInComeDay_BNV115:
+                    ShowPage(FormViewInComeDay_BNV110);
                     break;
-                case FormViewOutlay_BNV121:
-                    ShowPage(FormViewOutlay_BNV116);
-                    break;
-
-                case FormViewOutlay_BNV122:
-                    ShowPage(FormViewOutlay_BNV117);
-                    break;
-                case FormViewOutlay_BNV123:
-                    ShowPage(FormViewOutlay_BNV118);
-                    break;
-                case FormViewOutlay_BNV124:
-                    ShowPage(FormViewOutlay_BNV119);
-                    break;
-                case FormViewOutlay_BNV125:
-                    ShowPage(FormViewOutlay_BNV120);
-                    break;
-                case FormViewOutlay_BNV126:
-                    ShowPage(FormViewOutlay_BNV121);
+                case FormViewInComeDay_BNV116:
+                    ShowPage(FormViewInComeDay_BNV111);
                     break;
 
-                case FormViewOutlay_BNV127:
-                    ShowPage(FormViewOutlay_BNV122);
+                case FormViewInComeDay_BNV117:
+                    ShowPage(FormViewInComeDay_BNV112);
                     break;
-                case FormViewOutlay_BNV128:
-                    ShowPage(FormViewOutlay_BNV123);
+                case FormViewInComeDay_BNV118:
+                    ShowPage(FormViewInComeDay_BNV113);
                     break;
-                case FormViewOutlay_BNV129:
-                    ShowPage(FormViewOutlay_BNV124);
+                case FormViewInComeDay_BNV119:
+                    ShowPage(FormViewInComeDay_BNV114);
                     break;
-                case FormViewOutlay_BNV130:
-                    ShowPage(FormViewOutlay_BNV125);
+                case FormViewInComeDay_BNV120:
+                    ShowPage(FormViewInComeDay_BNV115);
                     break;
-                case FormViewOutlay_BNV131:
-                    ShowPage(FormViewOutlay_BNV126);
-                    break;
-
-                case FormViewOutlay_BNV132:
-                    ShowPage(FormViewOutlay_BNV127);
-                    break;
-                case FormViewOutlay_BNV133:
-                    ShowPage(FormViewOutlay_BNV128);
-                    break;
-                case FormViewOutlay_BNV134:
-                    ShowPage(FormViewOutlay_BNV129);
-                    break;
-                case FormViewOutlay_BNV135:
-                    ShowPage(FormViewOutlay_BNV130);
-                    break;
-                case FormViewOutlay_BNV136:
-                    ShowPage(FormViewOutlay_BNV131);
+                case FormViewInComeDay_BNV121:
+                    ShowPage(FormViewInComeDay_BNV116);
                     break;
 
-                case FormViewOutlay_BNV137:
-                    ShowPage(FormViewOutlay_BNV132);
+                case FormViewInComeDay_BNV122:
+                    ShowPage(FormViewInComeDay_BNV117);
                     break;
-                case FormViewOutlay_BNV138:
-                    ShowPage(FormViewOutlay_BNV133);
+                case FormViewInComeDay_BNV123:
+                    ShowPage(FormViewInComeDay_BNV118);
                     break;
-                case FormViewOutlay_BNV139:
-                    ShowPage(FormViewOutlay_BNV134);
+                case FormViewInComeDay_BNV124:
+                    ShowPage(FormViewInComeDay_BNV119);
                     break;
-                case FormViewOutlay_BNV140:
-                    ShowPage(FormViewOutlay_BNV135);
+                case FormViewInComeDay_BNV125:
+                    ShowPage(FormViewInComeDay_BNV120);
                     break;
-                case FormViewOutlay_BNV141:
-                    ShowPage(FormViewOutlay_BNV136);
+                case FormViewInComeDay_BNV126:
+                    ShowPage(FormViewInComeDay_BNV121);
+                    break;
+
+                case FormViewInComeDay_BNV127:
+                    ShowPage(FormViewInComeDay_BNV122);
+                    break;
+                case FormViewInComeDay_BNV128:
+                    ShowPage(FormViewInComeDay_BNV123);
+                    break;
+                case FormViewInComeDay_BNV129:
+                    ShowPage(FormViewInComeDay_BNV124);
+                    break;
+                case FormViewInComeDay_BNV130:
+                    ShowPage(FormViewInComeDay_BNV125);
+                    break;
+                case FormViewInComeDay_BNV131:
+                    ShowPage(FormViewInComeDay_BNV126);
+                    break;
+
+                case FormViewInComeDay_BNV132:
+                    ShowPage(FormViewInComeDay_BNV127);
+                    break;
+                case FormViewInComeDay_BNV133:
+                    ShowPage(FormViewInComeDay_BNV128);
+                    break;
+                case FormViewInComeDay_BNV134:
+                    ShowPage(FormViewInComeDay_BNV129);
+                    break;
+                case FormViewInComeDay_BNV135:
+                    ShowPage(FormViewInComeDay_BNV130);
+                    break;
+                case FormViewInComeDay_BNV136:
+                    ShowPage(FormViewInComeDay_BNV131);
+                    break;
+
+                case FormViewInComeDay_BNV137:
+                    ShowPage(FormViewInComeDay_BNV132);
+                    break;
+                case FormViewInComeDay_BNV138:
+                    ShowPage(FormViewInComeDay_BNV133);
+                    break;
+                case FormViewInComeDay_BNV139:
+                    ShowPage(FormViewInComeDay_BNV134);
+                    break;
+                case FormViewInComeDay_BNV140:
+                    ShowPage(FormViewInComeDay_BNV135);
+                    break;
+                case FormViewInComeDay_BNV141:
+                    ShowPage(FormViewInComeDay_BNV136);
                     break;
 
                 // Buttons 42 to 44 change only the viewer's zoom.
-                case FormViewOutlay_BNV142:
+                case FormViewInComeDay_BNV142:
                     ShowCenter();
                     break;
-                case FormViewOutlay_BNV143:
+                case FormViewInComeDay_BNV143:
                     ShowWidth();
                     break;
-                case FormViewOutlay_BNV144:
+                case FormViewInComeDay_BNV144:
                     ShowHeight();
                     break;
-                case FormViewOutlay_BNV145:
+                case FormViewInComeDay_BNV145:
                     // The previous-page button stops at page 0.
                     int cpage = pv1.Renderer.Page;
                     if (cpage > 0)
                         pv1.Renderer.Page = cpage - 1;
                     break;
-                case FormViewOutlay_BNV146:
+                case FormViewInComeDay_BNV146:
                     int cpage2 = pv1.Renderer.Page;
                     int pageCount = pv1.Document.PageCount;
                     // The next-page button stops at the last page, PageCount - 1.
@@ -548,7 +548,7 @@ namespace TalmeRio
         /// <summary>
         /// Enter moves focus to the next tab stop and wraps around after the last one.
         /// </summary>
-        private void FormViewOutlay_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewInComeDay_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -558,7 +558,7 @@ namespace TalmeRio
         /// <summary>
         /// pdfLoding is set before subscribing, so that the handler ignores its first call.
         /// </summary>
-        private void FormViewOutlay_Load(object sender, EventArgs e)
+        private void FormViewInComeDay_Load(object sender, EventArgs e)
         {
             pdfLoding = true;
             pv1.Renderer.DisplayRectangleChanged += Renderer_DisplayRectangleChanged;
@@ -595,8 +595,8 @@ namespace TalmeRio
         private void SavePDF()
         {
             SaveFileDialog save = new SaveFileDialog();
-            // FormViewOutlay_BNV112 is used here only as the number 12, as the index into cfgapp.
-            string rootDirectory = GlobalState.cfgapp[FormViewOutlay_BNV112];
+            // FormViewInComeDay_BNV112 is used here only as the number 12, as the index into cfgapp.
+            string rootDirectory = GlobalState.cfgapp[FormViewInComeDay_BNV112];
             string subDirectory = rootDirectory + @"\" + GlobalState.cfgapp[3];
             string subDirectory2 = subDirectory + @"\" + SqlFunc.TimeToRocY(datMains[0]).ToString();
             string subDirectory3 = subDirectory2 + @"\" + SqlFunc.TimeToM(datMains[0]).ToString();
@@ -629,9 +629,9 @@ namespace TalmeRio
         private int SetInfo(int idx)
         {
             idxNow = idx;
-            bnsV1[FormViewOutlay_BNV15].Visible = false;
+            bnsV1[FormViewInComeDay_BNV15].Visible = false;
             datMains = SqliteFunc.GetPdfInComeMain(idx, true);
-            txsV1[FormViewOutlay_TXV10].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(datMains[0]) + " 財務報表");
+            txsV1[FormViewInComeDay_TXV10].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(datMains[0]) + " 財務報表");
             int gtot = MakePDF();
             return gtot;
         }
@@ -680,7 +680,7 @@ namespace TalmeRio
         /// <summary>
         /// Builds the whole report and loads it into the viewer, then rebuilds the section buttons
         /// from PdfVars.PageInfos. While this runs the form is parked at x = 10000, and it is
-        /// brought back to posMain at the end. It always returns FormViewOutlay_BNV11, which is 1.
+        /// brought back to posMain at the end. It always returns FormViewInComeDay_BNV11, which is 1.
         /// </summary>
         private int MakePDF()
         {
@@ -709,13 +709,13 @@ namespace TalmeRio
             // All 36 section buttons are hidden before relabelling. Otherwise a shorter report
             // would leave buttons from the previous, longer one visible and pointing at pages that
             // no longer exist.
-            for (int t = 0; t < FormViewOutlay_BNV136; t++)
+            for (int t = 0; t < FormViewInComeDay_BNV136; t++)
             {
                 bnsV1[6 + t].Visible = false;
             }
             // Key 0 maps to page 0. ShowPage looks up ptype - 1, so the first section button
             // (bnsV1[6], which calls ShowPage(1)) reads this entry and jumps to the first page.
-            cfgBns.Add(FormViewOutlay_BNV10, FormViewOutlay_BNV10);
+            cfgBns.Add(FormViewInComeDay_BNV10, FormViewInComeDay_BNV10);
             // PageInfos is read only after GeneratePdf has run above, and its order decides which
             // button shows which label.
             foreach (string ss in PdfVars.PageInfos)
@@ -723,7 +723,7 @@ namespace TalmeRio
                 gpn++;
                 // Only 36 section buttons exist (bnsV1[6] to bnsV1[41]), so any further PageInfos
                 // entries get no button and no cfgBns key.
-                if (gidx >= FormViewOutlay_BNV136)
+                if (gidx >= FormViewInComeDay_BNV136)
                 {
                     break;
                 }
@@ -743,7 +743,7 @@ namespace TalmeRio
             this.Location = posMain;
             this.Show();
             this.BringToFront();
-            return FormViewOutlay_BNV11;
+            return FormViewInComeDay_BNV11;
         }
         /// <summary>
         /// Spacer heights of 145, 190 and 390 place the three text lines over the background image.
@@ -795,8 +795,8 @@ namespace TalmeRio
 
 
             List<int[]> byItemOutlays = SqliteFunc.GetInComeOutlaysForMonth(dat[11]);
-            // FormViewOutlay_BNV115 is used here only as the number 15, as the index into dat.
-            List<string[]> dbank = SqliteFunc.GetInComePackBacnk(Convert.ToInt32(dat[FormViewOutlay_BNV115]), dat[11]);
+            // FormViewInComeDay_BNV115 is used here only as the number 15, as the index into dat.
+            List<string[]> dbank = SqliteFunc.GetInComePackBacnk(Convert.ToInt32(dat[FormViewInComeDay_BNV115]), dat[11]);
             Dictionary<int, List<string>> c4Total;
             int[] c8wh;
             List<string[]> c2m = SqliteFunc.GetInComePdfC2(dat[11], out c4Total, out c8wh);
@@ -1433,7 +1433,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
             this.Text = "FormViewInCome";
-            this.Load += new EventHandler(this.FormViewOutlay_Load);
+            this.Load += new EventHandler(this.FormViewInComeDay_Load);
             this.ResumeLayout(false);
         }
 

@@ -44,105 +44,105 @@ namespace TalmeRio
 		/// These are index names for bnsV1. Each value is both the array slot and the tag string
 		/// that BnAccV1 receives.
 		/// </summary>
-		private const int FormViewOutlay_BNV10 = 0;
+		private const int FormViewOutlayOne_BNV10 = 0;
 
-		private const int FormViewOutlay_BNV11 = 1;
+		private const int FormViewOutlayOne_BNV11 = 1;
 
-		private const int FormViewOutlay_BNV12 = 2;
+		private const int FormViewOutlayOne_BNV12 = 2;
 
-		private const int FormViewOutlay_BNV13 = 3;
+		private const int FormViewOutlayOne_BNV13 = 3;
 
-		private const int FormViewOutlay_BNV14 = 4;
+		private const int FormViewOutlayOne_BNV14 = 4;
 
-		private const int FormViewOutlay_BNV15 = 5;
+		private const int FormViewOutlayOne_BNV15 = 5;
 
-		private const int FormViewOutlay_BNV16 = 6;
+		private const int FormViewOutlayOne_BNV16 = 6;
 
-		private const int FormViewOutlay_BNV17 = 7;
+		private const int FormViewOutlayOne_BNV17 = 7;
 
-		private const int FormViewOutlay_BNV18 = 8;
+		private const int FormViewOutlayOne_BNV18 = 8;
 
-		private const int FormViewOutlay_BNV19 = 9;
+		private const int FormViewOutlayOne_BNV19 = 9;
 
-		private const int FormViewOutlay_BNV110 = 10;
+		private const int FormViewOutlayOne_BNV110 = 10;
 
-		private const int FormViewOutlay_BNV111 = 11;
+		private const int FormViewOutlayOne_BNV111 = 11;
 
-		private const int FormViewOutlay_BNV112 = 12;
+		private const int FormViewOutlayOne_BNV112 = 12;
 
-		private const int FormViewOutlay_BNV113 = 13;
+		private const int FormViewOutlayOne_BNV113 = 13;
 
-		private const int FormViewOutlay_BNV114 = 14;
+		private const int FormViewOutlayOne_BNV114 = 14;
 
-		private const int FormViewOutlay_BNV115 = 15;
+		private const int FormViewOutlayOne_BNV115 = 15;
 
-		private const int FormViewOutlay_BNV116 = 16;
+		private const int FormViewOutlayOne_BNV116 = 16;
 
-		private const int FormViewOutlay_BNV117 = 17;
+		private const int FormViewOutlayOne_BNV117 = 17;
 
-		private const int FormViewOutlay_BNV118 = 18;
+		private const int FormViewOutlayOne_BNV118 = 18;
 
-		private const int FormViewOutlay_BNV119 = 19;
+		private const int FormViewOutlayOne_BNV119 = 19;
 
-		private const int FormViewOutlay_BNV120 = 20;
+		private const int FormViewOutlayOne_BNV120 = 20;
 
-		private const int FormViewOutlay_BNV121 = 21;
+		private const int FormViewOutlayOne_BNV121 = 21;
 
-		private const int FormViewOutlay_BNV122 = 22;
+		private const int FormViewOutlayOne_BNV122 = 22;
 
-		private const int FormViewOutlay_BNV123 = 23;
+		private const int FormViewOutlayOne_BNV123 = 23;
 
-		private const int FormViewOutlay_BNV124 = 24;
+		private const int FormViewOutlayOne_BNV124 = 24;
 
-		private const int FormViewOutlay_BNV125 = 25;
+		private const int FormViewOutlayOne_BNV125 = 25;
 
-		private const int FormViewOutlay_BNV126 = 26;
+		private const int FormViewOutlayOne_BNV126 = 26;
 
-		private const int FormViewOutlay_BNV127 = 27;
+		private const int FormViewOutlayOne_BNV127 = 27;
 
-		private const int FormViewOutlay_BNV128 = 28;
+		private const int FormViewOutlayOne_BNV128 = 28;
 
-		private const int FormViewOutlay_BNV129 = 29;
+		private const int FormViewOutlayOne_BNV129 = 29;
 
-		private const int FormViewOutlay_BNV130 = 30;
+		private const int FormViewOutlayOne_BNV130 = 30;
 
-		private const int FormViewOutlay_BNV131 = 31;
+		private const int FormViewOutlayOne_BNV131 = 31;
 
-		private const int FormViewOutlay_BNV132 = 32;
+		private const int FormViewOutlayOne_BNV132 = 32;
 
-		private const int FormViewOutlay_BNV133 = 33;
+		private const int FormViewOutlayOne_BNV133 = 33;
 
-		private const int FormViewOutlay_BNV134 = 34;
+		private const int FormViewOutlayOne_BNV134 = 34;
 
-		private const int FormViewOutlay_BNV135 = 35;
+		private const int FormViewOutlayOne_BNV135 = 35;
 
-		private const int FormViewOutlay_BNV136 = 36;
+		private const int FormViewOutlayOne_BNV136 = 36;
 
-		private const int FormViewOutlay_BNV137 = 37;
+		private const int FormViewOutlayOne_BNV137 = 37;
 
-		private const int FormViewOutlay_BNV138 = 38;
+		private const int FormViewOutlayOne_BNV138 = 38;
 
-		private const int FormViewOutlay_BNV139 = 39;
+		private const int FormViewOutlayOne_BNV139 = 39;
 
-		private const int FormViewOutlay_BNV140 = 40;
+		private const int FormViewOutlayOne_BNV140 = 40;
 
-		private const int FormViewOutlay_BNV141 = 41;
+		private const int FormViewOutlayOne_BNV141 = 41;
 
-		private const int FormViewOutlay_BNV142 = 42;
+		private const int FormViewOutlayOne_BNV142 = 42;
 
-		private const int FormViewOutlay_BNV143 = 43;
+		private const int FormViewOutlayOne_BNV143 = 43;
 
-		private const int FormViewOutlay_BNV144 = 44;
+		private const int FormViewOutlayOne_BNV144 = 44;
 
-		private const int FormViewOutlay_BNV145 = 45;
+		private const int FormViewOutlayOne_BNV145 = 45;
 
-		private const int FormViewOutlay_BNV146 = 46;
+		private const int FormViewOutlayOne_BNV146 = 46;
 
 		private TextBoxPro[] txsV1;
 
-		private const int FormViewOutlay_TXV10 = 0;
+		private const int FormViewOutlayOne_TXV10 = 0;
 
-		private const int FormViewOutlay_TXV11 = 1;
+		private const int FormViewOutlayOne_TXV11 = 1;
 
 		private PdfViewer pv1;
 
@@ -600,7 +600,7 @@ namespace TalmeRio
 			}
 		}
 
-		private void FormViewOutlay_EnterKeyDown(object sender, KeyEventArgs e)
+		private void FormViewOutlayOne_EnterKeyDown(object sender, KeyEventArgs e)
 		{
 			bool flag = e.KeyCode == Keys.Return;
 			if (flag)
@@ -613,7 +613,7 @@ namespace TalmeRio
 		/// pdfLoding is set here so that the next display change, the initial one, is ignored by
 		/// the handler.
 		/// </summary>
-		private void FormViewOutlay_Load(object sender, EventArgs e)
+		private void FormViewOutlayOne_Load(object sender, EventArgs e)
 		{
 			this.pdfLoding = true;
 			this.pv1.Renderer.DisplayRectangleChanged += this.Renderer_DisplayRectangleChanged;
@@ -1291,7 +1291,7 @@ namespace TalmeRio
 			base.ShowInTaskbar = false;
 			base.StartPosition = FormStartPosition.Manual;
 			this.Text = "FormViewOutlay";
-			base.Load += this.FormViewOutlay_Load;
+			base.Load += this.FormViewOutlayOne_Load;
 			base.ResumeLayout(false);
 		}
 	}

@@ -40,7 +40,7 @@ namespace TalmeRio
                     this.Location = new Point(10000, 0);
                     break;
                 // Cases 5 to 14 pass literal cfgBns keys 0 to 9. From 15 on the keys come from the
-                // FormViewOutlay_BNV constants, except 21, which uses 16 directly.
+                // FormViewOutlayed_BNV constants, except 21, which uses 16 directly.
                 case 5:
                     ShowPage(0);
                     break;
@@ -72,85 +72,85 @@ namespace TalmeRio
                     ShowPage(9);
                     break;
                 case 15:
-                    ShowPage(FormViewOutlay_BNV110);
+                    ShowPage(FormViewOutlayed_BNV110);
                     break;
                 case 16:
-                    ShowPage(FormViewOutlay_BNV111);
+                    ShowPage(FormViewOutlayed_BNV111);
                     break;
                 case 17:
-                    ShowPage(FormViewOutlay_BNV112);
+                    ShowPage(FormViewOutlayed_BNV112);
                     break;
                 case 18:
-                    ShowPage(FormViewOutlay_BNV113);
+                    ShowPage(FormViewOutlayed_BNV113);
                     break;
                 case 19:
-                    ShowPage(FormViewOutlay_BNV114);
+                    ShowPage(FormViewOutlayed_BNV114);
                     break;
                 case 20:
-                    ShowPage(FormViewOutlay_BNV115);
+                    ShowPage(FormViewOutlayed_BNV115);
                     break;
                 case 21:
                     ShowPage(16);
                     break;
                 case 22:
-                    ShowPage(FormViewOutlay_BNV117);
+                    ShowPage(FormViewOutlayed_BNV117);
                     break;
                 case 23:
-                    ShowPage(FormViewOutlay_BNV118);
+                    ShowPage(FormViewOutlayed_BNV118);
                     break;
                 case 24:
-                    ShowPage(FormViewOutlay_BNV119);
+                    ShowPage(FormViewOutlayed_BNV119);
                     break;
                 case 25:
-                    ShowPage(FormViewOutlay_BNV120);
+                    ShowPage(FormViewOutlayed_BNV120);
                     break;
                 case 26:
-                    ShowPage(FormViewOutlay_BNV121);
+                    ShowPage(FormViewOutlayed_BNV121);
                     break;
                 case 27:
-                    ShowPage(FormViewOutlay_BNV122);
+                    ShowPage(FormViewOutlayed_BNV122);
                     break;
                 case 28:
-                    ShowPage(FormViewOutlay_BNV123);
+                    ShowPage(FormViewOutlayed_BNV123);
                     break;
                 case 29:
-                    ShowPage(FormViewOutlay_BNV124);
+                    ShowPage(FormViewOutlayed_BNV124);
                     break;
                 case 30:
-                    ShowPage(FormViewOutlay_BNV125);
+                    ShowPage(FormViewOutlayed_BNV125);
                     break;
                 case 31:
-                    ShowPage(FormViewOutlay_BNV126);
+                    ShowPage(FormViewOutlayed_BNV126);
                     break;
                 case 32:
-                    ShowPage(FormViewOutlay_BNV127);
+                    ShowPage(FormViewOutlayed_BNV127);
                     break;
                 case 33:
-                    ShowPage(FormViewOutlay_BNV128);
+                    ShowPage(FormViewOutlayed_BNV128);
                     break;
                 case 34:
-                    ShowPage(FormViewOutlay_BNV129);
+                    ShowPage(FormViewOutlayed_BNV129);
                     break;
                 case 35:
-                    ShowPage(FormViewOutlay_BNV130);
+                    ShowPage(FormViewOutlayed_BNV130);
                     break;
                 case 36:
-                    ShowPage(FormViewOutlay_BNV131);
+                    ShowPage(FormViewOutlayed_BNV131);
                     break;
                 case 37:
-                    ShowPage(FormViewOutlay_BNV132);
+                    ShowPage(FormViewOutlayed_BNV132);
                     break;
                 case 38:
-                    ShowPage(FormViewOutlay_BNV133);
+                    ShowPage(FormViewOutlayed_BNV133);
                     break;
                 case 39:
-                    ShowPage(FormViewOutlay_BNV134);
+                    ShowPage(FormViewOutlayed_BNV134);
                     break;
                 case 40:
-                    ShowPage(FormViewOutlay_BNV135);
+                    ShowPage(FormViewOutlayed_BNV135);
                     break;
                 case 41:
-                    ShowPage(FormViewOutlay_BNV136);
+                    ShowPage(FormViewOutlayed_BNV136);
                     break;
                 case 42:
                     ShowCenter();
@@ -182,7 +182,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormViewOutlay_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewOutlayed_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -191,7 +191,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormViewOutlay_Load(object sender, EventArgs e)
+        private void FormViewOutlayed_Load(object sender, EventArgs e)
         {
             pdfLoding = true;
             // The handler is attached after the flag is set, so the event it skips is the first
@@ -258,7 +258,7 @@ namespace TalmeRio
             // idxNow and datMains must be set before MakePDF, because the report builders read
             // both. txsV1[0] is filled first so its text appears in the summary line.
             idxNow = idx;
-            bnsV1[5].SetLabel("扣款報表封面", Color.FromArgb(255, 61, 68, 101), FormViewOutlay_BNV112);
+            bnsV1[5].SetLabel("扣款報表封面", Color.FromArgb(255, 61, 68, 101), FormViewOutlayed_BNV112);
             datMains = SqliteFunc.GetPdfOutlayMain(idx, true);
             txsV1[0].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(datMains[0]) + " 扣款報表");
 
@@ -341,8 +341,8 @@ namespace TalmeRio
 
             // Hide every page-jump button first so buttons left over from a previous, longer
             // report do not stay visible; only as many as there are PageInfos entries are shown
-            // again, capped at FormViewOutlay_BNV136.
-            for (int j = 0; j < FormViewOutlay_BNV136; j++)
+            // again, capped at FormViewOutlayed_BNV136.
+            for (int j = 0; j < FormViewOutlayed_BNV136; j++)
             {
                 bnsV1[6 + j].Visible = false;
             }
@@ -356,7 +356,7 @@ namespace TalmeRio
                 cnt++;
                 // cnt is already incremented before this check, but the entry is only added after
                 // it, so stopping here leaves keys and pages matched.
-                if(cnt2 >= FormViewOutlay_BNV136)
+                if(cnt2 >= FormViewOutlayed_BNV136)
                     break;
                 bnsV1[6 + cnt2].SetLabelText(a);
                 bnsV1[6 + cnt2].Visible = true;
@@ -407,7 +407,7 @@ namespace TalmeRio
             int outlayms = SqliteFunc.GetPdfOutlayMains(idxNow, ref outlayM, ref comInfos, ref comGolds, ref sumGolds, true);
             // Over the row limit, no document is built. MakePDF treats null as "too many items",
             // shows the alert, hides the loading window and returns -999.
-            if (outlayM.Count() > (FormViewOutlay_BNV140))
+            if (outlayM.Count() > (FormViewOutlayed_BNV140))
             {
                 return null;
             }
@@ -487,7 +487,7 @@ namespace TalmeRio
                                             // rowitems counts table cells, not rows: every header
                                             // and content cell adds one. It is shared by all
                                             // groups, so the limit applies to the whole table.
-                                            if (rowitems++ >= (FormViewOutlay_BNV140)) break;
+                                            if (rowitems++ >= (FormViewOutlayed_BNV140)) break;
                                             if (j == 3)
                                             {
                                                 table.Cell().Element(HeaderCellStyle3).Text(rowcom[j]);
@@ -504,7 +504,7 @@ namespace TalmeRio
                                         }
                                         foreach (var user in comInfo.Value)
                                         {
-                                            if (rowitems++ >= (FormViewOutlay_BNV140)) break;
+                                            if (rowitems++ >= (FormViewOutlayed_BNV140)) break;
                                             // int.Parse throws on a non-integer amount string. The
                                             // amount is formatted with en-US grouping, so "12345"
                                             // becomes "$12,345".
@@ -520,7 +520,7 @@ namespace TalmeRio
                                         // group total goes into a separate table after the main
                                         // one, a page break follows, and no further groups are
                                         // drawn.
-                                        if (((FormViewOutlay_BNV140)) - rowitems < 2)
+                                        if (((FormViewOutlayed_BNV140)) - rowitems < 2)
                                         {
                                             x.Item().Table(table =>
                                             {
@@ -551,7 +551,7 @@ namespace TalmeRio
                                         string[] rowsum = ["項目名稱", "單據日期", "收入項目", "收入金額"];
                                         for (int j = 0; j < rowsum.Length; j++)
                                         {
-                                            if (rowitems++ >= (FormViewOutlay_BNV140)) break;
+                                            if (rowitems++ >= (FormViewOutlayed_BNV140)) break;
                                             if (j == 3)
                                             {
                                                 table.Cell().Element(HeaderCellStyle3).Text(rowsum[j]);
@@ -567,7 +567,7 @@ namespace TalmeRio
                                         }
                                         foreach (var user in comInfo.Value)
                                         {
-                                            if (rowitems++ >= (FormViewOutlay_BNV140)) break;
+                                            if (rowitems++ >= (FormViewOutlayed_BNV140)) break;
                                             // The first column shows user[5], or user[4] when
                                             // user[5] is "-".
                                             string[] rocymd = [$"{(user[5] == "-" ? user[4] : user[5])}", $"{SqlFunc.TimeToRocCYMD(user[3])}", user[4], "$" + int.Parse(user[2]).ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"))];

@@ -44,7 +44,7 @@ namespace TalmeRio
                             string[] childs = new string[4];
                             childs[0] = printIH.ToString();
                             childs[1] = Items[0];
-                            childs[2] = mVals[FormViewOutlay_BNV112];
+                            childs[2] = mVals[FormViewOutlayed_BNV112];
                             childs[3] = Items[1];
 
                             // mData is already the list stored under mID once it has been added,
@@ -172,8 +172,8 @@ namespace TalmeRio
                     totalAmt[1] = mVals[7];
                     totalAmt[2] = mVals[8];
                     // The two parts are joined with "-" into a single cell of the bank row.
-                    totalAmt[3] = mVals[9] + "-" + mVals[FormViewOutlay_BNV110];
-                    totalAmt[4] = mVals[FormViewOutlay_BNV111];
+                    totalAmt[3] = mVals[9] + "-" + mVals[FormViewOutlayed_BNV110];
+                    totalAmt[4] = mVals[FormViewOutlayed_BNV111];
                     totalAmt[5] = mVals[1];
                     arps.Add(mID, totalAmt);
                 }
@@ -402,7 +402,7 @@ namespace TalmeRio
                                 // The signature boxes come from a "/"-separated configuration
                                 // value. Empty segments are dropped, so "A//B/" gives two boxes,
                                 // and the column count always equals the box count.
-                                string[] rsTmp = GlobalState.cfgapp[FormViewOutlay_BNV111].Split(
+                                string[] rsTmp = GlobalState.cfgapp[FormViewOutlayed_BNV111].Split(
                                     new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
                                 table.ColumnsDefinition(columns =>
                                 {

@@ -140,7 +140,7 @@ namespace TalmeRio
                             // The signature boxes come from a "/"-separated setting.
                             // RemoveEmptyEntries means doubled or trailing slashes add no empty
                             // boxes.
-                            string[] rsTmp = GlobalState.cfgapp[FormViewOutlay_BNV111].Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] rsTmp = GlobalState.cfgapp[FormViewOutlayed_BNV111].Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
                             table.ColumnsDefinition(columns =>
                             {
                                 // There is one equal-width column per segment, so all the boxes

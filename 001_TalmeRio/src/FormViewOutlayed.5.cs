@@ -128,17 +128,17 @@ namespace TalmeRio
                                 columns.RelativeColumn(1);
                                 columns.RelativeColumn(16);
                             });
-                            // Row numbers start at 1 and stop one short of FormViewOutlay_BNV140;
+                            // Row numbers start at 1 and stop one short of FormViewOutlayed_BNV140;
                             // i counts rows since the last page break, separately from the printed
                             // number j.
-                            for (int i = 0, j = 1; j < FormViewOutlay_BNV140; j++)
+                            for (int i = 0, j = 1; j < FormViewOutlayed_BNV140; j++)
                             {
                                 table.Cell().Border(1).BorderColor(Colors.Grey.Lighten1).MinHeight(25).AlignCenter().AlignMiddle().Text(j.ToString()).Bold().FontSize(14);
                                 table.Cell().Border(1).BorderColor(Colors.Grey.Lighten1).Text("");
                                 i++;
-                                // After FormViewOutlay_BNV130 rows, force a new page and restart
+                                // After FormViewOutlayed_BNV130 rows, force a new page and restart
                                 // the count, so each page holds the same number of numbered rows.
-                                if (i >= FormViewOutlay_BNV130)
+                                if (i >= FormViewOutlayed_BNV130)
                                 {
                                     // The break spans both columns so it fills a whole table row;
                                     // a single-column break would shift every later number cell

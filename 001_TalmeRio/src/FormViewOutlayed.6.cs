@@ -182,7 +182,7 @@ namespace TalmeRio
             // 
             // pv1
             // 
-            this.pv1.Location = new System.Drawing.Point(FormViewOutlay_BNV110, FormViewOutlay_BNV110);
+            this.pv1.Location = new System.Drawing.Point(FormViewOutlayed_BNV110, FormViewOutlayed_BNV110);
             this.pv1.Name = "pv1";
             this.pv1.Size = new System.Drawing.Size(1000, 1000);
             this.pv1.TabIndex = 0;
@@ -202,7 +202,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewOutlay";
-            this.Load += new System.EventHandler(this.FormViewOutlay_Load);
+            this.Load += new System.EventHandler(this.FormViewOutlayed_Load);
             this.ResumeLayout(false);
         }
     }

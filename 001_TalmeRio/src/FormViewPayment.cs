@@ -37,55 +37,55 @@ namespace TalmeRio
         //---------------------------------------------------------------------
         private ImgBn[] bnsV1;
         private TextBoxPro[] txsV1;
-        private const int FormViewPCash_BNV10 = 0;  //確定
-        private const int FormViewPCash_BNV11 = 1;  //列印
-        private const int FormViewPCash_BNV12 = 2;  //儲存
-        private const int FormViewPCash_BNV13 = 3;  //寄送
-        private const int FormViewPCash_BNV14 = 4;  //取消
-        private const int FormViewPCash_BNV15 = 5;
-        private const int FormViewPCash_BNV16 = 6;
-        private const int FormViewPCash_BNV17 = 7;
-        private const int FormViewPCash_BNV18 = 8;
-        private const int FormViewPCash_BNV19 = 9;
-        private const int FormViewPCash_BNV110 = 10;
-        private const int FormViewPCash_BNV111 = 11;
-        private const int FormViewPCash_BNV112 = 12;
-        private const int FormViewPCash_BNV113 = 13;
-        private const int FormViewPCash_BNV114 = 14;
-        private const int FormViewPCash_BNV115 = 15;
-        private const int FormViewPCash_BNV116 = 16;
-        private const int FormViewPCash_BNV117 = 17;
-        private const int FormViewPCash_BNV118 = 18;
-        private const int FormViewPCash_BNV119 = 19;
-        private const int FormViewPCash_BNV120 = 20;
-        private const int FormViewPCash_BNV121 = 21;
-        private const int FormViewPCash_BNV122 = 22;
-        private const int FormViewPCash_BNV123 = 23;
-        private const int FormViewPCash_BNV124 = 24;
-        private const int FormViewPCash_BNV125 = 25;
-        private const int FormViewPCash_BNV126 = 26;
-        private const int FormViewPCash_BNV127 = 27;
-        private const int FormViewPCash_BNV128 = 28;
-        private const int FormViewPCash_BNV129 = 29;
-        private const int FormViewPCash_BNV130 = 30;
-        private const int FormViewPCash_BNV131 = 31;
-        private const int FormViewPCash_BNV132 = 32;
-        private const int FormViewPCash_BNV133 = 33;
-        private const int FormViewPCash_BNV134 = 34;
-        private const int FormViewPCash_BNV135 = 35;
-        private const int FormViewPCash_BNV136 = 36;
-        private const int FormViewPCash_BNV137 = 37;
-        private const int FormViewPCash_BNV138 = 38;
-        private const int FormViewPCash_BNV139 = 39;
-        private const int FormViewPCash_BNV140 = 40;
-        private const int FormViewPCash_BNV141 = 41;
-        private const int FormViewPCash_BNV142 = 42;
-        private const int FormViewPCash_BNV143 = 43;
-        private const int FormViewPCash_BNV144 = 44;
-        private const int FormViewPCash_BNV145 = 45;
-        private const int FormViewPCash_BNV146 = 46;
-        private const int FormViewPCash_TXV10 = 0; //報表標題
-        private const int FormViewPCash_TXV11 = 1; //報表位置
+        private const int FormViewPayment_BNV10 = 0;  //確定
+        private const int FormViewPayment_BNV11 = 1;  //列印
+        private const int FormViewPayment_BNV12 = 2;  //儲存
+        private const int FormViewPayment_BNV13 = 3;  //寄送
+        private const int FormViewPayment_BNV14 = 4;  //取消
+        private const int FormViewPayment_BNV15 = 5;
+        private const int FormViewPayment_BNV16 = 6;
+        private const int FormViewPayment_BNV17 = 7;
+        private const int FormViewPayment_BNV18 = 8;
+        private const int FormViewPayment_BNV19 = 9;
+        private const int FormViewPayment_BNV110 = 10;
+        private const int FormViewPayment_BNV111 = 11;
+        private const int FormViewPayment_BNV112 = 12;
+        private const int FormViewPayment_BNV113 = 13;
+        private const int FormViewPayment_BNV114 = 14;
+        private const int FormViewPayment_BNV115 = 15;
+        private const int FormViewPayment_BNV116 = 16;
+        private const int FormViewPayment_BNV117 = 17;
+        private const int FormViewPayment_BNV118 = 18;
+        private const int FormViewPayment_BNV119 = 19;
+        private const int FormViewPayment_BNV120 = 20;
+        private const int FormViewPayment_BNV121 = 21;
+        private const int FormViewPayment_BNV122 = 22;
+        private const int FormViewPayment_BNV123 = 23;
+        private const int FormViewPayment_BNV124 = 24;
+        private const int FormViewPayment_BNV125 = 25;
+        private const int FormViewPayment_BNV126 = 26;
+        private const int FormViewPayment_BNV127 = 27;
+        private const int FormViewPayment_BNV128 = 28;
+        private const int FormViewPayment_BNV129 = 29;
+        private const int FormViewPayment_BNV130 = 30;
+        private const int FormViewPayment_BNV131 = 31;
+        private const int FormViewPayment_BNV132 = 32;
+        private const int FormViewPayment_BNV133 = 33;
+        private const int FormViewPayment_BNV134 = 34;
+        private const int FormViewPayment_BNV135 = 35;
+        private const int FormViewPayment_BNV136 = 36;
+        private const int FormViewPayment_BNV137 = 37;
+        private const int FormViewPayment_BNV138 = 38;
+        private const int FormViewPayment_BNV139 = 39;
+        private const int FormViewPayment_BNV140 = 40;
+        private const int FormViewPayment_BNV141 = 41;
+        private const int FormViewPayment_BNV142 = 42;
+        private const int FormViewPayment_BNV143 = 43;
+        private const int FormViewPayment_BNV144 = 44;
+        private const int FormViewPayment_BNV145 = 45;
+        private const int FormViewPayment_BNV146 = 46;
+        private const int FormViewPayment_TXV10 = 0; //報表標題
+        private const int FormViewPayment_TXV11 = 1; //報表位置
         private System.ComponentModel.IContainer components = null;
         //---------------------------------------------------------------------
         public FormViewPayment()
@@ -149,158 +149,158 @@ namespace TalmeRio
         //---------------------------------------------------------------------
         private void InitV1()
         {
-            bnsV1 = new ImgBn[(int)(FormViewPCash_BNV146 + 1)];
+            bnsV1 = new ImgBn[(int)(FormViewPayment_BNV146 + 1)];
             // ResBox is cleared before this form's buttons are registered.
             ResBox.Clear();
-            bnsV1[FormViewPCash_BNV10] = new ImgBn("report_a1", new Size(90, 90), new Point(1561, 16));
-            bnsV1[FormViewPCash_BNV11] = new ImgBn("report_a2", new Size(90, 90), new Point(1561, 121));
-            bnsV1[FormViewPCash_BNV12] = new ImgBn("report_a4", new Size(90, 90), new Point(1561, 226));
-            bnsV1[FormViewPCash_BNV13] = new ImgBn("report_a6", new Size(90, 90), new Point(1561, 829));
-            bnsV1[FormViewPCash_BNV14] = new ImgBn("report_a7", new Size(90, 90), new Point(1561, 934));
+            bnsV1[FormViewPayment_BNV10] = new ImgBn("report_a1", new Size(90, 90), new Point(1561, 16));
+            bnsV1[FormViewPayment_BNV11] = new ImgBn("report_a2", new Size(90, 90), new Point(1561, 121));
+            bnsV1[FormViewPayment_BNV12] = new ImgBn("report_a4", new Size(90, 90), new Point(1561, 226));
+            bnsV1[FormViewPayment_BNV13] = new ImgBn("report_a6", new Size(90, 90), new Point(1561, 829));
+            bnsV1[FormViewPayment_BNV14] = new ImgBn("report_a7", new Size(90, 90), new Point(1561, 934));
             //
-            bnsV1[FormViewPCash_BNV15] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120));
+            bnsV1[FormViewPayment_BNV15] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120));
             // Left column of 18 page buttons at x = 1046, stepping 44 px from y = 170 down to 170
             // + 17 * 44 = 918.
-            bnsV1[FormViewPCash_BNV16] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 170));
-            bnsV1[FormViewPCash_BNV17] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 214));
-            bnsV1[FormViewPCash_BNV18] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 258));
-            bnsV1[FormViewPCash_BNV19] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302));
-            bnsV1[FormViewPCash_BNV110] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346));
-            bnsV1[FormViewPCash_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390));
-            bnsV1[FormViewPCash_BNV112] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434));
-            bnsV1[FormViewPCash_BNV113] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478));
-            bnsV1[FormViewPCash_BNV114] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522));
-            bnsV1[FormViewPCash_BNV115] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 566));
-            bnsV1[FormViewPCash_BNV116] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 610));
-            bnsV1[FormViewPCash_BNV117] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 654));
-            bnsV1[FormViewPCash_BNV118] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 698));
-            bnsV1[FormViewPCash_BNV119] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 742));
-            bnsV1[FormViewPCash_BNV120] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 786));
-            bnsV1[FormViewPCash_BNV121] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 830));
-            bnsV1[FormViewPCash_BNV122] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 874));
-            bnsV1[FormViewPCash_BNV123] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 918));
+            bnsV1[FormViewPayment_BNV16] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 170));
+            bnsV1[FormViewPayment_BNV17] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 214));
+            bnsV1[FormViewPayment_BNV18] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 258));
+            bnsV1[FormViewPayment_BNV19] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302));
+            bnsV1[FormViewPayment_BNV110] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346));
+            bnsV1[FormViewPayment_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390));
+            bnsV1[FormViewPayment_BNV112] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434));
+            bnsV1[FormViewPayment_BNV113] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478));
+            bnsV1[FormViewPayment_BNV114] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522));
+            bnsV1[FormViewPayment_BNV115] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 566));
+            bnsV1[FormViewPayment_BNV116] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 610));
+            bnsV1[FormViewPayment_BNV117] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 654));
+            bnsV1[FormViewPayment_BNV118] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 698));
+            bnsV1[FormViewPayment_BNV119] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 742));
+            bnsV1[FormViewPayment_BNV120] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 786));
+            bnsV1[FormViewPayment_BNV121] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 830));
+            bnsV1[FormViewPayment_BNV122] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 874));
+            bnsV1[FormViewPayment_BNV123] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 918));
             //
-            bnsV1[FormViewPCash_BNV124] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 170));
-            bnsV1[FormViewPCash_BNV125] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 214));
-            bnsV1[FormViewPCash_BNV126] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 258));
-            bnsV1[FormViewPCash_BNV127] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302));
-            bnsV1[FormViewPCash_BNV128] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346));
-            bnsV1[FormViewPCash_BNV129] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390));
-            bnsV1[FormViewPCash_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434));
-            bnsV1[FormViewPCash_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478));
-            bnsV1[FormViewPCash_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522));
-            bnsV1[FormViewPCash_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566));
-            bnsV1[FormViewPCash_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610));
-            bnsV1[FormViewPCash_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654));
-            bnsV1[FormViewPCash_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698));
-            bnsV1[FormViewPCash_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742));
-            bnsV1[FormViewPCash_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786));
-            bnsV1[FormViewPCash_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830));
-            bnsV1[FormViewPCash_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874));
-            bnsV1[FormViewPCash_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918));
+            bnsV1[FormViewPayment_BNV124] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 170));
+            bnsV1[FormViewPayment_BNV125] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 214));
+            bnsV1[FormViewPayment_BNV126] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 258));
+            bnsV1[FormViewPayment_BNV127] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302));
+            bnsV1[FormViewPayment_BNV128] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346));
+            bnsV1[FormViewPayment_BNV129] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390));
+            bnsV1[FormViewPayment_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434));
+            bnsV1[FormViewPayment_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478));
+            bnsV1[FormViewPayment_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522));
+            bnsV1[FormViewPayment_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566));
+            bnsV1[FormViewPayment_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610));
+            bnsV1[FormViewPayment_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654));
+            bnsV1[FormViewPayment_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698));
+            bnsV1[FormViewPayment_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742));
+            bnsV1[FormViewPayment_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786));
+            bnsV1[FormViewPayment_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830));
+            bnsV1[FormViewPayment_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874));
+            bnsV1[FormViewPayment_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918));
             //
-            bnsV1[FormViewPCash_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
-            bnsV1[FormViewPCash_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
-            bnsV1[FormViewPCash_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
+            bnsV1[FormViewPayment_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
+            bnsV1[FormViewPayment_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
+            bnsV1[FormViewPayment_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
             // Previous and next page buttons, placed at y = 979 + 3 = 982.
-            bnsV1[FormViewPCash_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, (979 + 3)));
-            bnsV1[FormViewPCash_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, (979 + 3)));
+            bnsV1[FormViewPayment_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, (979 + 3)));
+            bnsV1[FormViewPayment_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, (979 + 3)));
             //
-            bnsV1[FormViewPCash_BNV10].SetEvent(this.BnAccV1, FormViewPCash_BNV10.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV10]);
-            bnsV1[FormViewPCash_BNV11].SetEvent(this.BnAccV1, FormViewPCash_BNV11.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV11]);
-            bnsV1[FormViewPCash_BNV12].SetEvent(this.BnAccV1, FormViewPCash_BNV12.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV12]);
-            bnsV1[FormViewPCash_BNV13].SetEvent(this.BnAccV1, FormViewPCash_BNV13.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV13]);
-            bnsV1[FormViewPCash_BNV14].SetEvent(this.BnAccV1, FormViewPCash_BNV14.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV14]);
+            bnsV1[FormViewPayment_BNV10].SetEvent(this.BnAccV1, FormViewPayment_BNV10.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV10]);
+            bnsV1[FormViewPayment_BNV11].SetEvent(this.BnAccV1, FormViewPayment_BNV11.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV11]);
+            bnsV1[FormViewPayment_BNV12].SetEvent(this.BnAccV1, FormViewPayment_BNV12.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV12]);
+            bnsV1[FormViewPayment_BNV13].SetEvent(this.BnAccV1, FormViewPayment_BNV13.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV13]);
+            bnsV1[FormViewPayment_BNV14].SetEvent(this.BnAccV1, FormViewPayment_BNV14.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV14]);
             //
-            bnsV1[FormViewPCash_BNV15].SetEvent(this.BnAccV1, FormViewPCash_BNV15.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV15]);
-            bnsV1[FormViewPCash_BNV16].SetEvent(this.BnAccV1, FormViewPCash_BNV16.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV16]);
-            bnsV1[FormViewPCash_BNV17].SetEvent(this.BnAccV1, FormViewPCash_BNV17.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV17]);
-            bnsV1[FormViewPCash_BNV18].SetEvent(this.BnAccV1, FormViewPCash_BNV18.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV18]);
-            bnsV1[FormViewPCash_BNV19].SetEvent(this.BnAccV1, FormViewPCash_BNV19.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV19]);
-            bnsV1[FormViewPCash_BNV110].SetEvent(this.BnAccV1, FormViewPCash_BNV110.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV110]);
-            bnsV1[FormViewPCash_BNV111].SetEvent(this.BnAccV1, FormViewPCash_BNV111.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV111]);
-            bnsV1[FormViewPCash_BNV112].SetEvent(this.BnAccV1, FormViewPCash_BNV112.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV112]);
-            bnsV1[FormViewPCash_BNV113].SetEvent(this.BnAccV1, FormViewPCash_BNV113.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV113]);
-            bnsV1[FormViewPCash_BNV114].SetEvent(this.BnAccV1, FormViewPCash_BNV114.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV114]);
-            bnsV1[FormViewPCash_BNV115].SetEvent(this.BnAccV1, FormViewPCash_BNV115.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV115]);
-            bnsV1[FormViewPCash_BNV116].SetEvent(this.BnAccV1, FormViewPCash_BNV116.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV116]);
-            bnsV1[FormViewPCash_BNV117].SetEvent(this.BnAccV1, FormViewPCash_BNV117.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV117]);
-            bnsV1[FormViewPCash_BNV118].SetEvent(this.BnAccV1, FormViewPCash_BNV118.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV118]);
-            bnsV1[FormViewPCash_BNV119].SetEvent(this.BnAccV1, FormViewPCash_BNV119.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV119]);
-            bnsV1[FormViewPCash_BNV120].SetEvent(this.BnAccV1, FormViewPCash_BNV120.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV120]);
-            bnsV1[FormViewPCash_BNV121].SetEvent(this.BnAccV1, FormViewPCash_BNV121.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV121]);
-            bnsV1[FormViewPCash_BNV122].SetEvent(this.BnAccV1, FormViewPCash_BNV122.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV122]);
-            bnsV1[FormViewPCash_BNV123].SetEvent(this.BnAccV1, FormViewPCash_BNV123.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV123]);
-            bnsV1[FormViewPCash_BNV124].SetEvent(this.BnAccV1, FormViewPCash_BNV124.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV124]);
-            bnsV1[FormViewPCash_BNV125].SetEvent(this.BnAccV1, FormViewPCash_BNV125.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV125]);
-            bnsV1[FormViewPCash_BNV126].SetEvent(this.BnAccV1, FormViewPCash_BNV126.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV126]);
-            bnsV1[FormViewPCash_BNV127].SetEvent(this.BnAccV1, FormViewPCash_BNV127.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV127]);
-            bnsV1[FormViewPCash_BNV128].SetEvent(this.BnAccV1, FormViewPCash_BNV128.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV128]);
-            bnsV1[FormViewPCash_BNV129].SetEvent(this.BnAccV1, FormViewPCash_BNV129.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV129]);
-            bnsV1[FormViewPCash_BNV130].SetEvent(this.BnAccV1, FormViewPCash_BNV130.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV130]);
-            bnsV1[FormViewPCash_BNV131].SetEvent(this.BnAccV1, FormViewPCash_BNV131.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV131]);
-            bnsV1[FormViewPCash_BNV132].SetEvent(this.BnAccV1, FormViewPCash_BNV132.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV132]);
-            bnsV1[FormViewPCash_BNV133].SetEvent(this.BnAccV1, FormViewPCash_BNV133.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV133]);
-            bnsV1[FormViewPCash_BNV134].SetEvent(this.BnAccV1, FormViewPCash_BNV134.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV134]);
-            bnsV1[FormViewPCash_BNV135].SetEvent(this.BnAccV1, FormViewPCash_BNV135.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV135]);
-            bnsV1[FormViewPCash_BNV136].SetEvent(this.BnAccV1, FormViewPCash_BNV136.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV136]);
-            bnsV1[FormViewPCash_BNV137].SetEvent(this.BnAccV1, FormViewPCash_BNV137.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV137]);
-            bnsV1[FormViewPCash_BNV138].SetEvent(this.BnAccV1, FormViewPCash_BNV138.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV138]);
-            bnsV1[FormViewPCash_BNV139].SetEvent(this.BnAccV1, FormViewPCash_BNV139.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV139]);
-            bnsV1[FormViewPCash_BNV140].SetEvent(this.BnAccV1, FormViewPCash_BNV140.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV140]);
-            bnsV1[FormViewPCash_BNV141].SetEvent(this.BnAccV1, FormViewPCash_BNV141.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV141]);
-            bnsV1[FormViewPCash_BNV142].SetEvent(this.BnAccV1, FormViewPCash_BNV142.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV142]);
-            bnsV1[FormViewPCash_BNV143].SetEvent(this.BnAccV1, FormViewPCash_BNV143.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV143]);
-            bnsV1[FormViewPCash_BNV144].SetEvent(this.BnAccV1, FormViewPCash_BNV144.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV144]);
-            bnsV1[FormViewPCash_BNV145].SetEvent(this.BnAccV1, FormViewPCash_BNV145.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV145]);
-            bnsV1[FormViewPCash_BNV146].SetEvent(this.BnAccV1, FormViewPCash_BNV146.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV146]);
+            bnsV1[FormViewPayment_BNV15].SetEvent(this.BnAccV1, FormViewPayment_BNV15.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV15]);
+            bnsV1[FormViewPayment_BNV16].SetEvent(this.BnAccV1, FormViewPayment_BNV16.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV16]);
+            bnsV1[FormViewPayment_BNV17].SetEvent(this.BnAccV1, FormViewPayment_BNV17.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV17]);
+            bnsV1[FormViewPayment_BNV18].SetEvent(this.BnAccV1, FormViewPayment_BNV18.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV18]);
+            bnsV1[FormViewPayment_BNV19].SetEvent(this.BnAccV1, FormViewPayment_BNV19.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV19]);
+            bnsV1[FormViewPayment_BNV110].SetEvent(this.BnAccV1, FormViewPayment_BNV110.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV110]);
+            bnsV1[FormViewPayment_BNV111].SetEvent(this.BnAccV1, FormViewPayment_BNV111.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV111]);
+            bnsV1[FormViewPayment_BNV112].SetEvent(this.BnAccV1, FormViewPayment_BNV112.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV112]);
+            bnsV1[FormViewPayment_BNV113].SetEvent(this.BnAccV1, FormViewPayment_BNV113.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV113]);
+            bnsV1[FormViewPayment_BNV114].SetEvent(this.BnAccV1, FormViewPayment_BNV114.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV114]);
+            bnsV1[FormViewPayment_BNV115].SetEvent(this.BnAccV1, FormViewPayment_BNV115.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV115]);
+            bnsV1[FormViewPayment_BNV116].SetEvent(this.BnAccV1, FormViewPayment_BNV116.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV116]);
+            bnsV1[FormViewPayment_BNV117].SetEvent(this.BnAccV1, FormViewPayment_BNV117.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV117]);
+            bnsV1[FormViewPayment_BNV118].SetEvent(this.BnAccV1, FormViewPayment_BNV118.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV118]);
+            bnsV1[FormViewPayment_BNV119].SetEvent(this.BnAccV1, FormViewPayment_BNV119.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV119]);
+            bnsV1[FormViewPayment_BNV120].SetEvent(this.BnAccV1, FormViewPayment_BNV120.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV120]);
+            bnsV1[FormViewPayment_BNV121].SetEvent(this.BnAccV1, FormViewPayment_BNV121.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV121]);
+            bnsV1[FormViewPayment_BNV122].SetEvent(this.BnAccV1, FormViewPayment_BNV122.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV122]);
+            bnsV1[FormViewPayment_BNV123].SetEvent(this.BnAccV1, FormViewPayment_BNV123.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV123]);
+            bnsV1[FormViewPayment_BNV124].SetEvent(this.BnAccV1, FormViewPayment_BNV124.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV124]);
+            bnsV1[FormViewPayment_BNV125].SetEvent(this.BnAccV1, FormViewPayment_BNV125.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV125]);
+            bnsV1[FormViewPayment_BNV126].SetEvent(this.BnAccV1, FormViewPayment_BNV126.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV126]);
+            bnsV1[FormViewPayment_BNV127].SetEvent(this.BnAccV1, FormViewPayment_BNV127.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV127]);
+            bnsV1[FormViewPayment_BNV128].SetEvent(this.BnAccV1, FormViewPayment_BNV128.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV128]);
+            bnsV1[FormViewPayment_BNV129].SetEvent(this.BnAccV1, FormViewPayment_BNV129.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV129]);
+            bnsV1[FormViewPayment_BNV130].SetEvent(this.BnAccV1, FormViewPayment_BNV130.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV130]);
+            bnsV1[FormViewPayment_BNV131].SetEvent(this.BnAccV1, FormViewPayment_BNV131.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV131]);
+            bnsV1[FormViewPayment_BNV132].SetEvent(this.BnAccV1, FormViewPayment_BNV132.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV132]);
+            bnsV1[FormViewPayment_BNV133].SetEvent(this.BnAccV1, FormViewPayment_BNV133.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV133]);
+            bnsV1[FormViewPayment_BNV134].SetEvent(this.BnAccV1, FormViewPayment_BNV134.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV134]);
+            bnsV1[FormViewPayment_BNV135].SetEvent(this.BnAccV1, FormViewPayment_BNV135.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV135]);
+            bnsV1[FormViewPayment_BNV136].SetEvent(this.BnAccV1, FormViewPayment_BNV136.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV136]);
+            bnsV1[FormViewPayment_BNV137].SetEvent(this.BnAccV1, FormViewPayment_BNV137.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV137]);
+            bnsV1[FormViewPayment_BNV138].SetEvent(this.BnAccV1, FormViewPayment_BNV138.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV138]);
+            bnsV1[FormViewPayment_BNV139].SetEvent(this.BnAccV1, FormViewPayment_BNV139.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV139]);
+            bnsV1[FormViewPayment_BNV140].SetEvent(this.BnAccV1, FormViewPayment_BNV140.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV140]);
+            bnsV1[FormViewPayment_BNV141].SetEvent(this.BnAccV1, FormViewPayment_BNV141.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV141]);
+            bnsV1[FormViewPayment_BNV142].SetEvent(this.BnAccV1, FormViewPayment_BNV142.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV142]);
+            bnsV1[FormViewPayment_BNV143].SetEvent(this.BnAccV1, FormViewPayment_BNV143.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV143]);
+            bnsV1[FormViewPayment_BNV144].SetEvent(this.BnAccV1, FormViewPayment_BNV144.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV144]);
+            bnsV1[FormViewPayment_BNV145].SetEvent(this.BnAccV1, FormViewPayment_BNV145.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV145]);
+            bnsV1[FormViewPayment_BNV146].SetEvent(this.BnAccV1, FormViewPayment_BNV146.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewPayment_BNV146]);
             // ImgBnRun and ImgBnInit run only after every button is registered with ResBox above.
             // The per-button settings below come after them.
             ResBox.ImgBnRun("16v.zip");
@@ -317,68 +317,68 @@ namespace TalmeRio
                 }
             }
             // Confirm and send stay hidden. Their cases in BnAccV1 do nothing.
-            bnsV1[FormViewPCash_BNV10].Visible = false;
-            bnsV1[FormViewPCash_BNV13].Visible = false;
-            this.Controls.Add(bnsV1[FormViewPCash_BNV10]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV11]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV12]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV13]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV14]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV15]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV16]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV17]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV18]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV19]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV110]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV111]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV112]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV113]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV114]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV115]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV116]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV117]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV118]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV119]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV120]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV121]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV122]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV123]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV124]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV125]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV126]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV127]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV128]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV129]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV130]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV131]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV132]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV133]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV134]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV135]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV136]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV137]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV138]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV139]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV140]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV141]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV142]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV143]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV144]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV145]);
-            this.Controls.Add(bnsV1[FormViewPCash_BNV146]);
+            bnsV1[FormViewPayment_BNV10].Visible = false;
+            bnsV1[FormViewPayment_BNV13].Visible = false;
+            this.Controls.Add(bnsV1[FormViewPayment_BNV10]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV11]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV12]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV13]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV14]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV15]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV16]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV17]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV18]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV19]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV110]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV111]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV112]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV113]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV114]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV115]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV116]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV117]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV118]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV119]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV120]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV121]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV122]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV123]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV124]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV125]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV126]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV127]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV128]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV129]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV130]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV131]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV132]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV133]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV134]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV135]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV136]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV137]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV138]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV139]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV140]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV141]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV142]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV143]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV144]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV145]);
+            this.Controls.Add(bnsV1[FormViewPayment_BNV146]);
             //
             txsV1 = new TextBoxPro[2];
-            txsV1[FormViewPCash_TXV10] = ToolUI.MakeTextBoxPro(new Size(480, 40), new Point(1051, 42), Color.FromArgb(255, 45, 45, 45), Color.FromArgb(255, 226, 226, 226), 22f, 1, false, false, 2, 20, 0, 0);
-            txsV1[FormViewPCash_TXV11] = ToolUI.MakeTextBoxPro(new Size(60, 40), new Point(1279, 991), Color.FromArgb(255, 61, 68, 101), Color.FromArgb(255, 232, 232, 232), 14f, 1, true, false, 2, 6, 0, 0);
-            this.Controls.Add(txsV1[FormViewPCash_TXV10].txtBox);
-            this.Controls.Add(txsV1[FormViewPCash_TXV11].txtBox);
-            txsV1[FormViewPCash_TXV10].Init(0, "", KeyPressType.All, false, false);
-            txsV1[FormViewPCash_TXV11].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewPayment_TXV10] = ToolUI.MakeTextBoxPro(new Size(480, 40), new Point(1051, 42), Color.FromArgb(255, 45, 45, 45), Color.FromArgb(255, 226, 226, 226), 22f, 1, false, false, 2, 20, 0, 0);
+            txsV1[FormViewPayment_TXV11] = ToolUI.MakeTextBoxPro(new Size(60, 40), new Point(1279, 991), Color.FromArgb(255, 61, 68, 101), Color.FromArgb(255, 232, 232, 232), 14f, 1, true, false, 2, 6, 0, 0);
+            this.Controls.Add(txsV1[FormViewPayment_TXV10].txtBox);
+            this.Controls.Add(txsV1[FormViewPayment_TXV11].txtBox);
+            txsV1[FormViewPayment_TXV10].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewPayment_TXV11].Init(0, "", KeyPressType.All, false, false);
 
             // Print and BNV15 are also hidden, leaving save, cancel, zoom and paging as the
             // visible actions.
-            bnsV1[FormViewPCash_BNV15].Visible = false;
-            bnsV1[FormViewPCash_BNV11].Visible = false;
+            bnsV1[FormViewPayment_BNV15].Visible = false;
+            bnsV1[FormViewPayment_BNV11].Visible = false;
         }
         private void BnAccV1(string t, string arp)
         {
@@ -386,153 +386,153 @@ namespace TalmeRio
             // the constants above.
             switch (Convert.ToInt32(t))
             {
-                case FormViewPCash_BNV10: //確定 
+                case FormViewPayment_BNV10: //確定 
                     break;
-                case FormViewPCash_BNV11: //列印
+                case FormViewPayment_BNV11: //列印
                     ShowPrint();
                     break;
-                case FormViewPCash_BNV12: //儲存
+                case FormViewPayment_BNV12: //儲存
                     SavePDF();
                     break;
-                case FormViewPCash_BNV13: //寄送
+                case FormViewPayment_BNV13: //寄送
                      
                     break;
-                case FormViewPCash_BNV14: //取消
+                case FormViewPayment_BNV14: //取消
                     // Cancel moves the form off-screen instead of closing it. The instance
                     // referenced by Core stays alive and ShowWindow moves it back to posMain.
                     this.Location = new Point(10000, 0);
                     break;
-                case FormViewPCash_BNV15:
+                case FormViewPayment_BNV15:
                     ShowPage(0);
                     break;
-                case FormViewPCash_BNV16:
+                case FormViewPayment_BNV16:
                     ShowPage(1);
                     break;
-                case FormViewPCash_BNV17:
+                case FormViewPayment_BNV17:
                     ShowPage(2);
                     break;
-                case FormViewPCash_BNV18:
+                case FormViewPayment_BNV18:
                     ShowPage(3);
                     break;
-                case FormViewPCash_BNV19:
+                case FormViewPayment_BNV19:
                     ShowPage(4);
                     break;
-                case FormViewPCash_BNV110:
+                case FormViewPayment_BNV110:
                     ShowPage(5);
                     break;
-                case FormViewPCash_BNV111:
+                case FormViewPayment_BNV111:
                     ShowPage(6);
                     break;
-                case FormViewPCash_BNV112:
+                case FormViewPayment_BNV112:
                     ShowPage(7);
                     break;
-                case FormViewPCash_BNV113:
+                case FormViewPayment_BNV113:
                     ShowPage(8);
                     break;
-                case FormViewPCash_BNV114:
+                case FormViewPayment_BNV114:
                     ShowPage(9);
                     break;
-                case FormViewPCash_BNV115:
+                case FormViewPayment_BNV115:
                     ShowPage(10);
                     break;
-                case FormViewPCash_BNV116:
+                case FormViewPayment_BNV116:
                     ShowPage(11);
                     break;
-                case FormViewPCash_BNV117:
+                case FormViewPayment_BNV117:
                     ShowPage(12);
                     break;
-                case FormViewPCash_BNV118:
+                case FormViewPayment_BNV118:
                     ShowPage(13);
                     break;
-                case FormViewPCash_BNV119:
+                case FormViewPayment_BNV119:
                     ShowPage(14);
                     break;
-                case FormViewPCash_BNV120:
+                case FormViewPayment_BNV120:
                     ShowPage(15);
                     break;
-                case FormViewPCash_BNV121:
+                case FormViewPayment_BNV121:
                     ShowPage(16);
                     break;
-                case FormViewPCash_BNV122:
+                case FormViewPayment_BNV122:
                     ShowPage(17);
                     break;
-                case FormViewPCash_BNV123:
+                case FormViewPayment_BNV123:
                     ShowPage(18);
                     break;
-                case FormViewPCash_BNV124:
+                case FormViewPayment_BNV124:
                     ShowPage(19);
                     break;
-                case FormViewPCash_BNV125:
+                case FormViewPayment_BNV125:
                     ShowPage(20);
                     break;
-                case FormViewPCash_BNV126:
+                case FormViewPayment_BNV126:
                     ShowPage(21);
                     break;
-                case FormViewPCash_BNV127:
+                case FormViewPayment_BNV127:
                     ShowPage(22);
                     break;
-                case FormViewPCash_BNV128:
+                case FormViewPayment_BNV128:
                     ShowPage(23);
                     break;
-                case FormViewPCash_BNV129:
+                case FormViewPayment_BNV129:
                     ShowPage(24);
                     break;
-                case FormViewPCash_BNV130:
+                case FormViewPayment_BNV130:
                     ShowPage(25);
                     break;
-                case FormViewPCash_BNV131:
+                case FormViewPayment_BNV131:
                     ShowPage(26);
                     break;
-                case FormViewPCash_BNV132:
+                case FormViewPayment_BNV132:
                     ShowPage(27);
                     break;
-                case FormViewPCash_BNV133:
+                case FormViewPayment_BNV133:
                     ShowPage(28);
                     break;
-                case FormViewPCash_BNV134:
+                case FormViewPayment_BNV134:
                     ShowPage(29);
                     break;
-                case FormViewPCash_BNV135:
+                case FormViewPayment_BNV135:
                     ShowPage(30);
                     break;
-                case FormViewPCash_BNV136:
+                case FormViewPayment_BNV136:
                     ShowPage(31);
                     break;
-                case FormViewPCash_BNV137:
+                case FormViewPayment_BNV137:
                     ShowPage(32);
                     break;
-                case FormViewPCash_BNV138:
+                case FormViewPayment_BNV138:
                     ShowPage(33);
                     break;
-                case FormViewPCash_BNV139:
+                case FormViewPayment_BNV139:
                     ShowPage(34);
                     break;
-                case FormViewPCash_BNV140:
+                case FormViewPayment_BNV140:
                     ShowPage(35);
                     break;
-                case FormViewPCash_BNV141:
+                case FormViewPayment_BNV141:
                     ShowPage(36);
                     break;
-                case FormViewPCash_BNV142: //縮放到適合(100%)
+                case FormViewPayment_BNV142: //縮放到適合(100%)
                     // Resets zoom to exactly 1.0.
                     ShowCenter();
                     break;
-                case FormViewPCash_BNV143:
+                case FormViewPayment_BNV143:
                     // Zooms in one step from the current zoom.
                     ShowWidth();
                     break;
-                case FormViewPCash_BNV144:
+                case FormViewPayment_BNV144:
                     // Zooms out one step from the current zoom.
                     ShowHeight();
                     break;
-                case FormViewPCash_BNV145: //上一頁
+                case FormViewPayment_BNV145: //上一頁
                     // The renderer page is 0-based, so the first page is 0 and stepping back stops
                     // there.
                     int backInt = pv1.Renderer.Page;
                     if (backInt > 0)
                         pv1.Renderer.Page = backInt - 1;
                     break;
-                case FormViewPCash_BNV146: //下一頁
+                case FormViewPayment_BNV146: //下一頁
                     // The last valid index is PageCount - 1, so stepping forward stops there.
                     int backInt2 = pv1.Renderer.Page;
                     int maxInt = pv1.Document.PageCount;
@@ -545,7 +545,7 @@ namespace TalmeRio
         }
         //---------------------------------------------------------------------
 
-        private void FormViewPCash_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewPayment_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -553,7 +553,7 @@ namespace TalmeRio
             }
         }
         //---------------------------------------------------------------------
-        private void FormViewPCash_Load(object sender, EventArgs e)
+        private void FormViewPayment_Load(object sender, EventArgs e)
         {
             // The first DisplayRectangleChanged after this point is ignored by the handler.
             pdfLoding = true;
@@ -573,7 +573,7 @@ namespace TalmeRio
             {
                 if (pv1.Document == null)
                     return;
-                txsV1[FormViewPCash_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
+                txsV1[FormViewPayment_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
             }
         }
         //---------------------------------------------------------------------
@@ -741,7 +741,7 @@ namespace TalmeRio
             // Builds the notice document from showDats and pdfArps. It also sets the title text
             // box as a side effect, so it has to run on the UI thread after InitV1.
             string titleMsg = "(" + pdfArps[0] + ")繳費通知單";
-            txsV1[FormViewPCash_TXV10].SetValueAndReadOnly("繳費通知單" + pdfArps[0]);
+            txsV1[FormViewPayment_TXV10].SetValueAndReadOnly("繳費通知單" + pdfArps[0]);
             var document = Document.Create(container =>
             {
                 int showCt = 0;
@@ -992,7 +992,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewPCash";
-            this.Load += new System.EventHandler(this.FormViewPCash_Load);
+            this.Load += new System.EventHandler(this.FormViewPayment_Load);
             this.ResumeLayout(false);
 
         }

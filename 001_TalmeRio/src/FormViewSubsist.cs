@@ -41,13 +41,13 @@ namespace TalmeRio
         string[] datMains = null;
         /// <summary>
         /// These indices double as plain numbers elsewhere in the file.
-        /// cfgapp[FormViewPCash_BNV112] reads config slot 12, datMains[FormViewPCash_TXV10] reads
+        /// cfgapp[FormViewSubsist_BNV112] reads config slot 12, datMains[FormViewSubsist_TXV10] reads
         /// slot 0, and ShowPage receives values from this list. Renumbering them changes those
         /// reads as well as the button wiring.
         /// </summary>
-        const int FormViewPCash_BNV10 = 0, FormViewPCash_BNV11 = 1, FormViewPCash_BNV12 = 2, FormViewPCash_BNV13 = 3, FormViewPCash_BNV14 = 4, FormViewPCash_BNV15 = 5, FormViewPCash_BNV16 = 6, FormViewPCash_BNV17 = 7, FormViewPCash_BNV18 = 8, FormViewPCash_BNV19 = 9, FormViewPCash_BNV110 = 10, FormViewPCash_BNV111 = 11, FormViewPCash_BNV112 = 12, FormViewPCash_BNV113 = 13, FormViewPCash_BNV114 = 14, FormViewPCash_BNV115 = 15, FormViewPCash_BNV116 = 16, FormViewPCash_BNV117 = 17, FormViewPCash_BNV118 = 18, FormViewPCash_BNV119 = 19, FormViewPCash_BNV120 = 20, FormViewPCash_BNV121 = 21, FormViewPCash_BNV122 = 22, FormViewPCash_BNV123 = 23, FormViewPCash_BNV124 = 24, FormViewPCash_BNV125 = 25, FormViewPCash_BNV126 = 26, FormViewPCash_BNV127 = 27, FormViewPCash_BNV128 = 28, FormViewPCash_BNV129 = 29, FormViewPCash_BNV130 = 30, FormViewPCash_BNV131 = 31, FormViewPCash_BNV132 = 32, FormViewPCash_BNV133 = 33, FormViewPCash_BNV134 = 34, FormViewPCash_BNV135 = 35, FormViewPCash_BNV136 = 36, FormViewPCash_BNV137 = 37, FormViewPCash_BNV138 = 38, FormViewPCash_BNV139 = 39, FormViewPCash_BNV140 = 40, FormViewPCash_BNV141 = 41, FormViewPCash_BNV142 = 42, FormViewPCash_BNV143 = 43, FormViewPCash_BNV144 = 44, FormViewPCash_BNV145 = 45, FormViewPCash_BNV146 = 46;
+        const int FormViewSubsist_BNV10 = 0, FormViewSubsist_BNV11 = 1, FormViewSubsist_BNV12 = 2, FormViewSubsist_BNV13 = 3, FormViewSubsist_BNV14 = 4, FormViewSubsist_BNV15 = 5, FormViewSubsist_BNV16 = 6, FormViewSubsist_BNV17 = 7, FormViewSubsist_BNV18 = 8, FormViewSubsist_BNV19 = 9, FormViewSubsist_BNV110 = 10, FormViewSubsist_BNV111 = 11, FormViewSubsist_BNV112 = 12, FormViewSubsist_BNV113 = 13, FormViewSubsist_BNV114 = 14, FormViewSubsist_BNV115 = 15, FormViewSubsist_BNV116 = 16, FormViewSubsist_BNV117 = 17, FormViewSubsist_BNV118 = 18, FormViewSubsist_BNV119 = 19, FormViewSubsist_BNV120 = 20, FormViewSubsist_BNV121 = 21, FormViewSubsist_BNV122 = 22, FormViewSubsist_BNV123 = 23, FormViewSubsist_BNV124 = 24, FormViewSubsist_BNV125 = 25, FormViewSubsist_BNV126 = 26, FormViewSubsist_BNV127 = 27, FormViewSubsist_BNV128 = 28, FormViewSubsist_BNV129 = 29, FormViewSubsist_BNV130 = 30, FormViewSubsist_BNV131 = 31, FormViewSubsist_BNV132 = 32, FormViewSubsist_BNV133 = 33, FormViewSubsist_BNV134 = 34, FormViewSubsist_BNV135 = 35, FormViewSubsist_BNV136 = 36, FormViewSubsist_BNV137 = 37, FormViewSubsist_BNV138 = 38, FormViewSubsist_BNV139 = 39, FormViewSubsist_BNV140 = 40, FormViewSubsist_BNV141 = 41, FormViewSubsist_BNV142 = 42, FormViewSubsist_BNV143 = 43, FormViewSubsist_BNV144 = 44, FormViewSubsist_BNV145 = 45, FormViewSubsist_BNV146 = 46;
         private Dictionary<int, int> cfgBns = new Dictionary<int, int>();
-        const int FormViewPCash_TXV10 = 0, FormViewPCash_TXV11 = 1;
+        const int FormViewSubsist_TXV10 = 0, FormViewSubsist_TXV11 = 1;
         private PdfiumViewer.PdfViewer pv1;
         private bool pdfLoding = false;
 
@@ -92,236 +92,236 @@ namespace TalmeRio
             bnsV1[7] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 214));
             bnsV1[8] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 258));
             bnsV1[9] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 302));
-            bnsV1[FormViewPCash_BNV110] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 346));
-            bnsV1[FormViewPCash_BNV111] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 390));
-            bnsV1[FormViewPCash_BNV112] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 434));
-            bnsV1[FormViewPCash_BNV113] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 478));
-            bnsV1[FormViewPCash_BNV114] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 522));
-            bnsV1[FormViewPCash_BNV115] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 566));
-            bnsV1[FormViewPCash_BNV116] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 610));
-            bnsV1[FormViewPCash_BNV117] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 654));
-            bnsV1[FormViewPCash_BNV118] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 698));
-            bnsV1[FormViewPCash_BNV119] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 742));
-            bnsV1[FormViewPCash_BNV120] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 786));
-            bnsV1[FormViewPCash_BNV121] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 830));
-            bnsV1[FormViewPCash_BNV122] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 874));
-            bnsV1[FormViewPCash_BNV123] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 918));
-            bnsV1[FormViewPCash_BNV124] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 170));
-            bnsV1[FormViewPCash_BNV125] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 214));
-            bnsV1[FormViewPCash_BNV126] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 258));
-            bnsV1[FormViewPCash_BNV127] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 302));
-            bnsV1[FormViewPCash_BNV128] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 346));
-            bnsV1[FormViewPCash_BNV129] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 390));
-            bnsV1[FormViewPCash_BNV130] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 434));
-            bnsV1[FormViewPCash_BNV131] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 478));
-            bnsV1[FormViewPCash_BNV132] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 522));
-            bnsV1[FormViewPCash_BNV133] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 566));
-            bnsV1[FormViewPCash_BNV134] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 610));
-            bnsV1[FormViewPCash_BNV135] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 654));
-            bnsV1[FormViewPCash_BNV136] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 698));
-            bnsV1[FormViewPCash_BNV137] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 742));
-            bnsV1[FormViewPCash_BNV138] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 786));
-            bnsV1[FormViewPCash_BNV139] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 830));
-            bnsV1[FormViewPCash_BNV140] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 874));
-            bnsV1[FormViewPCash_BNV141] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 918));
-            bnsV1[FormViewPCash_BNV142] = new ImgBn("report_c1", new System.Drawing.Size(50, 50), new System.Drawing.Point(1046, 976));
-            bnsV1[FormViewPCash_BNV143] = new ImgBn("report_c2", new System.Drawing.Size(50, 50), new System.Drawing.Point(1098, 976));
-            bnsV1[FormViewPCash_BNV144] = new ImgBn("report_c3", new System.Drawing.Size(50, 50), new System.Drawing.Point(1150, 976));
+            bnsV1[FormViewSubsist_BNV110] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 346));
+            bnsV1[FormViewSubsist_BNV111] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 390));
+            bnsV1[FormViewSubsist_BNV112] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 434));
+            bnsV1[FormViewSubsist_BNV113] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 478));
+            bnsV1[FormViewSubsist_BNV114] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 522));
+            bnsV1[FormViewSubsist_BNV115] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 566));
+            bnsV1[FormViewSubsist_BNV116] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 610));
+            bnsV1[FormViewSubsist_BNV117] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 654));
+            bnsV1[FormViewSubsist_BNV118] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 698));
+            bnsV1[FormViewSubsist_BNV119] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 742));
+            bnsV1[FormViewSubsist_BNV120] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 786));
+            bnsV1[FormViewSubsist_BNV121] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 830));
+            bnsV1[FormViewSubsist_BNV122] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 874));
+            bnsV1[FormViewSubsist_BNV123] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1046, 918));
+            bnsV1[FormViewSubsist_BNV124] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 170));
+            bnsV1[FormViewSubsist_BNV125] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 214));
+            bnsV1[FormViewSubsist_BNV126] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 258));
+            bnsV1[FormViewSubsist_BNV127] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 302));
+            bnsV1[FormViewSubsist_BNV128] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 346));
+            bnsV1[FormViewSubsist_BNV129] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 390));
+            bnsV1[FormViewSubsist_BNV130] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 434));
+            bnsV1[FormViewSubsist_BNV131] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 478));
+            bnsV1[FormViewSubsist_BNV132] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 522));
+            bnsV1[FormViewSubsist_BNV133] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 566));
+            bnsV1[FormViewSubsist_BNV134] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 610));
+            bnsV1[FormViewSubsist_BNV135] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 654));
+            bnsV1[FormViewSubsist_BNV136] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 698));
+            bnsV1[FormViewSubsist_BNV137] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 742));
+            bnsV1[FormViewSubsist_BNV138] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 786));
+            bnsV1[FormViewSubsist_BNV139] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 830));
+            bnsV1[FormViewSubsist_BNV140] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 874));
+            bnsV1[FormViewSubsist_BNV141] = new ImgBn("report_b2", new System.Drawing.Size(240, 40), new System.Drawing.Point(1296, 918));
+            bnsV1[FormViewSubsist_BNV142] = new ImgBn("report_c1", new System.Drawing.Size(50, 50), new System.Drawing.Point(1046, 976));
+            bnsV1[FormViewSubsist_BNV143] = new ImgBn("report_c2", new System.Drawing.Size(50, 50), new System.Drawing.Point(1098, 976));
+            bnsV1[FormViewSubsist_BNV144] = new ImgBn("report_c3", new System.Drawing.Size(50, 50), new System.Drawing.Point(1150, 976));
             // Buttons 45 and 46 sit either side of the page box txsV1[1]. Button 45 ends at 1208 +
             // 70 = 1278, the box spans 1279 to 1339, and button 46 starts at 1340.
-            bnsV1[FormViewPCash_BNV145] = new ImgBn("report_c4", new System.Drawing.Size(70, 38), new System.Drawing.Point(1208, 982));
-            bnsV1[FormViewPCash_BNV146] = new ImgBn("report_c5", new System.Drawing.Size(70, 38), new System.Drawing.Point(1340, 982));
+            bnsV1[FormViewSubsist_BNV145] = new ImgBn("report_c4", new System.Drawing.Size(70, 38), new System.Drawing.Point(1208, 982));
+            bnsV1[FormViewSubsist_BNV146] = new ImgBn("report_c5", new System.Drawing.Size(70, 38), new System.Drawing.Point(1340, 982));
             // The tag is the button's own index as text. BnAccV1 parses it back with
             // Convert.ToInt32, so it must stay a decimal number that matches a case label.
-            bnsV1[FormViewPCash_BNV10].SetEvent(BnAccV1, FormViewPCash_BNV10.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV10]);
-            bnsV1[FormViewPCash_BNV11].SetEvent(BnAccV1, FormViewPCash_BNV11.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV11]);
-            bnsV1[FormViewPCash_BNV12].SetEvent(BnAccV1, FormViewPCash_BNV12.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV12]);
-            bnsV1[FormViewPCash_BNV13].SetEvent(BnAccV1, FormViewPCash_BNV13.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV13]);
-            bnsV1[FormViewPCash_BNV14].SetEvent(BnAccV1, FormViewPCash_BNV14.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV14]);
-            bnsV1[FormViewPCash_BNV15].SetEvent(BnAccV1, FormViewPCash_BNV15.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV15]);
-            bnsV1[FormViewPCash_BNV16].SetEvent(BnAccV1, FormViewPCash_BNV16.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV16]);
-            bnsV1[FormViewPCash_BNV17].SetEvent(BnAccV1, FormViewPCash_BNV17.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV17]);
-            bnsV1[FormViewPCash_BNV18].SetEvent(BnAccV1, FormViewPCash_BNV18.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV18]);
-            bnsV1[FormViewPCash_BNV19].SetEvent(BnAccV1, FormViewPCash_BNV19.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV19]);
-            bnsV1[FormViewPCash_BNV110].SetEvent(BnAccV1, FormViewPCash_BNV110.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV110]);
-            bnsV1[FormViewPCash_BNV111].SetEvent(BnAccV1, FormViewPCash_BNV111.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV111]);
-            bnsV1[FormViewPCash_BNV112].SetEvent(BnAccV1, FormViewPCash_BNV112.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV112]);
-            bnsV1[FormViewPCash_BNV113].SetEvent(BnAccV1, FormViewPCash_BNV113.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV113]);
-            bnsV1[FormViewPCash_BNV114].SetEvent(BnAccV1, FormViewPCash_BNV114.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV114]);
-            bnsV1[FormViewPCash_BNV115].SetEvent(BnAccV1, FormViewPCash_BNV115.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV115]);
-            bnsV1[FormViewPCash_BNV116].SetEvent(BnAccV1, FormViewPCash_BNV116.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV116]);
-            bnsV1[FormViewPCash_BNV117].SetEvent(BnAccV1, FormViewPCash_BNV117.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV117]);
-            bnsV1[FormViewPCash_BNV118].SetEvent(BnAccV1, FormViewPCash_BNV118.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV118]);
-            bnsV1[FormViewPCash_BNV119].SetEvent(BnAccV1, FormViewPCash_BNV119.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV119]);
-            bnsV1[FormViewPCash_BNV120].SetEvent(BnAccV1, FormViewPCash_BNV120.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV120]);
-            bnsV1[FormViewPCash_BNV121].SetEvent(BnAccV1, FormViewPCash_BNV121.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV121]);
-            bnsV1[FormViewPCash_BNV122].SetEvent(BnAccV1, FormViewPCash_BNV122.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV122]);
-            bnsV1[FormViewPCash_BNV123].SetEvent(BnAccV1, FormViewPCash_BNV123.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV123]);
-            bnsV1[FormViewPCash_BNV124].SetEvent(BnAccV1, FormViewPCash_BNV124.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV124]);
-            bnsV1[FormViewPCash_BNV125].SetEvent(BnAccV1, FormViewPCash_BNV125.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV125]);
-            bnsV1[FormViewPCash_BNV126].SetEvent(BnAccV1, FormViewPCash_BNV126.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV126]);
-            bnsV1[FormViewPCash_BNV127].SetEvent(BnAccV1, FormViewPCash_BNV127.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV127]);
-            bnsV1[FormViewPCash_BNV128].SetEvent(BnAccV1, FormViewPCash_BNV128.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV128]);
-            bnsV1[FormViewPCash_BNV129].SetEvent(BnAccV1, FormViewPCash_BNV129.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV129]);
-            bnsV1[FormViewPCash_BNV130].SetEvent(BnAccV1, FormViewPCash_BNV130.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV130]);
-            bnsV1[FormViewPCash_BNV131].SetEvent(BnAccV1, FormViewPCash_BNV131.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV131]);
-            bnsV1[FormViewPCash_BNV132].SetEvent(BnAccV1, FormViewPCash_BNV132.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV132]);
-            bnsV1[FormViewPCash_BNV133].SetEvent(BnAccV1, FormViewPCash_BNV133.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV133]);
-            bnsV1[FormViewPCash_BNV134].SetEvent(BnAccV1, FormViewPCash_BNV134.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV134]);
-            bnsV1[FormViewPCash_BNV135].SetEvent(BnAccV1, FormViewPCash_BNV135.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV135]);
-            bnsV1[FormViewPCash_BNV136].SetEvent(BnAccV1, FormViewPCash_BNV136.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV136]);
-            bnsV1[FormViewPCash_BNV137].SetEvent(BnAccV1, FormViewPCash_BNV137.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV137]);
-            bnsV1[FormViewPCash_BNV138].SetEvent(BnAccV1, FormViewPCash_BNV138.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV138]);
-            bnsV1[FormViewPCash_BNV139].SetEvent(BnAccV1, FormViewPCash_BNV139.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV139]);
-            bnsV1[FormViewPCash_BNV140].SetEvent(BnAccV1, FormViewPCash_BNV140.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV140]);
-            bnsV1[FormViewPCash_BNV141].SetEvent(BnAccV1, FormViewPCash_BNV141.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV141]);
-            bnsV1[FormViewPCash_BNV142].SetEvent(BnAccV1, FormViewPCash_BNV142.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV142]);
-            bnsV1[FormViewPCash_BNV143].SetEvent(BnAccV1, FormViewPCash_BNV143.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV143]);
-            bnsV1[FormViewPCash_BNV144].SetEvent(BnAccV1, FormViewPCash_BNV144.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV144]);
-            bnsV1[FormViewPCash_BNV145].SetEvent(BnAccV1, FormViewPCash_BNV145.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV145]);
-            bnsV1[FormViewPCash_BNV146].SetEvent(BnAccV1, FormViewPCash_BNV146.ToString());
-            ResBox.ImgBnAdd(ref bnsV1[FormViewPCash_BNV146]);
+            bnsV1[FormViewSubsist_BNV10].SetEvent(BnAccV1, FormViewSubsist_BNV10.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV10]);
+            bnsV1[FormViewSubsist_BNV11].SetEvent(BnAccV1, FormViewSubsist_BNV11.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV11]);
+            bnsV1[FormViewSubsist_BNV12].SetEvent(BnAccV1, FormViewSubsist_BNV12.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV12]);
+            bnsV1[FormViewSubsist_BNV13].SetEvent(BnAccV1, FormViewSubsist_BNV13.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV13]);
+            bnsV1[FormViewSubsist_BNV14].SetEvent(BnAccV1, FormViewSubsist_BNV14.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV14]);
+            bnsV1[FormViewSubsist_BNV15].SetEvent(BnAccV1, FormViewSubsist_BNV15.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV15]);
+            bnsV1[FormViewSubsist_BNV16].SetEvent(BnAccV1, FormViewSubsist_BNV16.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV16]);
+            bnsV1[FormViewSubsist_BNV17].SetEvent(BnAccV1, FormViewSubsist_BNV17.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV17]);
+            bnsV1[FormViewSubsist_BNV18].SetEvent(BnAccV1, FormViewSubsist_BNV18.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV18]);
+            bnsV1[FormViewSubsist_BNV19].SetEvent(BnAccV1, FormViewSubsist_BNV19.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV19]);
+            bnsV1[FormViewSubsist_BNV110].SetEvent(BnAccV1, FormViewSubsist_BNV110.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV110]);
+            bnsV1[FormViewSubsist_BNV111].SetEvent(BnAccV1, FormViewSubsist_BNV111.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV111]);
+            bnsV1[FormViewSubsist_BNV112].SetEvent(BnAccV1, FormViewSubsist_BNV112.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV112]);
+            bnsV1[FormViewSubsist_BNV113].SetEvent(BnAccV1, FormViewSubsist_BNV113.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV113]);
+            bnsV1[FormViewSubsist_BNV114].SetEvent(BnAccV1, FormViewSubsist_BNV114.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV114]);
+            bnsV1[FormViewSubsist_BNV115].SetEvent(BnAccV1, FormViewSubsist_BNV115.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV115]);
+            bnsV1[FormViewSubsist_BNV116].SetEvent(BnAccV1, FormViewSubsist_BNV116.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV116]);
+            bnsV1[FormViewSubsist_BNV117].SetEvent(BnAccV1, FormViewSubsist_BNV117.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV117]);
+            bnsV1[FormViewSubsist_BNV118].SetEvent(BnAccV1, FormViewSubsist_BNV118.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV118]);
+            bnsV1[FormViewSubsist_BNV119].SetEvent(BnAccV1, FormViewSubsist_BNV119.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV119]);
+            bnsV1[FormViewSubsist_BNV120].SetEvent(BnAccV1, FormViewSubsist_BNV120.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV120]);
+            bnsV1[FormViewSubsist_BNV121].SetEvent(BnAccV1, FormViewSubsist_BNV121.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV121]);
+            bnsV1[FormViewSubsist_BNV122].SetEvent(BnAccV1, FormViewSubsist_BNV122.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV122]);
+            bnsV1[FormViewSubsist_BNV123].SetEvent(BnAccV1, FormViewSubsist_BNV123.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV123]);
+            bnsV1[FormViewSubsist_BNV124].SetEvent(BnAccV1, FormViewSubsist_BNV124.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV124]);
+            bnsV1[FormViewSubsist_BNV125].SetEvent(BnAccV1, FormViewSubsist_BNV125.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV125]);
+            bnsV1[FormViewSubsist_BNV126].SetEvent(BnAccV1, FormViewSubsist_BNV126.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV126]);
+            bnsV1[FormViewSubsist_BNV127].SetEvent(BnAccV1, FormViewSubsist_BNV127.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV127]);
+            bnsV1[FormViewSubsist_BNV128].SetEvent(BnAccV1, FormViewSubsist_BNV128.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV128]);
+            bnsV1[FormViewSubsist_BNV129].SetEvent(BnAccV1, FormViewSubsist_BNV129.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV129]);
+            bnsV1[FormViewSubsist_BNV130].SetEvent(BnAccV1, FormViewSubsist_BNV130.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV130]);
+            bnsV1[FormViewSubsist_BNV131].SetEvent(BnAccV1, FormViewSubsist_BNV131.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV131]);
+            bnsV1[FormViewSubsist_BNV132].SetEvent(BnAccV1, FormViewSubsist_BNV132.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV132]);
+            bnsV1[FormViewSubsist_BNV133].SetEvent(BnAccV1, FormViewSubsist_BNV133.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV133]);
+            bnsV1[FormViewSubsist_BNV134].SetEvent(BnAccV1, FormViewSubsist_BNV134.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV134]);
+            bnsV1[FormViewSubsist_BNV135].SetEvent(BnAccV1, FormViewSubsist_BNV135.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV135]);
+            bnsV1[FormViewSubsist_BNV136].SetEvent(BnAccV1, FormViewSubsist_BNV136.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV136]);
+            bnsV1[FormViewSubsist_BNV137].SetEvent(BnAccV1, FormViewSubsist_BNV137.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV137]);
+            bnsV1[FormViewSubsist_BNV138].SetEvent(BnAccV1, FormViewSubsist_BNV138.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV138]);
+            bnsV1[FormViewSubsist_BNV139].SetEvent(BnAccV1, FormViewSubsist_BNV139.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV139]);
+            bnsV1[FormViewSubsist_BNV140].SetEvent(BnAccV1, FormViewSubsist_BNV140.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV140]);
+            bnsV1[FormViewSubsist_BNV141].SetEvent(BnAccV1, FormViewSubsist_BNV141.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV141]);
+            bnsV1[FormViewSubsist_BNV142].SetEvent(BnAccV1, FormViewSubsist_BNV142.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV142]);
+            bnsV1[FormViewSubsist_BNV143].SetEvent(BnAccV1, FormViewSubsist_BNV143.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV143]);
+            bnsV1[FormViewSubsist_BNV144].SetEvent(BnAccV1, FormViewSubsist_BNV144.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV144]);
+            bnsV1[FormViewSubsist_BNV145].SetEvent(BnAccV1, FormViewSubsist_BNV145.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV145]);
+            bnsV1[FormViewSubsist_BNV146].SetEvent(BnAccV1, FormViewSubsist_BNV146.ToString());
+            ResBox.ImgBnAdd(ref bnsV1[FormViewSubsist_BNV146]);
             ResBox.ImgBnRun("16v.zip");
             ResBox.ImgBnInit();
             // Indices 6 to 41 are the 36 section buttons, in two columns of 18 at x 1046 and x
             // 1296, with rows 44 pixels apart from y 170 to 918. MakePDF shows them in index
             // order, so labels fill the left column first.
-            for (int i = FormViewPCash_BNV16; i < FormViewPCash_BNV16 + 36; i++)
+            for (int i = FormViewSubsist_BNV16; i < FormViewSubsist_BNV16 + 36; i++)
             {
                 bnsV1[i].BackColor = System.Drawing.Color.Transparent;
                 bnsV1[i].SetOnOff();
                 for (int j = 0; j < 36; j++)
                 {
-                    if (i - FormViewPCash_BNV16 == j)
+                    if (i - FormViewSubsist_BNV16 == j)
                     {
                         continue;
                     }
-                    bnsV1[i].AddXOR(bnsV1[FormViewPCash_BNV16 + j]);
+                    bnsV1[i].AddXOR(bnsV1[FormViewSubsist_BNV16 + j]);
                 }
             }
             // Buttons 0 and 3 have no action in BnAccV1.
-            bnsV1[FormViewPCash_BNV10].Visible = false;
-            bnsV1[FormViewPCash_BNV13].Visible = false;
-            Controls.Add(bnsV1[FormViewPCash_BNV10]);
-            Controls.Add(bnsV1[FormViewPCash_BNV11]);
-            Controls.Add(bnsV1[FormViewPCash_BNV12]);
-            Controls.Add(bnsV1[FormViewPCash_BNV13]);
-            Controls.Add(bnsV1[FormViewPCash_BNV14]);
-            Controls.Add(bnsV1[FormViewPCash_BNV15]);
-            Controls.Add(bnsV1[FormViewPCash_BNV16]);
-            Controls.Add(bnsV1[FormViewPCash_BNV17]);
-            Controls.Add(bnsV1[FormViewPCash_BNV18]);
-            Controls.Add(bnsV1[FormViewPCash_BNV19]);
-            Controls.Add(bnsV1[FormViewPCash_BNV110]);
-            Controls.Add(bnsV1[FormViewPCash_BNV111]);
-            Controls.Add(bnsV1[FormViewPCash_BNV112]);
-            Controls.Add(bnsV1[FormViewPCash_BNV113]);
-            Controls.Add(bnsV1[FormViewPCash_BNV114]);
-            Controls.Add(bnsV1[FormViewPCash_BNV115]);
-            Controls.Add(bnsV1[FormViewPCash_BNV116]);
-            Controls.Add(bnsV1[FormViewPCash_BNV117]);
-            Controls.Add(bnsV1[FormViewPCash_BNV118]);
-            Controls.Add(bnsV1[FormViewPCash_BNV119]);
-            Controls.Add(bnsV1[FormViewPCash_BNV120]);
-            Controls.Add(bnsV1[FormViewPCash_BNV121]);
-            Controls.Add(bnsV1[FormViewPCash_BNV122]);
-            Controls.Add(bnsV1[FormViewPCash_BNV123]);
-            Controls.Add(bnsV1[FormViewPCash_BNV124]);
-            Controls.Add(bnsV1[FormViewPCash_BNV125]);
-            Controls.Add(bnsV1[FormViewPCash_BNV126]);
-            Controls.Add(bnsV1[FormViewPCash_BNV127]);
-            Controls.Add(bnsV1[FormViewPCash_BNV128]);
-            Controls.Add(bnsV1[FormViewPCash_BNV129]);
-            Controls.Add(bnsV1[FormViewPCash_BNV130]);
-            Controls.Add(bnsV1[FormViewPCash_BNV131]);
-            Controls.Add(bnsV1[FormViewPCash_BNV132]);
-            Controls.Add(bnsV1[FormViewPCash_BNV133]);
-            Controls.Add(bnsV1[FormViewPCash_BNV134]);
-            Controls.Add(bnsV1[FormViewPCash_BNV135]);
-            Controls.Add(bnsV1[FormViewPCash_BNV136]);
-            Controls.Add(bnsV1[FormViewPCash_BNV137]);
-            Controls.Add(bnsV1[FormViewPCash_BNV138]);
-            Controls.Add(bnsV1[FormViewPCash_BNV139]);
-            Controls.Add(bnsV1[FormViewPCash_BNV140]);
-            Controls.Add(bnsV1[FormViewPCash_BNV141]);
-            Controls.Add(bnsV1[FormViewPCash_BNV142]);
-            Controls.Add(bnsV1[FormViewPCash_BNV143]);
-            Controls.Add(bnsV1[FormViewPCash_BNV144]);
-            Controls.Add(bnsV1[FormViewPCash_BNV145]);
-            Controls.Add(bnsV1[FormViewPCash_BNV146]);
+            bnsV1[FormViewSubsist_BNV10].Visible = false;
+            bnsV1[FormViewSubsist_BNV13].Visible = false;
+            Controls.Add(bnsV1[FormViewSubsist_BNV10]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV11]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV12]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV13]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV14]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV15]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV16]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV17]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV18]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV19]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV110]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV111]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV112]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV113]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV114]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV115]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV116]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV117]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV118]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV119]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV120]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV121]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV122]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV123]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV124]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV125]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV126]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV127]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV128]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV129]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV130]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV131]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV132]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV133]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV134]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV135]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV136]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV137]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV138]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV139]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV140]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV141]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV142]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV143]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV144]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV145]);
+            Controls.Add(bnsV1[FormViewSubsist_BNV146]);
             txsV1 = new TextBoxPro[2];
-            txsV1[FormViewPCash_TXV10] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(480, 40), new System.Drawing.Point(1051, 42), System.Drawing.Color.FromArgb(255, 45, 45, 45), System.Drawing.Color.FromArgb(255, 226, 226, 226), 22, 1, false, false, 2, 20, 0, 0);
-            txsV1[FormViewPCash_TXV11] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(60, 40), new System.Drawing.Point(1279, 991), System.Drawing.Color.FromArgb(255, 61, 68, 101), System.Drawing.Color.FromArgb(255, 232, 232, 232), 14, 1, true, false, 2, 6, 0, 0);
-            Controls.Add(txsV1[FormViewPCash_TXV10].txtBox);
-            Controls.Add(txsV1[FormViewPCash_TXV11].txtBox);
+            txsV1[FormViewSubsist_TXV10] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(480, 40), new System.Drawing.Point(1051, 42), System.Drawing.Color.FromArgb(255, 45, 45, 45), System.Drawing.Color.FromArgb(255, 226, 226, 226), 22, 1, false, false, 2, 20, 0, 0);
+            txsV1[FormViewSubsist_TXV11] = ToolUI.MakeTextBoxPro(new System.Drawing.Size(60, 40), new System.Drawing.Point(1279, 991), System.Drawing.Color.FromArgb(255, 61, 68, 101), System.Drawing.Color.FromArgb(255, 232, 232, 232), 14, 1, true, false, 2, 6, 0, 0);
+            Controls.Add(txsV1[FormViewSubsist_TXV10].txtBox);
+            Controls.Add(txsV1[FormViewSubsist_TXV11].txtBox);
             // 設定事件
-            txsV1[FormViewPCash_TXV10].Init(0, "", KeyPressType.All, false, false);
-            txsV1[FormViewPCash_TXV11].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewSubsist_TXV10].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewSubsist_TXV11].Init(0, "", KeyPressType.All, false, false);
 
-            bnsV1[FormViewPCash_BNV15].Visible = false;
-            bnsV1[FormViewPCash_BNV11].Visible = false;
+            bnsV1[FormViewSubsist_BNV15].Visible = false;
+            bnsV1[FormViewSubsist_BNV11].Visible = false;
         }
         private void BnAccV1(string t, string arp)
         {
             switch (Convert.ToInt32(t))
             {
-                case FormViewPCash_BNV10:
+                case FormViewSubsist_BNV10:
                     break;
-                case FormViewPCash_BNV11:
+                case FormViewSubsist_BNV11:
                     ShowPrint();
                     break;
-                case FormViewPCash_BNV12:
+                case FormViewSubsist_BNV12:
                     SavePDF();
                     break;
-                case FormViewPCash_BNV13:
+                case FormViewSubsist_BNV13:
                     break;
-                case FormViewPCash_BNV14:
+                case FormViewSubsist_BNV14:
                     // The form is moved off-screen rather than hidden or closed, so the instance,
                     // its loaded document and its buttons survive. ShowWindow and MakePDF move it
                     // back to posMain.
@@ -329,135 +329,135 @@ namespace TalmeRio
                     break;
                 // Section buttons pass their index minus 5 to ShowPage, so button 6 passes 1 and
                 // button 41 passes 36.
-                case FormViewPCash_BNV15:
-                    ShowPage(FormViewPCash_BNV10);
+                case FormViewSubsist_BNV15:
+                    ShowPage(FormViewSubsist_BNV10);
                     break;
-                case FormViewPCash_BNV16:
-                    ShowPage(FormViewPCash_BNV11);
+                case FormViewSubsist_BNV16:
+                    ShowPage(FormViewSubsist_BNV11);
                     break;
-                case FormViewPCash_BNV17:
-                    ShowPage(FormViewPCash_BNV12);
+                case FormViewSubsist_BNV17:
+                    ShowPage(FormViewSubsist_BNV12);
                     break;
-                case FormViewPCash_BNV18:
-                    ShowPage(FormViewPCash_BNV13);
+                case FormViewSubsist_BNV18:
+                    ShowPage(FormViewSubsist_BNV13);
                     break;
-                case FormViewPCash_BNV19:
-                    ShowPage(FormViewPCash_BNV14);
+                case FormViewSubsist_BNV19:
+                    ShowPage(FormViewSubsist_BNV14);
                     break;
-                case FormViewPCash_BNV110:
-                    ShowPage(FormViewPCash_BNV15);
+                case FormViewSubsist_BNV110:
+                    ShowPage(FormViewSubsist_BNV15);
                     break;
-                case FormViewPCash_BNV111:
-                    ShowPage(FormViewPCash_BNV16);
+                case FormViewSubsist_BNV111:
+                    ShowPage(FormViewSubsist_BNV16);
                     break;
-                case FormViewPCash_BNV112:
-                    ShowPage(FormViewPCash_BNV17);
+                case FormViewSubsist_BNV112:
+                    ShowPage(FormViewSubsist_BNV17);
                     break;
-                case FormViewPCash_BNV113:
-                    ShowPage(FormViewPCash_BNV18);
+                case FormViewSubsist_BNV113:
+                    ShowPage(FormViewSubsist_BNV18);
                     break;
-                case FormViewPCash_BNV114:
-                    ShowPage(FormViewPCash_BNV19);
+                case FormViewSubsist_BNV114:
+                    ShowPage(FormViewSubsist_BNV19);
                     break;
-                case FormViewPCash_BNV115:
-                    ShowPage(FormViewPCash_BNV110);
+                case FormViewSubsist_BNV115:
+                    ShowPage(FormViewSubsist_BNV110);
                     break;
-                case FormViewPCash_BNV116:
-                    ShowPage(FormViewPCash_BNV111);
+                case FormViewSubsist_BNV116:
+                    ShowPage(FormViewSubsist_BNV111);
                     break;
-                case FormViewPCash_BNV117:
-                    ShowPage(FormViewPCash_BNV112);
+                case FormViewSubsist_BNV117:
+                    ShowPage(FormViewSubsist_BNV112);
                     break;
-                case FormViewPCash_BNV118:
-                    ShowPage(FormViewPCash_BNV113);
+                case FormViewSubsist_BNV118:
+                    ShowPage(FormViewSubsist_BNV113);
                     break;
-                case FormViewPCash_BNV119:
-                    ShowPage(FormViewPCash_BNV114);
+                case FormViewSubsist_BNV119:
+                    ShowPage(FormViewSubsist_BNV114);
                     break;
-                case FormViewPCash_BNV120:
-                    ShowPage(FormViewPCash_BNV115);
+                case FormViewSubsist_BNV120:
+                    ShowPage(FormViewSubsist_BNV115);
                     break;
-                case FormViewPCash_BNV121:
-                    ShowPage(FormViewPCash_BNV116);
+                case FormViewSubsist_BNV121:
+                    ShowPage(FormViewSubsist_BNV116);
                     break;
-                case FormViewPCash_BNV122:
-                    ShowPage(FormViewPCash_BNV117);
+                case FormViewSubsist_BNV122:
+                    ShowPage(FormViewSubsist_BNV117);
                     break;
-                case FormViewPCash_BNV123:
-                    ShowPage(FormViewPCash_BNV118);
+                case FormViewSubsist_BNV123:
+                    ShowPage(FormViewSubsist_BNV118);
                     break;
-                case FormViewPCash_BNV124:
-                    ShowPage(FormViewPCash_BNV119);
+                case FormViewSubsist_BNV124:
+                    ShowPage(FormViewSubsist_BNV119);
                     break;
-                case FormViewPCash_BNV125:
-                    ShowPage(FormViewPCash_BNV120);
+                case FormViewSubsist_BNV125:
+                    ShowPage(FormViewSubsist_BNV120);
                     break;
-                case FormViewPCash_BNV126:
-                    ShowPage(FormViewPCash_BNV121);
+                case FormViewSubsist_BNV126:
+                    ShowPage(FormViewSubsist_BNV121);
                     break;
-                case FormViewPCash_BNV127:
-                    ShowPage(FormViewPCash_BNV122);
+                case FormViewSubsist_BNV127:
+                    ShowPage(FormViewSubsist_BNV122);
                     break;
-                case FormViewPCash_BNV128:
-                    ShowPage(FormViewPCash_BNV123);
+                case FormViewSubsist_BNV128:
+                    ShowPage(FormViewSubsist_BNV123);
                     break;
-                case FormViewPCash_BNV129:
-                    ShowPage(FormViewPCash_BNV124);
+                case FormViewSubsist_BNV129:
+                    ShowPage(FormViewSubsist_BNV124);
                     break;
-                case FormViewPCash_BNV130:
-                    ShowPage(FormViewPCash_BNV125);
+                case FormViewSubsist_BNV130:
+                    ShowPage(FormViewSubsist_BNV125);
                     break;
-                case FormViewPCash_BNV131:
-                    ShowPage(FormViewPCash_BNV126);
+                case FormViewSubsist_BNV131:
+                    ShowPage(FormViewSubsist_BNV126);
                     break;
-                case FormViewPCash_BNV132:
-                    ShowPage(FormViewPCash_BNV127);
+                case FormViewSubsist_BNV132:
+                    ShowPage(FormViewSubsist_BNV127);
                     break;
-                case FormViewPCash_BNV133:
-                    ShowPage(FormViewPCash_BNV128);
+                case FormViewSubsist_BNV133:
+                    ShowPage(FormViewSubsist_BNV128);
                     break;
-                case FormViewPCash_BNV134:
-                    ShowPage(FormViewPCash_BNV129);
+                case FormViewSubsist_BNV134:
+                    ShowPage(FormViewSubsist_BNV129);
                     break;
-                case FormViewPCash_BNV135:
-                    ShowPage(FormViewPCash_BNV130);
+                case FormViewSubsist_BNV135:
+                    ShowPage(FormViewSubsist_BNV130);
                     break;
-                case FormViewPCash_BNV136:
-                    ShowPage(FormViewPCash_BNV131);
+                case FormViewSubsist_BNV136:
+                    ShowPage(FormViewSubsist_BNV131);
                     break;
-                case FormViewPCash_BNV137:
-                    ShowPage(FormViewPCash_BNV132);
+                case FormViewSubsist_BNV137:
+                    ShowPage(FormViewSubsist_BNV132);
                     break;
-                case FormViewPCash_BNV138:
-                    ShowPage(FormViewPCash_BNV133);
+                case FormViewSubsist_BNV138:
+                    ShowPage(FormViewSubsist_BNV133);
                     break;
-                case FormViewPCash_BNV139:
-                    ShowPage(FormViewPCash_BNV134);
+                case FormViewSubsist_BNV139:
+                    ShowPage(FormViewSubsist_BNV134);
                     break;
-                case FormViewPCash_BNV140:
-                    ShowPage(FormViewPCash_BNV135);
+                case FormViewSubsist_BNV140:
+                    ShowPage(FormViewSubsist_BNV135);
                     break;
-                case FormViewPCash_BNV141:
-                    ShowPage(FormViewPCash_BNV136);
+                case FormViewSubsist_BNV141:
+                    ShowPage(FormViewSubsist_BNV136);
                     break;
                 // Buttons 42 to 44, in that order, reset the zoom to 1, zoom in and zoom out.
-                case FormViewPCash_BNV142:
+                case FormViewSubsist_BNV142:
                     ShowCenter();
                     break;
-                case FormViewPCash_BNV143:
+                case FormViewSubsist_BNV143:
                     ShowWidth();
                     break;
-                case FormViewPCash_BNV144:
+                case FormViewSubsist_BNV144:
                     ShowHeight();
                     break;
-                case FormViewPCash_BNV145:
+                case FormViewSubsist_BNV145:
                     int nowPage1 = pv1.Renderer.Page;
                     // Page indexes run from 0 to PageCount - 1; at either end the previous and
                     // next buttons do nothing instead of wrapping.
                     if (nowPage1 > 0)
                         pv1.Renderer.Page = nowPage1 - 1;
                     break;
-                case FormViewPCash_BNV146:
+                case FormViewSubsist_BNV146:
                     int nowPage2 = pv1.Renderer.Page;
                     int pageCount = pv1.Document.PageCount;
                     if (nowPage2 < pageCount - 1)
@@ -466,7 +466,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormViewPCash_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewSubsist_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
             {
@@ -474,7 +474,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormViewPCash_Load(object sender, EventArgs e)
+        private void FormViewSubsist_Load(object sender, EventArgs e)
         {
             pdfLoding = true;
             pv1.Renderer.DisplayRectangleChanged += Renderer_DisplayRectangleChanged;
@@ -493,7 +493,7 @@ namespace TalmeRio
             if (pv1.Document == null) return;
 
             // 取得目前頁數
-            txsV1[FormViewPCash_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
+            txsV1[FormViewSubsist_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
         }
         private void SavePDF()
         {
@@ -502,7 +502,7 @@ namespace TalmeRio
             // The folder path is the cfgapp[12] root, then cfgapp[3] (the name that opens the
             // report titles), then the year and month of datMains[0]. Subfolders are created only
             // when the root already exists; otherwise the dialog opens without a starting folder.
-            string Path2 = GlobalState.cfgapp[FormViewPCash_BNV112];
+            string Path2 = GlobalState.cfgapp[FormViewSubsist_BNV112];
             string Path3 = Path2 + "\\" + GlobalState.cfgapp[3];
             string Path4 = Path3 + "\\" + SqlFunc.TimeToRocY(datMains[0]).ToString();
             string Path5 = Path4 + "\\" + SqlFunc.TimeToM(datMains[0]).ToString();
@@ -607,14 +607,14 @@ namespace TalmeRio
             // All 36 section buttons are hidden before the loop re-shows one per label.
             // Regenerating a report with fewer sections therefore leaves no buttons from the
             // previous report; cfgBns is cleared above for the same reason.
-            for (int i = FormViewPCash_BNV16; i < FormViewPCash_BNV16 + 36; i++)
+            for (int i = FormViewSubsist_BNV16; i < FormViewSubsist_BNV16 + 36; i++)
             {
                 bnsV1[i].Visible = false;
             }
             // Key 0 is added before the loop because the first section button looks up key 0.
             // Inside the loop each key is added after count is incremented, so keys 1..n map to
             // pages 1..n.
-            cfgBns.Add(FormViewPCash_BNV10, FormViewPCash_BNV10);
+            cfgBns.Add(FormViewSubsist_BNV10, FormViewSubsist_BNV10);
 
             foreach (string item in PdfVars.PageInfos)
             {
@@ -624,8 +624,8 @@ namespace TalmeRio
                 // section buttons.
                 if (count >= 36) break;
 
-                bnsV1[FormViewPCash_BNV16 + count].SetLabelText(item);
-                bnsV1[FormViewPCash_BNV16 + count].Visible = true;
+                bnsV1[FormViewSubsist_BNV16 + count].SetLabelText(item);
+                bnsV1[FormViewSubsist_BNV16 + count].Visible = true;
                 ++count;
 
                 cfgBns.Add(count, trueCn);
@@ -655,9 +655,9 @@ namespace TalmeRio
                         x.Item().Height(145.0f).Text("");
                         x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + "管理委員會").FontColor("#000000").FontSize(24);
                         x.Item().Height(190.0f).Text("");
-                        // FormViewPCash_TXV10 is 0, so this reads the same report date as
+                        // FormViewSubsist_TXV10 is 0, so this reads the same report date as
                         // datMains[0].
-                        x.Item().AlignCenter().Text("中華民國" + SqlFunc.TimeToRocCYM(datMains[FormViewPCash_TXV10]) + "份").FontColor("#175160").FontSize(26);
+                        x.Item().AlignCenter().Text("中華民國" + SqlFunc.TimeToRocCYM(datMains[FormViewSubsist_TXV10]) + "份").FontColor("#175160").FontSize(26);
                         x.Item().Height(390.0f).Text("");
                         x.Item().AlignCenter().Text(GlobalState.cfgapp[2]).FontColor("#000000").FontSize(24);
                     });
@@ -679,7 +679,7 @@ namespace TalmeRio
             List<string[]> dats = SqliteFunc.GetPdfSubsistDat(idxNow, ref sums);
             // The index is 0, the same as datMains[0]. The title box at the top of the screen is
             // set here each time the report is built, before the document is generated.
-            txsV1[FormViewPCash_TXV10].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(datMains[FormViewPCash_TXV10]) + " " + datMains[3] + "預支款報表");
+            txsV1[FormViewSubsist_TXV10].SetValueAndReadOnly(SqlFunc.TimeToRocCYM(datMains[FormViewSubsist_TXV10]) + " " + datMains[3] + "預支款報表");
             QuestPDF.Fluent.Document dg1 = Document.Create(container =>
             {
                 container.Page(page =>
@@ -698,7 +698,7 @@ namespace TalmeRio
                     page.Content().Column(x =>
                     {
                         x.Item().Padding(10.0f).Text("");
-                        x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(datMains[FormViewPCash_TXV10]) + " " + datMains[3] + "預支款明細表").FontSize(20);
+                        x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(datMains[FormViewSubsist_TXV10]) + " " + datMains[3] + "預支款明細表").FontSize(20);
                         x.Item().PaddingRight(10.0f).AlignRight().Text("帳務期間：" + SqlFunc.TimeToRocYMD(datMains[1]) + " - " + SqlFunc.TimeToRocYMD(datMains[2])).FontSize(10);
 
                         x.Item().PaddingHorizontal(10.0f).Table((table) =>
@@ -765,7 +765,7 @@ namespace TalmeRio
                     {
                         x.Item().Dynamic(new PageVars("預支款單據黏存單", 6));
                         x.Item().Padding(10.0f).Text("");
-                        x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(datMains[FormViewPCash_TXV10]) + " " + datMains[3] + "預支款單據黏存單").FontSize(20);
+                        x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(datMains[FormViewSubsist_TXV10]) + " " + datMains[3] + "預支款單據黏存單").FontSize(20);
                     });
                     page.Content().Column(x =>
                     {
@@ -820,14 +820,14 @@ namespace TalmeRio
                             });
 
                             int trueCn = 0;
-                            for (int kk = 1; kk < FormViewPCash_BNV140; kk++)
+                            for (int kk = 1; kk < FormViewSubsist_BNV140; kk++)
                             {
                                 table.Cell().Border(0.25f).BorderColor("#bdbdbd").MinHeight(25).AlignCenter().AlignMiddle().Text(kk.ToString()).Bold().FontSize(14);
                                 table.Cell().Border(0.25f).BorderColor("#bdbdbd").Text("");
 
                                 ++trueCn;
 
-                                if (trueCn >= FormViewPCash_BNV130)
+                                if (trueCn >= FormViewSubsist_BNV130)
                                 {
                                     table.Cell().ColumnSpan(2).PageBreak();
                                     trueCn = 0;
@@ -1011,7 +1011,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewPCash";
-            this.Load += new System.EventHandler(this.FormViewPCash_Load);
+            this.Load += new System.EventHandler(this.FormViewSubsist_Load);
             this.ResumeLayout(false);
 
         }

@@ -34,7 +34,7 @@ namespace TalmeRio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormViewPCash";
-            this.Load += new System.EventHandler(this.FormViewPCash_Load);
+            this.Load += new System.EventHandler(this.FormViewYear_Load);
             this.ResumeLayout(false);
         }
 

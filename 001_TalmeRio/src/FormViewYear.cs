@@ -69,56 +69,56 @@ namespace TalmeRio
 
         TextBoxPro[] txsV1;
 
-        private const int FormViewPCash_BNV10 = 0;
-        private const int FormViewPCash_BNV11 = 1;
-        private const int FormViewPCash_BNV12 = 2;
-        private const int FormViewPCash_BNV13 = 3;
-        private const int FormViewPCash_BNV14 = 4;
-        private const int FormViewPCash_BNV15 = 5;
-        private const int FormViewPCash_BNV16 = 6;
-        private const int FormViewPCash_BNV17 = 7;
-        private const int FormViewPCash_BNV18 = 8;
-        private const int FormViewPCash_BNV19 = 9;
-        private const int FormViewPCash_BNV110 = 10;
-        private const int FormViewPCash_BNV111 = 11;
-        private const int FormViewPCash_BNV112 = 12;
-        private const int FormViewPCash_BNV113 = 13;
-        private const int FormViewPCash_BNV114 = 14;
-        private const int FormViewPCash_BNV115 = 15;
-        private const int FormViewPCash_BNV116 = 16;
-        private const int FormViewPCash_BNV117 = 17;
-        private const int FormViewPCash_BNV118 = 18;
-        private const int FormViewPCash_BNV119 = 19;
-        private const int FormViewPCash_BNV120 = 20;
-        private const int FormViewPCash_BNV121 = 21;
-        private const int FormViewPCash_BNV122 = 22;
-        private const int FormViewPCash_BNV123 = 23;
-        private const int FormViewPCash_BNV124 = 24;
-        private const int FormViewPCash_BNV125 = 25;
-        private const int FormViewPCash_BNV126 = 26;
-        private const int FormViewPCash_BNV127 = 27;
-        private const int FormViewPCash_BNV128 = 28;
-        private const int FormViewPCash_BNV129 = 29;
-        private const int FormViewPCash_BNV130 = 30;
-        private const int FormViewPCash_BNV131 = 31;
-        private const int FormViewPCash_BNV132 = 32;
-        private const int FormViewPCash_BNV133 = 33;
-        private const int FormViewPCash_BNV134 = 34;
-        private const int FormViewPCash_BNV135 = 35;
-        private const int FormViewPCash_BNV136 = 36;
-        private const int FormViewPCash_BNV137 = 37;
-        private const int FormViewPCash_BNV138 = 38;
-        private const int FormViewPCash_BNV139 = 39;
-        private const int FormViewPCash_BNV140 = 40;
-        private const int FormViewPCash_BNV141 = 41;
-        private const int FormViewPCash_BNV142 = 42;
-        private const int FormViewPCash_BNV143 = 43;
-        private const int FormViewPCash_BNV144 = 44;
-        private const int FormViewPCash_BNV145 = 45;
-        private const int FormViewPCash_BNV146 = 46;
+        private const int FormViewYear_BNV10 = 0;
+        private const int FormViewYear_BNV11 = 1;
+        private const int FormViewYear_BNV12 = 2;
+        private const int FormViewYear_BNV13 = 3;
+        private const int FormViewYear_BNV14 = 4;
+        private const int FormViewYear_BNV15 = 5;
+        private const int FormViewYear_BNV16 = 6;
+        private const int FormViewYear_BNV17 = 7;
+        private const int FormViewYear_BNV18 = 8;
+        private const int FormViewYear_BNV19 = 9;
+        private const int FormViewYear_BNV110 = 10;
+        private const int FormViewYear_BNV111 = 11;
+        private const int FormViewYear_BNV112 = 12;
+        private const int FormViewYear_BNV113 = 13;
+        private const int FormViewYear_BNV114 = 14;
+        private const int FormViewYear_BNV115 = 15;
+        private const int FormViewYear_BNV116 = 16;
+        private const int FormViewYear_BNV117 = 17;
+        private const int FormViewYear_BNV118 = 18;
+        private const int FormViewYear_BNV119 = 19;
+        private const int FormViewYear_BNV120 = 20;
+        private const int FormViewYear_BNV121 = 21;
+        private const int FormViewYear_BNV122 = 22;
+        private const int FormViewYear_BNV123 = 23;
+        private const int FormViewYear_BNV124 = 24;
+        private const int FormViewYear_BNV125 = 25;
+        private const int FormViewYear_BNV126 = 26;
+        private const int FormViewYear_BNV127 = 27;
+        private const int FormViewYear_BNV128 = 28;
+        private const int FormViewYear_BNV129 = 29;
+        private const int FormViewYear_BNV130 = 30;
+        private const int FormViewYear_BNV131 = 31;
+        private const int FormViewYear_BNV132 = 32;
+        private const int FormViewYear_BNV133 = 33;
+        private const int FormViewYear_BNV134 = 34;
+        private const int FormViewYear_BNV135 = 35;
+        private const int FormViewYear_BNV136 = 36;
+        private const int FormViewYear_BNV137 = 37;
+        private const int FormViewYear_BNV138 = 38;
+        private const int FormViewYear_BNV139 = 39;
+        private const int FormViewYear_BNV140 = 40;
+        private const int FormViewYear_BNV141 = 41;
+        private const int FormViewYear_BNV142 = 42;
+        private const int FormViewYear_BNV143 = 43;
+        private const int FormViewYear_BNV144 = 44;
+        private const int FormViewYear_BNV145 = 45;
+        private const int FormViewYear_BNV146 = 46;
 
-        private const int FormViewPCash_TXV10 = 0;    
-        private const int FormViewPCash_TXV11 = 1;    
+        private const int FormViewYear_TXV10 = 0;    
+        private const int FormViewYear_TXV11 = 1;    
         private Dictionary<int, string[]> outlayM = new Dictionary<int, string[]>();
         private Dictionary<int, List<string[]>> comInfos = new Dictionary<int, List<string[]>>();
 
@@ -173,164 +173,164 @@ namespace TalmeRio
             // 6–41 are page buttons. Slots 42–46 are zoom and previous/next.
             bnsV1 = new ImgBn[47];
             ResBox.Clear();
-            bnsV1[FormViewPCash_BNV10] = new ImgBn("report_a1", new Size(90, 90), new Point(1561, 16));
-            bnsV1[FormViewPCash_BNV11] = new ImgBn("report_a2", new Size(90, 90), new Point(1561, 121));
-            bnsV1[FormViewPCash_BNV12] = new ImgBn("report_a4", new Size(90, 90), new Point(1561, 226));
-            bnsV1[FormViewPCash_BNV13] = new ImgBn("report_a6", new Size(90, 90), new Point(1561, 829));
-            bnsV1[FormViewPCash_BNV14] = new ImgBn("report_a7", new Size(90, 90), new Point(1561, 934));
+            bnsV1[FormViewYear_BNV10] = new ImgBn("report_a1", new Size(90, 90), new Point(1561, 16));
+            bnsV1[FormViewYear_BNV11] = new ImgBn("report_a2", new Size(90, 90), new Point(1561, 121));
+            bnsV1[FormViewYear_BNV12] = new ImgBn("report_a4", new Size(90, 90), new Point(1561, 226));
+            bnsV1[FormViewYear_BNV13] = new ImgBn("report_a6", new Size(90, 90), new Point(1561, 829));
+            bnsV1[FormViewYear_BNV14] = new ImgBn("report_a7", new Size(90, 90), new Point(1561, 934));
 
             // The page buttons sit in two columns of 18 with a 44-pixel pitch. Slots 6–23 are at
             // x=1046 and slots 24–41 are at x=1296, with y = 170 + 44·k; for example, slot 8 is at
             // y=258.
-            bnsV1[FormViewPCash_BNV15] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120));
-            bnsV1[FormViewPCash_BNV16] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 170));
-            bnsV1[FormViewPCash_BNV17] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 214));
-            bnsV1[FormViewPCash_BNV18] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 258));
-            bnsV1[FormViewPCash_BNV19] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302));
-            bnsV1[FormViewPCash_BNV110] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346));
-            bnsV1[FormViewPCash_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390));
-            bnsV1[FormViewPCash_BNV112] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434));
-            bnsV1[FormViewPCash_BNV113] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478));
-            bnsV1[FormViewPCash_BNV114] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522));
-            bnsV1[FormViewPCash_BNV115] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 566));
-            bnsV1[FormViewPCash_BNV116] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 610));
-            bnsV1[FormViewPCash_BNV117] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 654));
-            bnsV1[FormViewPCash_BNV118] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 698));
-            bnsV1[FormViewPCash_BNV119] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 742));
-            bnsV1[FormViewPCash_BNV120] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 786));
-            bnsV1[FormViewPCash_BNV121] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 830));
-            bnsV1[FormViewPCash_BNV122] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 874));
-            bnsV1[FormViewPCash_BNV123] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 918));
-            bnsV1[FormViewPCash_BNV124] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 170));
-            bnsV1[FormViewPCash_BNV125] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 214));
-            bnsV1[FormViewPCash_BNV126] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 258));
-            bnsV1[FormViewPCash_BNV127] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302));
-            bnsV1[FormViewPCash_BNV128] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346));
-            bnsV1[FormViewPCash_BNV129] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390));
-            bnsV1[FormViewPCash_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434));
-            bnsV1[FormViewPCash_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478));
-            bnsV1[FormViewPCash_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522));
-            bnsV1[FormViewPCash_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566));
-            bnsV1[FormViewPCash_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610));
-            bnsV1[FormViewPCash_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654));
-            bnsV1[FormViewPCash_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698));
-            bnsV1[FormViewPCash_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742));
-            bnsV1[FormViewPCash_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786));
-            bnsV1[FormViewPCash_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830));
-            bnsV1[FormViewPCash_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874));
-            bnsV1[FormViewPCash_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918));
+            bnsV1[FormViewYear_BNV15] = new ImgBn("report_b1", new Size(240, 40), new Point(1046, 120));
+            bnsV1[FormViewYear_BNV16] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 170));
+            bnsV1[FormViewYear_BNV17] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 214));
+            bnsV1[FormViewYear_BNV18] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 258));
+            bnsV1[FormViewYear_BNV19] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 302));
+            bnsV1[FormViewYear_BNV110] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 346));
+            bnsV1[FormViewYear_BNV111] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 390));
+            bnsV1[FormViewYear_BNV112] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 434));
+            bnsV1[FormViewYear_BNV113] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 478));
+            bnsV1[FormViewYear_BNV114] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 522));
+            bnsV1[FormViewYear_BNV115] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 566));
+            bnsV1[FormViewYear_BNV116] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 610));
+            bnsV1[FormViewYear_BNV117] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 654));
+            bnsV1[FormViewYear_BNV118] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 698));
+            bnsV1[FormViewYear_BNV119] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 742));
+            bnsV1[FormViewYear_BNV120] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 786));
+            bnsV1[FormViewYear_BNV121] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 830));
+            bnsV1[FormViewYear_BNV122] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 874));
+            bnsV1[FormViewYear_BNV123] = new ImgBn("report_b2", new Size(240, 40), new Point(1046, 918));
+            bnsV1[FormViewYear_BNV124] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 170));
+            bnsV1[FormViewYear_BNV125] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 214));
+            bnsV1[FormViewYear_BNV126] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 258));
+            bnsV1[FormViewYear_BNV127] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 302));
+            bnsV1[FormViewYear_BNV128] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 346));
+            bnsV1[FormViewYear_BNV129] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 390));
+            bnsV1[FormViewYear_BNV130] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 434));
+            bnsV1[FormViewYear_BNV131] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 478));
+            bnsV1[FormViewYear_BNV132] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 522));
+            bnsV1[FormViewYear_BNV133] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 566));
+            bnsV1[FormViewYear_BNV134] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 610));
+            bnsV1[FormViewYear_BNV135] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 654));
+            bnsV1[FormViewYear_BNV136] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 698));
+            bnsV1[FormViewYear_BNV137] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 742));
+            bnsV1[FormViewYear_BNV138] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 786));
+            bnsV1[FormViewYear_BNV139] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 830));
+            bnsV1[FormViewYear_BNV140] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 874));
+            bnsV1[FormViewYear_BNV141] = new ImgBn("report_b2", new Size(240, 40), new Point(1296, 918));
 
-            bnsV1[FormViewPCash_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
-            bnsV1[FormViewPCash_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
-            bnsV1[FormViewPCash_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
-            bnsV1[FormViewPCash_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, 982));
-            bnsV1[FormViewPCash_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, 982));
+            bnsV1[FormViewYear_BNV142] = new ImgBn("report_c1", new Size(50, 50), new Point(1046, 976));
+            bnsV1[FormViewYear_BNV143] = new ImgBn("report_c2", new Size(50, 50), new Point(1098, 976));
+            bnsV1[FormViewYear_BNV144] = new ImgBn("report_c3", new Size(50, 50), new Point(1150, 976));
+            bnsV1[FormViewYear_BNV145] = new ImgBn("report_c4", new Size(70, 38), new Point(1208, 982));
+            bnsV1[FormViewYear_BNV146] = new ImgBn("report_c5", new Size(70, 38), new Point(1340, 982));
 
-            bnsV1[0].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV10.ToString());
+            bnsV1[0].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV10.ToString());
             ResBox.ImgBnAdd(ref bnsV1[0]);
-            bnsV1[1].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV11.ToString());
+            bnsV1[1].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV11.ToString());
             ResBox.ImgBnAdd(ref bnsV1[1]);
-            bnsV1[2].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV12.ToString());
+            bnsV1[2].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV12.ToString());
             ResBox.ImgBnAdd(ref bnsV1[2]);
-            bnsV1[3].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV13.ToString());
+            bnsV1[3].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV13.ToString());
             ResBox.ImgBnAdd(ref bnsV1[3]);
-            bnsV1[4].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV14.ToString());
+            bnsV1[4].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV14.ToString());
             ResBox.ImgBnAdd(ref bnsV1[4]);
-            bnsV1[5].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV15.ToString());
+            bnsV1[5].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV15.ToString());
             ResBox.ImgBnAdd(ref bnsV1[5]);
-            bnsV1[6].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV16.ToString());
+            bnsV1[6].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV16.ToString());
             ResBox.ImgBnAdd(ref bnsV1[6]);
-            bnsV1[7].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV17.ToString());
+            bnsV1[7].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV17.ToString());
             ResBox.ImgBnAdd(ref bnsV1[7]);
-            bnsV1[8].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV18.ToString());
+            bnsV1[8].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV18.ToString());
             ResBox.ImgBnAdd(ref bnsV1[8]);
-            bnsV1[9].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV19.ToString());
+            bnsV1[9].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV19.ToString());
             ResBox.ImgBnAdd(ref bnsV1[9]);
-            bnsV1[10].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV110.ToString());
+            bnsV1[10].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV110.ToString());
             ResBox.ImgBnAdd(ref bnsV1[10]);
-            bnsV1[11].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV111.ToString());
+            bnsV1[11].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV111.ToString());
             ResBox.ImgBnAdd(ref bnsV1[11]);
-            bnsV1[12].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV112.ToString());
+            bnsV1[12].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV112.ToString());
             ResBox.ImgBnAdd(ref bnsV1[12]);
-            bnsV1[13].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV113.ToString());
+            bnsV1[13].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV113.ToString());
             ResBox.ImgBnAdd(ref bnsV1[13]);
-            bnsV1[14].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV114.ToString());
+            bnsV1[14].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV114.ToString());
             ResBox.ImgBnAdd(ref bnsV1[14]);
-            bnsV1[15].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV115.ToString());
+            bnsV1[15].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV115.ToString());
             ResBox.ImgBnAdd(ref bnsV1[15]);
-            bnsV1[16].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV116.ToString());
+            bnsV1[16].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV116.ToString());
             ResBox.ImgBnAdd(ref bnsV1[16]);
-            bnsV1[17].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV117.ToString());
+            bnsV1[17].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV117.ToString());
             ResBox.ImgBnAdd(ref bnsV1[17]);
-            bnsV1[18].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV118.ToString());
+            bnsV1[18].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV118.ToString());
             ResBox.ImgBnAdd(ref bnsV1[18]);
-            bnsV1[19].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV119.ToString());
+            bnsV1[19].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV119.ToString());
             ResBox.ImgBnAdd(ref bnsV1[19]);
-            bnsV1[20].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV120.ToString());
+            bnsV1[20].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV120.ToString());
             ResBox.ImgBnAdd(ref bnsV1[20]);
-            bnsV1[21].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV121.ToString());
+            bnsV1[21].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV121.ToString());
             ResBox.ImgBnAdd(ref bnsV1[21]);
-            bnsV1[22].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV122.ToString());
+            bnsV1[22].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV122.ToString());
             ResBox.ImgBnAdd(ref bnsV1[22]);
-            bnsV1[23].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV123.ToString());
+            bnsV1[23].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV123.ToString());
             ResBox.ImgBnAdd(ref bnsV1[23]);
-            bnsV1[24].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV124.ToString());
+            bnsV1[24].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV124.ToString());
             ResBox.ImgBnAdd(ref bnsV1[24]);
-            bnsV1[25].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV125.ToString());
+            bnsV1[25].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV125.ToString());
             ResBox.ImgBnAdd(ref bnsV1[25]);
-            bnsV1[26].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV126.ToString());
+            bnsV1[26].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV126.ToString());
             ResBox.ImgBnAdd(ref bnsV1[26]);
-            bnsV1[27].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV127.ToString());
+            bnsV1[27].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV127.ToString());
             ResBox.ImgBnAdd(ref bnsV1[27]);
-            bnsV1[28].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV128.ToString());
+            bnsV1[28].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV128.ToString());
             ResBox.ImgBnAdd(ref bnsV1[28]);
-            bnsV1[29].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV129.ToString());
+            bnsV1[29].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV129.ToString());
             ResBox.ImgBnAdd(ref bnsV1[29]);
-            bnsV1[30].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV130.ToString());
+            bnsV1[30].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV130.ToString());
             ResBox.ImgBnAdd(ref bnsV1[30]);
-            bnsV1[31].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV131.ToString());
+            bnsV1[31].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV131.ToString());
             ResBox.ImgBnAdd(ref bnsV1[31]);
-            bnsV1[32].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV132.ToString());
+            bnsV1[32].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV132.ToString());
             ResBox.ImgBnAdd(ref bnsV1[32]);
-            bnsV1[33].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV133.ToString());
+            bnsV1[33].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV133.ToString());
             ResBox.ImgBnAdd(ref bnsV1[33]);
-            bnsV1[34].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV134.ToString());
+            bnsV1[34].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV134.ToString());
             ResBox.ImgBnAdd(ref bnsV1[34]);
-            bnsV1[35].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV135.ToString());
+            bnsV1[35].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV135.ToString());
             ResBox.ImgBnAdd(ref bnsV1[35]);
-            bnsV1[36].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV136.ToString());
+            bnsV1[36].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV136.ToString());
             ResBox.ImgBnAdd(ref bnsV1[36]);
-            bnsV1[37].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV137.ToString());
+            bnsV1[37].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV137.ToString());
             ResBox.ImgBnAdd(ref bnsV1[37]);
-            bnsV1[38].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV138.ToString());
+            bnsV1[38].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV138.ToString());
             ResBox.ImgBnAdd(ref bnsV1[38]);
-            bnsV1[39].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV139.ToString());
+            bnsV1[39].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV139.ToString());
             ResBox.ImgBnAdd(ref bnsV1[39]);
-            bnsV1[40].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV140.ToString());
+            bnsV1[40].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV140.ToString());
             ResBox.ImgBnAdd(ref bnsV1[40]);
-            bnsV1[41].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV141.ToString());
+            bnsV1[41].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV141.ToString());
             ResBox.ImgBnAdd(ref bnsV1[41]);
-            bnsV1[42].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV142.ToString());
+            bnsV1[42].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV142.ToString());
             ResBox.ImgBnAdd(ref bnsV1[42]);
-            bnsV1[43].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV143.ToString());
+            bnsV1[43].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV143.ToString());
             ResBox.ImgBnAdd(ref bnsV1[43]);
-            bnsV1[44].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV144.ToString());
+            bnsV1[44].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV144.ToString());
             ResBox.ImgBnAdd(ref bnsV1[44]);
-            bnsV1[45].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV145.ToString());
+            bnsV1[45].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV145.ToString());
             ResBox.ImgBnAdd(ref bnsV1[45]);
-            bnsV1[46].SetEvent(new TwoStringDelegate(BnAccV1), FormViewPCash_BNV146.ToString());
+            bnsV1[46].SetEvent(new TwoStringDelegate(BnAccV1), FormViewYear_BNV146.ToString());
             ResBox.ImgBnAdd(ref bnsV1[46]);
 
             ResBox.ImgBnRun("16v.zip");
             ResBox.ImgBnInit();
 
-            // FormViewPCash_BNV136 is used here as the count 36, not as a button. The loop covers
+            // FormViewYear_BNV136 is used here as the count 36, not as a button. The loop covers
             // exactly the page buttons 6 to 41.
-            for (int i = 0; i < FormViewPCash_BNV136; ++i)
+            for (int i = 0; i < FormViewYear_BNV136; ++i)
             {
                 bnsV1[6 + i].BackColor = Color.Transparent;
                 bnsV1[6 + i].SetOnOff();
-                for (int j = 0; j < FormViewPCash_BNV136; ++j)
+                for (int j = 0; j < FormViewYear_BNV136; ++j)
                 {
 
                     if (i == j) continue;
@@ -394,14 +394,14 @@ namespace TalmeRio
             txsV1 = new TextBoxPro[2];
             // TXV10 shows the report title and TXV11 shows the "page/total" counter. Both are
             // filled from code and then set read-only.
-            txsV1[FormViewPCash_TXV10] = ToolUI.MakeTextBoxPro(new Size(480, 40), new Point(1051, 42), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(226)))), ((int)(((byte)(226)))), ((int)(((byte)(226))))), 22f, 1, false, false, 2, 20);
-            txsV1[FormViewPCash_TXV11] = ToolUI.MakeTextBoxPro(new Size(60, 40), new Point(1279, 991), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(61)))), ((int)(((byte)(68)))), ((int)(((byte)(101))))), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(232)))), ((int)(((byte)(232)))), ((int)(((byte)(232))))), 14f, 1, true, false, 2, 6);
+            txsV1[FormViewYear_TXV10] = ToolUI.MakeTextBoxPro(new Size(480, 40), new Point(1051, 42), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(226)))), ((int)(((byte)(226)))), ((int)(((byte)(226))))), 22f, 1, false, false, 2, 20);
+            txsV1[FormViewYear_TXV11] = ToolUI.MakeTextBoxPro(new Size(60, 40), new Point(1279, 991), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(61)))), ((int)(((byte)(68)))), ((int)(((byte)(101))))), System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(232)))), ((int)(((byte)(232)))), ((int)(((byte)(232))))), 14f, 1, true, false, 2, 6);
 
-            Controls.Add(txsV1[FormViewPCash_TXV10].txtBox);
-            Controls.Add(txsV1[FormViewPCash_TXV11].txtBox);
+            Controls.Add(txsV1[FormViewYear_TXV10].txtBox);
+            Controls.Add(txsV1[FormViewYear_TXV11].txtBox);
 
-            txsV1[FormViewPCash_TXV10].Init(0, "", KeyPressType.All, false, false);
-            txsV1[FormViewPCash_TXV11].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewYear_TXV10].Init(0, "", KeyPressType.All, false, false);
+            txsV1[FormViewYear_TXV11].Init(0, "", KeyPressType.All, false, false);
 
             // Slots 0, 1, 3 and 5 end up hidden, so their cases in BnAccV1 are not reached by
             // clicking.
@@ -413,25 +413,25 @@ namespace TalmeRio
         {
             switch (Convert.ToInt32(t))
             {
-                case FormViewPCash_BNV10:
+                case FormViewYear_BNV10:
                     break;
                 //檢視
-                case FormViewPCash_BNV11:
+                case FormViewYear_BNV11:
                     {
                         ShowPrint();
                     }
                     break;
                 //儲存
-                case FormViewPCash_BNV12:
+                case FormViewYear_BNV12:
                     {
                         SavePDF();
                     }
                     break;
                 //離開
-                case FormViewPCash_BNV13:
+                case FormViewYear_BNV13:
                     break;
                 //整個畫面
-                case FormViewPCash_BNV14:
+                case FormViewYear_BNV14:
                     {
                         // This moves the form off-screen without closing it. ShowWindow and
                         // MakePDF both put it back at posMain.
@@ -439,247 +439,247 @@ namespace TalmeRio
                     }
                     break;
                 //左第一
-                case FormViewPCash_BNV15:
+                case FormViewYear_BNV15:
                     {
                         ShowPage(0);
                     }
                     break;
                 //左第二
-                case FormViewPCash_BNV16:
+                case FormViewYear_BNV16:
                     {
                         ShowPage(1);
                     }
                     break;
                 //左第三
-                case FormViewPCash_BNV17:
+                case FormViewYear_BNV17:
                     {
                         ShowPage(2);
                     }
                     break;
                 //左第四
-                case FormViewPCash_BNV18:
+                case FormViewYear_BNV18:
                     {
                         ShowPage(3);
                     }
                     break;
                 //左第五
-                case FormViewPCash_BNV19:
+                case FormViewYear_BNV19:
                     {
                         ShowPage(4);
                     }
                     break;
                 //左第六
-                case FormViewPCash_BNV110:
+                case FormViewYear_BNV110:
                     {
                         ShowPage(5);
                     }
                     break;
                 //左第七
-                case FormViewPCash_BNV111:
+                case FormViewYear_BNV111:
                     {
                         ShowPage(6);
                     }
                     break;
                 //左第八
-                case FormViewPCash_BNV112:
+                case FormViewYear_BNV112:
                     {
                         ShowPage(7);
                     }
                     break;
                 //左第九
-                case FormViewPCash_BNV113:
+                case FormViewYear_BNV113:
                     {
                         ShowPage(8);
                     }
                     break;
                 //左第十
-                case FormViewPCash_BNV114:
+                case FormViewYear_BNV114:
                     {
                         ShowPage(9);
                     }
                     break;
                 //左第十一
-                case FormViewPCash_BNV115:
+                case FormViewYear_BNV115:
                     {
                         ShowPage(10);
                     }
                     break;
                 //左第十二
-                case FormViewPCash_BNV116:
+                case FormViewYear_BNV116:
                     {
                         ShowPage(11);
                     }
                     break;
                 //左第十三
-                case FormViewPCash_BNV117:
+                case FormViewYear_BNV117:
                     {
                         ShowPage(12);
                     }
                     break;
                 //左第十四
-                case FormViewPCash_BNV118:
+                case FormViewYear_BNV118:
                     {
                         ShowPage(13);
                     }
                     break;
                 //左第十五
-                case FormViewPCash_BNV119:
+                case FormViewYear_BNV119:
                     {
                         ShowPage(14);
                     }
                     break;
                 //左第十六
-                case FormViewPCash_BNV120:
+                case FormViewYear_BNV120:
                     {
                         ShowPage(15);
                     }
                     break;
 
-                case FormViewPCash_BNV121:
+                case FormViewYear_BNV121:
                     {
                         ShowPage(16);
                     }
                     break;
 
-                case FormViewPCash_BNV122:
+                case FormViewYear_BNV122:
                     {
                         ShowPage(17);
                     }
                     break;
 
-                case FormViewPCash_BNV123:
+                case FormViewYear_BNV123:
                     {
                         ShowPage(18);
                     }
                     break;
 
-                case FormViewPCash_BNV124:
+                case FormViewYear_BNV124:
                     {
                         ShowPage(19);
                     }
                     break;
 
-                case FormViewPCash_BNV125:
+                case FormViewYear_BNV125:
                     {
                         ShowPage(20);
                     }
                     break;
 
-                case FormViewPCash_BNV126:
+                case FormViewYear_BNV126:
                     {
                         ShowPage(21);
                     }
                     break;
 
-                case FormViewPCash_BNV127:
+                case FormViewYear_BNV127:
                     {
                         ShowPage(22);
                     }
                     break;
 
-                case FormViewPCash_BNV128:
+                case FormViewYear_BNV128:
                     {
                         ShowPage(23);
                     }
                     break;
 
-                case FormViewPCash_BNV129:
+                case FormViewYear_BNV129:
                     {
                         ShowPage(24);
                     }
                     break;
 
-                case FormViewPCash_BNV130:
+                case FormViewYear_BNV130:
                     {
                         ShowPage(25);
                     }
                     break;
 
-                case FormViewPCash_BNV131:
+                case FormViewYear_BNV131:
                     {
                         ShowPage(26);
                     }
                     break;
 
-                case FormViewPCash_BNV132:
+                case FormViewYear_BNV132:
                     {
                         ShowPage(27);
                     }
                     break;
 
-                case FormViewPCash_BNV133:
+                case FormViewYear_BNV133:
                     {
                         ShowPage(28);
                     }
                     break;
 
-                case FormViewPCash_BNV134:
+                case FormViewYear_BNV134:
                     {
                         ShowPage(29);
                     }
                     break;
 
-                case FormViewPCash_BNV135:
+                case FormViewYear_BNV135:
                     {
                         ShowPage(30);
                     }
                     break;
 
-                case FormViewPCash_BNV136:
+                case FormViewYear_BNV136:
                     {
                         ShowPage(31);
                     }
                     break;
 
-                case FormViewPCash_BNV137:
+                case FormViewYear_BNV137:
                     {
                         ShowPage(32);
                     }
                     break;
 
-                case FormViewPCash_BNV138:
+                case FormViewYear_BNV138:
                     {
                         ShowPage(33);
                     }
                     break;
 
-                case FormViewPCash_BNV139:
+                case FormViewYear_BNV139:
                     {
                         ShowPage(34);
                     }
                     break;
 
-                case FormViewPCash_BNV140:
+                case FormViewYear_BNV140:
                     {
                         ShowPage(35);
                     }
                     break;
 
-                case FormViewPCash_BNV141:
+                case FormViewYear_BNV141:
                     {
                         ShowPage(36);
                     }
                     break;
                 //置中
-                case FormViewPCash_BNV142:
+                case FormViewYear_BNV142:
                     {
                         ShowCenter();
                     }
                     break;
                 //等寬
-                case FormViewPCash_BNV143:
+                case FormViewYear_BNV143:
                     {
                         ShowWidth();
                     }
                     break;
                 //等高
-                case FormViewPCash_BNV144:
+                case FormViewYear_BNV144:
                     {
                         ShowHeight();
                     }
                     break;
                 //上一頁
-                case FormViewPCash_BNV145:
+                case FormViewYear_BNV145:
                     {
                         // Previous and next keep the page index within 0 to PageCount−1, so
                         // pressing them at either end does nothing.
@@ -688,7 +688,7 @@ namespace TalmeRio
                     }
                     break;
                 //下一頁
-                case FormViewPCash_BNV146:
+                case FormViewYear_BNV146:
                     {
                         int x1 = pv1.Renderer.Page;
                         int count = pv1.Document.PageCount;
@@ -700,7 +700,7 @@ namespace TalmeRio
         /// <summary>
         /// Enter moves the focus to the next tab stop and wraps round after the last control.
         /// </summary>
-        private void FormViewPCash_EnterKeyDown(object sender, KeyEventArgs e)
+        private void FormViewYear_EnterKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -708,7 +708,7 @@ namespace TalmeRio
             }
         }
 
-        private void FormViewPCash_Load(object sender, EventArgs e)
+        private void FormViewYear_Load(object sender, EventArgs e)
         {
             pdfLoding = true;
             pv1.Renderer.DisplayRectangleChanged += Renderer_DisplayRectangleChanged;
@@ -731,7 +731,7 @@ namespace TalmeRio
                 // This event can fire before any document is loaded, so the counter is only
                 // updated once pv1.Document is set.
                 if (pv1.Document == null) return;
-                txsV1[FormViewPCash_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
+                txsV1[FormViewYear_TXV11].SetValueAndReadOnly((pv1.Renderer.Page + 1).ToString() + "/" + pv1.Document.PageCount.ToString());
             }
         }
 
@@ -739,9 +739,9 @@ namespace TalmeRio
         {
             SaveFileDialog sfd = new SaveFileDialog();
 
-            // FormViewPCash_BNV112 is used here as the index 12 into cfgapp. The folders nest as
+            // FormViewYear_BNV112 is used here as the index 12 into cfgapp. The folders nest as
             // base, then cfgapp[3], then the current ROC year, then the current month.
-            string apppath = GlobalState.cfgapp[FormViewPCash_BNV112];
+            string apppath = GlobalState.cfgapp[FormViewYear_BNV112];
             string apppath2 = apppath + "\\" + GlobalState.cfgapp[3];
             // The folder is dated from today, not from the report's year.
             string apppath2_1 = apppath2 + "\\" + SqlFunc.TimeToRocY(DateTime.Now.ToString("yyyy-MM-dd")).ToString();
@@ -756,7 +756,7 @@ namespace TalmeRio
                 sfd.InitialDirectory = (apppath2_2);
             }
 
-            sfd.FileName = "年度總表" + SqlFunc.RocYMsToCString(ymsArps,FormViewPCash_BNV112) + "[" + SqlFunc.TimeToRocYMForFile(DateTime.Now.ToString("yyyy-MM-dd")) + "].pdf";
+            sfd.FileName = "年度總表" + SqlFunc.RocYMsToCString(ymsArps,FormViewYear_BNV112) + "[" + SqlFunc.TimeToRocYMForFile(DateTime.Now.ToString("yyyy-MM-dd")) + "].pdf";
             sfd.Title= "選擇存檔位置";
             sfd.Filter = "PDF Files (*.pdf)|*.*";
             if (sfd.ShowDialog() == DialogResult.OK)
@@ -845,7 +845,7 @@ namespace TalmeRio
 
             // All page buttons are hidden first, so a report with fewer pages leaves none of the
             // old labels visible.
-            for (int i = 0; i < FormViewPCash_BNV136; i++)
+            for (int i = 0; i < FormViewYear_BNV136; i++)
             {
                 bnsV1[6 + i].Visible=false;
             }
@@ -859,7 +859,7 @@ namespace TalmeRio
                 pageCount++;
                 // At most 36 page buttons exist (indices 6 to 41), so any PageInfos entries past
                 // the 36th get no button and no map entry.
-                if (nowIndex >= FormViewPCash_BNV136)
+                if (nowIndex >= FormViewYear_BNV136)
                 {
                     break;
                 }
@@ -928,7 +928,7 @@ namespace TalmeRio
 
             // The title box is set before composing, so it reads the same whatever the page
             // contents are.
-            txsV1[FormViewPCash_TXV10].SetValueAndReadOnly("年度總報表");
+            txsV1[FormViewYear_TXV10].SetValueAndReadOnly("年度總報表");
             var document = Document.Create(container =>
             {
                 container.Page(page =>
@@ -958,7 +958,7 @@ namespace TalmeRio
                             });
 
                             table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text("");
-                            table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text(GlobalState.cfgapp[3] + " (" + SqlFunc.RocYMsToCString(ymsArps, FormViewPCash_BNV112) + ")年度收入總表").FontSize(24);
+                            table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text(GlobalState.cfgapp[3] + " (" + SqlFunc.RocYMsToCString(ymsArps, FormViewYear_BNV112) + ")年度收入總表").FontSize(24);
 
                             table.Cell().Border(0).AlignRight().AlignBottom().Padding(3).Text(SqlFunc.RocNowYMD() + "製表").FontSize(14);
                         });
@@ -1107,7 +1107,7 @@ namespace TalmeRio
                             });
 
                             table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text("");
-                            table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text(GlobalState.cfgapp[3] + " (" + SqlFunc.RocYMsToCString(ymsArps, FormViewPCash_BNV112) + ")年度支出總表").FontSize(24);
+                            table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text(GlobalState.cfgapp[3] + " (" + SqlFunc.RocYMsToCString(ymsArps, FormViewYear_BNV112) + ")年度支出總表").FontSize(24);
 
                             table.Cell().Border(0).AlignRight().AlignBottom().Padding(3).Text(SqlFunc.RocNowYMD() + "製表").FontSize(14);
                         });
@@ -1220,7 +1220,7 @@ namespace TalmeRio
                             });
 
                             table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text("");
-                            table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text(GlobalState.cfgapp[3] + " (" + SqlFunc.RocYMsToCString(ymsArps, FormViewPCash_BNV112) + ")年度收支統計總表").FontSize(24);
+                            table.Cell().Border(0).AlignCenter().AlignMiddle().Padding(3).Text(GlobalState.cfgapp[3] + " (" + SqlFunc.RocYMsToCString(ymsArps, FormViewYear_BNV112) + ")年度收支統計總表").FontSize(24);
 
                             table.Cell().Border(0).AlignRight().AlignBottom().Padding(3).Text(SqlFunc.RocNowYMD() + "製表").FontSize(14);
                         });
