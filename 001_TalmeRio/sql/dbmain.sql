@@ -3,7 +3,7 @@
 -- Used by the missing GetDbList, DbMainGetDb, DbMainFixSn, DbMainUpdateLastDb, MutiDbAdd,
 -- InitOpt and RestoreDbStart (no existing SQL reads it; the layout follows their callers).
 -- GetDbList row = [0] idx, [1] dbno, [2] sn, [3] cn, [4] state. DbMainGetDb(n) = [0] sn, [1] hc.
--- Style follows the CREATE TABLE statements in SqliteFunc.11.cs. Run once on a new, empty database.
+-- Style follows the CREATE TABLE statements in SqliteFunc.FeesSeatsAndTableFixes.cs. Run once on a new, empty database.
 CREATE TABLE dbmain (
     idx INTEGER NOT NULL UNIQUE,
     dbno INTEGER DEFAULT 0,     -- position 1..n; also SqliteFunc.cfgDbNo and the log/xls/pdf sub-folder

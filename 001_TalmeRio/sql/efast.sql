@@ -1,7 +1,7 @@
 -- TalmeRio: schema and seed rows of efast.db (one database per community).
--- Taken from the SQL in src/SqliteFunc*.cs, SqliteFuncSave.cs, FormAdmin.cs and FormViewInCome.3.cs,
+-- Taken from the SQL in src/SqliteFunc*.cs, SqliteFuncSave.cs, FormAdmin.cs and FormViewInCome.ForeignIncomeReports.cs,
 -- and from how their callers use the results.
--- Style follows the CREATE TABLE statements in SqliteFunc.11.cs. Run the whole file once on a new,
+-- Style follows the CREATE TABLE statements in SqliteFunc.FeesSeatsAndTableFixes.cs. Run the whole file once on a new,
 -- empty database (after opening it with its password). Plain CREATE TABLE + INSERT only.
 -- Dates are TEXT 'yyyy-MM-dd' (or 'yyyy-MM-dd HH:mm:ss' from datetime('now','localtime'));
 -- '1911-01-01' is the "no date" value (SqlFunc.TimeToMbi).
@@ -15,9 +15,8 @@
 -- 1. Settings
 --------------------------------------------------------------------------------------------
 
--- One row. GetCfgApp() (missing) must return >= 16 strings in the order below
+-- One row. GetCfgApp() returns >= 16 strings in the order below
 -- (GlobalState.Init reads [8],[13],[14],[15]; reports read [0],[2],[3],[9],[11],[12]).
--- FormViewOutlay.6.cs also reads cfgapp[78], which looks like a typo for [11].
 CREATE TABLE cfgapp (
     idx INTEGER NOT NULL UNIQUE,
     ver TEXT DEFAULT 'V1',          -- [0]  edition code; FormHouseAdd: Substring(0,2)=="TT" = test edition (needs >=2 chars)
@@ -499,7 +498,7 @@ CREATE TABLE outlaypack (
     PRIMARY KEY(idx AUTOINCREMENT)
 );
 
--- FixTable2 creates this table (same columns and types as here, SqliteFunc.11.cs) only when it is
+-- FixTable2 creates this table (same columns and types as here, SqliteFunc.FeesSeatsAndTableFixes.cs) only when it is
 -- missing, so on this schema it creates nothing. RunFixSameData copies outlaypack into it.
 CREATE TABLE outlayedpack (
     idx INTEGER NOT NULL UNIQUE,
@@ -542,7 +541,7 @@ CREATE TABLE pcashpack (
 );
 
 -- CheckHaveTableSubsistMain creates these two tables (same columns and types as here,
--- SqliteFunc.11.cs) only when subsistmain is missing, so on this schema it creates nothing.
+-- SqliteFunc.FeesSeatsAndTableFixes.cs) only when subsistmain is missing, so on this schema it creates nothing.
 CREATE TABLE subsistmain (
     idx INTEGER NOT NULL UNIQUE,
     cn TEXT,
@@ -584,7 +583,7 @@ CREATE TABLE subsist (
 );
 
 --------------------------------------------------------------------------------------------
--- 8. Tables read only by PrintInCome1/2/3/4 in FormViewInCome.3.cs (nothing calls them). They use
+-- 8. Tables read only by PrintInCome1/2/3/4 in FormViewInCome.ForeignIncomeReports.cs (nothing calls them). They use
 --    GlobalState.talmerioSqliteConn, which points at the open efast.db, so the tables live here,
 --    empty, to let those queries run.
 --------------------------------------------------------------------------------------------

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace TalmeRio
 {
     /// <summary>
-    /// 財產類別報表 (FormViewInCome.11) 的資料: itemType 為類別代碼 (insNo 常規動產, chaNo 現金/銀行,
+    /// 財產類別報表 (FormViewInCome.PropertyReport.cs) 的資料: itemType 為類別代碼 (insNo 常規動產, chaNo 現金/銀行,
     /// movNo 設備/資產, numNo 遞延科目), itemTitles 為各組的編號與名稱, itemOthers 為各組的明細列
     /// (類別, 日期, 項目, 金額)。
     /// </summary>
@@ -142,7 +142,7 @@ namespace TalmeRio
     }
 
     /// <summary>
-    /// 報表頁尾的分頁控制項 (外來報表 FormViewInCome.3 以其名稱計算列印頁數)。
+    /// 報表頁尾的分頁控制項 (外來報表 FormViewInCome.ForeignIncomeReports.cs 以其名稱計算列印頁數)。
     /// </summary>
     public static class TableFooter
     {

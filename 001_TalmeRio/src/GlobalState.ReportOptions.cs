@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 namespace TalmeRio
 {
     /// <summary>
-    /// GlobalState 其餘成員: 財務報表 (FormViewInCome) 的顯示開關, 以及外來報表 (FormViewInCome.3)
+    /// GlobalState 其餘成員: 財務報表 (FormViewInCome) 的顯示開關, 以及外來報表 (FormViewInCome.ForeignIncomeReports.cs)
     /// 使用的查詢區間與連線字串。
     /// </summary>
     public static partial class GlobalState
@@ -28,7 +28,7 @@ namespace TalmeRio
         public static string pdfFontStyle = FontName;
         #endregion
 
-        #region 外來報表 (FormViewInCome.3) 的查詢條件
+        #region 外來報表 (FormViewInCome.ForeignIncomeReports.cs) 的查詢條件
         /// <summary>查詢起日 (含)</summary>
         public static DateTime queryDate1 = DateTime.Today;
         /// <summary>查詢迄日 (含, 以 Common.MaxOfDateTime 取當日最後一刻)</summary>

@@ -85,7 +85,7 @@ namespace TalmeRio
             return 1;
         }
 
-        // SqliteFunc.7.cs, SqliteFunc.9.cs, SqliteFunc.8.cs, SqliteFunc.6.cs
+        // SqliteFunc.StoreBankStatement.cs, SqliteFunc.StoreSinglePayments.cs, SqliteFunc.StorePayList.cs, SqliteFunc.StoreBills.cs
         // Snapshot of the store settings in force, kept with every batch in superlog.cfgs.
         public static string GetCfgString()
         {
@@ -103,7 +103,7 @@ namespace TalmeRio
             return ok;
         }
 
-        // Form711.6.cs
+        // Form711.WorkbooksAndStepPage.cs
         // housemain.idx of the household tag, -1 when there is none.
         public static int CheckHhnAndGetIdx(string hhn)
         {
@@ -128,7 +128,7 @@ namespace TalmeRio
             return o == null ? -1 : Convert.ToInt32(o);
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // One entry per area: [0] area name, [1] households, [2] running number of its first row.
         public static List<string[]> GetSM1Group()
         {
@@ -147,7 +147,7 @@ namespace TalmeRio
             return list;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // Page (20 rows) of an area: [0] idx, [1] area, [2] hhn, [3] owner (or contact), [4..7] sm1-sm4.
         public static List<string[]> GetSM1Hhns(string area, int page)
         {
@@ -168,7 +168,7 @@ namespace TalmeRio
             return list;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // [0] sheet, [1..7] cells (pay date, credit date, pay way, payer no, bill no, due, paid),
         // [8..10] hand fees (store, credit card, ACH), [11] flag "1"/"0".
         public static string[] GetSM3()
@@ -176,7 +176,7 @@ namespace TalmeRio
             return SmCfgRead("sm3", 11);
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // [0] sheet, [1..6] cells (pay date, pay way, payer no, bill no, due, paid), [7] hand fee.
         public static string[] GetSM4()
         {
@@ -185,7 +185,7 @@ namespace TalmeRio
             return r;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // The slip cells as Save5 shows them: stored v1..v14 and v16..v20 (v15 holds the
         // one-workbook flag, read by GetSM5XLS).
         public static string[] GetSM5()
@@ -197,7 +197,7 @@ namespace TalmeRio
             return r;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // The public rows of the slip in order: row number => [cell, text, text].
         public static Dictionary<int, string[]> GetSM52()
         {
@@ -217,13 +217,13 @@ namespace TalmeRio
             return rows;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         public static bool GetSM5XLS()
         {
             return SmCfgRead("sm5", 0)[0] != "0";
         }
 
-        // Form711.cs, Form711.6.cs, Form711Web.cs, Form711.5.cs
+        // Form711.cs, Form711.WorkbooksAndStepPage.cs, Form711Web.cs, Form711.SettingsLoadSave.cs
         // [0] payment-site link, [1] backup note.
         public static string[] GetSM6()
         {
@@ -232,7 +232,7 @@ namespace TalmeRio
             return r;
         }
 
-        // Form711.cs, Form711.6.cs
+        // Form711.cs, Form711.WorkbooksAndStepPage.cs
         // [0] "1" 合作金庫, "2" 智生活.
         public static string[] GetSM711()
         {
@@ -241,7 +241,7 @@ namespace TalmeRio
             return r;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // Member numbers (1) and (2) already given to households of the other areas.
         public static List<int> GetSMCheckHhnIDs(string area)
         {
@@ -269,7 +269,7 @@ namespace TalmeRio
             return n > 0 ? n : 3;
         }
 
-        // Form711.6.cs
+        // Form711.WorkbooksAndStepPage.cs
         public static int GetSMPayListPayedCount(int pno)
         {
             SqliteCommand cmd = new SqliteCommand("select count(*) from supermain where pno=@pno and pay=1", conn);
@@ -307,7 +307,7 @@ namespace TalmeRio
             return GetSMReview(pno, 1);
         }
 
-        // Form711.6.cs
+        // Form711.WorkbooksAndStepPage.cs
         // Bill batches, newest first (the last five unless all): [0] made at, [1] bills, [2] the
         // single household asked for, [3] bill months, [4] note, [5] superlog.idx.
         public static List<string[]> GetSMPayMakeLog(bool all)
@@ -552,7 +552,7 @@ namespace TalmeRio
             return new string[] { r[0], r[1], r[3], r[4], r[5], r[6], r[7], r[8] };
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // Rows of [idx, sm1, sm2, sm3, sm4]; step one counts as set afterwards.
         public static int Sm1Save(List<string[]> hhns)
         {
@@ -588,7 +588,7 @@ namespace TalmeRio
             return rows.Count;
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         public static int Sm3Save(string[] arps)
         {
             string[] v = new string[11];
@@ -596,7 +596,7 @@ namespace TalmeRio
             return SmCfgSave("sm3", v, arps[11] == "1" ? 1 : 0, "cfgsm2");
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         public static int Sm4Save(string[] arps)
         {
             string[] v = new string[8];
@@ -728,7 +728,7 @@ namespace TalmeRio
             c.ExecuteNonQuery();
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         // arps as Save5 builds it: [0..13] cells, [14] "1" one workbook, [15..19] cells; rows are
         // the 14 public rows [cell, text, text]. Step four counts as set afterwards.
         public static int Sm5Save(string[] arps, List<string[]> rows)
@@ -762,19 +762,19 @@ namespace TalmeRio
             return 1;
         }
 
-        // Form711Web.cs, Form711.5.cs
+        // Form711Web.cs, Form711.SettingsLoadSave.cs
         public static int Sm6Save(string[] arps)
         {
             return SmCfgSave("sm6", new string[] { arps[0], arps[1] }, null, null);
         }
 
-        // Form711.5.cs
+        // Form711.SettingsLoadSave.cs
         public static int Sm711Save(string[] arps)
         {
             return SmCfgSave("sm711", new string[] { arps[0] }, null, null);
         }
 
-        // Form711.6.cs
+        // Form711.WorkbooksAndStepPage.cs
         // Deletes a bill batch with its bills and notes (the caller has made sure none is paid).
         // 1 done, 0 no such batch, -1 failed.
         public static int SmDelPno(int pno)
@@ -859,7 +859,7 @@ namespace TalmeRio
             SmReviewDone(superErrIdx, 2);
         }
 
-        // Form711.6.cs
+        // Form711.WorkbooksAndStepPage.cs
         // Rows of [idx, name, sm1, sm2, sm3, sm4] from the store-number workbook; returns the rows
         // written, -1 when nothing was.
         public static int Xls711Upload(List<string[]> rows)

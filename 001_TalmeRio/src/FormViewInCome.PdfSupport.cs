@@ -45,7 +45,7 @@ namespace TalmeRio
         #endregion
 
         #region 報表資料 (住戶絀額明細表、現金收入明細、傳票)
-        /// <summary>財產類別報表的資料 (FormViewInCome.11)</summary>
+        /// <summary>財產類別報表的資料 (FormViewInCome.PropertyReport.cs)</summary>
         private InComeInfo alim;
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace TalmeRio
         }
         #endregion
 
-        #region 住戶絀額明細表 (FormViewInCome.6) 的儲存格
+        #region 住戶絀額明細表 (FormViewInCome.HouseholdDeficitPage.cs) 的儲存格
         /// <summary>
         /// 住戶的新增記錄欄: m[1]、m[2] (有內容時) 與 m[7] 的狀態 (1 請款, 2 已發, 3 掛帳)。
         /// </summary>
@@ -304,7 +304,7 @@ namespace TalmeRio
         }
         #endregion
 
-        #region 外來報表 (FormViewInCome.3) 的顯示
+        #region 外來報表 (FormViewInCome.ForeignIncomeReports.cs) 的顯示
         /// <summary>
         /// 報表標題 (1 現金(收據)收入明細表, 2 住戶收入明細表, 3 匯款收入明細表, 4 住戶絀額明細表)
         /// 顯示在視窗的標題欄位。

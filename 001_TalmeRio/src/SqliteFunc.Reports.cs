@@ -54,7 +54,7 @@ namespace TalmeRio
         #endregion
 
         #region 財務報表 (FormViewInCome, FormViewInComeDay, FormViewYear)
-        // FormViewInComeDay.cs, FormViewInCome.2.cs
+        // FormViewInComeDay.cs, FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// The income and outlay of the 12 months up to ym ('yyyy-MM-01'), newest first. Each row is
         /// { month 1-12, income, outlay, income - outlay, ROC year }. Income is the receipts (fake=0) of
@@ -79,7 +79,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // FormViewInComeDay.cs, FormViewInCome.2.cs
+        // FormViewInComeDay.cs, FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// The bank balances recorded with a settlement: pno is the pack's bankno, the banklog batch
         /// written when it was settled. Each row is { bank, balance at the batch before, change,
@@ -127,7 +127,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // FormViewInCome.2.cs
+        // FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// 住戶絀額明細 for the report of month ym: the households with a balance (see RepHouseBalances).
         /// c2Part1notes holds { hhn, note } of those with a note. c2Sums (13): [0] amount owed (sum of
@@ -188,7 +188,7 @@ namespace TalmeRio
             return sums;
         }
 
-        // FormViewInComeDay.cs, FormViewInCome.2.cs
+        // FormViewInComeDay.cs, FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// Cheques received and not yet cashed (the pending receipts, as GetInComesFake lists them):
         /// { item, cheque number, amount, due date }.
@@ -204,7 +204,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // SqliteFunc.2.cs
+        // SqliteFunc.IncomeListsAndYearReport.cs
         /// <summary>
         /// The outlays of the deduction pack pno (outlayedpack) summed by title (vendor or item).
         /// </summary>
@@ -220,7 +220,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // FormViewInCome.2.cs
+        // FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// The outlays settled for month ym ('yyyy-MM-01', outlaypack.ttime) in date order:
         /// { title, amount, "0" } ("0" marks a data row; the report prints subtotals for other flags).
@@ -237,7 +237,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // FormCfgReport.cs, FormViewInComeDay.cs, FormViewInCome.2.cs
+        // FormCfgReport.cs, FormViewInComeDay.cs, FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// The report options of FormCfgReport P1 (SaveCfgAppUseDay): [0] show the system-computed
         /// bank total, [1] show the household notes. Kept in the 'pdfshow' settings row (b1, b2).
@@ -254,7 +254,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // FormViewInComeDay.cs, FormViewInCome.2.cs
+        // FormViewInComeDay.cs, FormViewInCome.ViewerAndReportA1.cs
         /// <summary>
         /// The heading of an income pack: [0] its month ('yyyy-MM-01'). A month report (isDay false)
         /// gives [1] the month's last day and [2] its first; a day report gives [1] the first and [2]
@@ -288,7 +288,7 @@ namespace TalmeRio
             return rtn;
         }
 
-        // SqliteFunc.2.cs, SqliteFunc.3.cs
+        // SqliteFunc.IncomeListsAndYearReport.cs, SqliteFunc.IncomeReportA1.cs
         /// <summary>
         /// The 7 replacement terms of the reports (the 'replace' settings row, v1-v7, as FormCfgReport
         /// saves them): [0] the car-fee title, [1] the bike-fee title, [2]-[6] the cleaning-fee
@@ -337,7 +337,7 @@ namespace TalmeRio
         #endregion
 
         #region 支出報表 (FormViewOutlay, FormViewOutlayed, FormViewOutlayOne)
-        // FormViewOutlayed.3.cs, FormViewOutlayOne.cs, FormViewOutlay.3.cs
+        // FormViewOutlayed.VoucherPages.cs, FormViewOutlayOne.cs, FormViewOutlay.VoucherPages.cs
         /// <summary>
         /// The item lines of outlay idx (outlaynote), in order: { text, amount }. Blank lines are left out.
         /// </summary>
@@ -362,7 +362,7 @@ namespace TalmeRio
             return RepInt(sql, "@pno", pno);
         }
 
-        // FormViewOutlayed.2.cs, FormViewOutlay.2.cs
+        // FormViewOutlayed.ViewerAndDeductionPages.cs, FormViewOutlay.ViewerAndRemittancePages.cs
         /// <summary>
         /// The heading of an outlay pack (33 fields): [0] its month, [1] [2] the first and last outlay
         /// date, [3] count, [4]-[9] bank, branch and account of the community's first two accounts in
@@ -475,7 +475,7 @@ namespace TalmeRio
             return sumGolds[0];
         }
 
-        // FormViewOutlayed.2.cs, FormViewOutlay.2.cs
+        // FormViewOutlayed.ViewerAndDeductionPages.cs, FormViewOutlay.ViewerAndRemittancePages.cs
         /// <summary>
         /// The voucher pages of the outlay pack pno (the deduction pack when isDeduct); see
         /// RepOutlayPages. Returns the number of outlays.
@@ -485,7 +485,7 @@ namespace TalmeRio
             return RepOutlayPages(RepOutlays(pno, isDeduct, ""), isDeduct, ref outlayM, ref comInfos, ref comGolds, ref sumGolds);
         }
 
-        // FormViewOutlay.2.cs
+        // FormViewOutlay.ViewerAndRemittancePages.cs
         /// <summary>
         /// The same pages for the advance-fund outlays (t=3) of the pack only.
         /// </summary>
@@ -494,7 +494,7 @@ namespace TalmeRio
             return RepOutlayPages(RepOutlays(pno, isDeduct, " and o.t=3"), isDeduct, ref outlayM, ref comInfos, ref comGolds, ref sumGolds);
         }
 
-        // FormViewOutlayed.2.cs, FormViewOutlay.2.cs
+        // FormViewOutlayed.ViewerAndDeductionPages.cs, FormViewOutlay.ViewerAndRemittancePages.cs
         /// <summary>
         /// 匯款備註: the vendors paid by transfer in the pack, one row each: { account name (or short
         /// name), short name, the outlays' notes, total, bank, branch, account }. Returns the number of rows.

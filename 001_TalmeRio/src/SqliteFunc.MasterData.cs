@@ -297,7 +297,7 @@ namespace TalmeRio
             return sno.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries).Length;
         }
 
-        // FormPayList.cs, FormInComeMain.3.cs
+        // FormPayList.cs, FormInComeMain.PreviewAndSettle.cs
         /// <summary>
         /// The seat number of a cfgseat.idx, or "".
         /// </summary>
