@@ -7,11 +7,11 @@ namespace TalmeRio
 
     public partial class FormViewInCome : Form
     {
-        private sealed partial class bh
+        private sealed partial class A1SummaryReport
         {
-            internal void akd(TableDescriptor table)
+            internal void ComposeSummaryTable(TableDescriptor table)
             {
-                table.ColumnsDefinition(bg.aci ?? (bg.aci = bg.ace.afn));
+                table.ColumnsDefinition(SharedLayouts.SummaryColumnsCache ?? (SharedLayouts.SummaryColumnsCache = SharedLayouts.Instance.ComposeSummaryColumns));
                 table.Cell().Border(0.25f).Background("#ffd966")
                     .AlignCenter()
                     .Text("項次")
@@ -337,7 +337,7 @@ namespace TalmeRio
                     }
                 }
                 table.Cell().ColumnSpan(9u).Border(0.25f)
-                    .Table(air ?? (air = ake));
+                    .Table(SummarySumRowCache ?? (SummarySumRowCache = ComposeSummarySumRow));
             }
         }
     }

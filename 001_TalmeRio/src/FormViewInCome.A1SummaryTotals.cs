@@ -10,15 +10,15 @@ namespace TalmeRio
 {
     public partial class FormViewInCome : Form
     {
-        private sealed partial class bh
+        private sealed partial class A1SummaryReport
         {
             internal void ComposeSumRow(TableDescriptor x2)
             {
-                x2.ColumnsDefinition(FormViewInCome.bg.acj ?? (FormViewInCome.bg.acj = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.bg.ace.afo)));
+                x2.ColumnsDefinition(FormViewInCome.SharedLayouts.SummaryTotalsColumnsCache ?? (FormViewInCome.SharedLayouts.SummaryTotalsColumnsCache = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.SharedLayouts.Instance.ComposeSummaryTotalsColumns)));
                 // The income and expense totals go in separate cells of a nested table, with only
                 // the amount set large and bold.
-                x2.Cell().PaddingVertical(2f).AlignCenter().Text(aip ?? (aip = ComposeIncomeSumText));
-                x2.Cell().PaddingVertical(2f).AlignCenter().Text(aiq ?? (aiq = ComposeOutlaySumText));
+                x2.Cell().PaddingVertical(2f).AlignCenter().Text(IncomeSumTextCache ?? (IncomeSumTextCache = ComposeIncomeSumText));
+                x2.Cell().PaddingVertical(2f).AlignCenter().Text(OutlaySumTextCache ?? (OutlaySumTextCache = ComposeOutlaySumText));
             }
 
             internal void ComposeIncomeSumText(TextDescriptor text)
@@ -37,7 +37,7 @@ namespace TalmeRio
 
             internal void ComposeDetailTable(TableDescriptor table)
             {
-                table.ColumnsDefinition(FormViewInCome.bg.ack ?? (FormViewInCome.bg.ack = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.bg.ace.afp)));
+                table.ColumnsDefinition(FormViewInCome.SharedLayouts.DetailColumnsCache ?? (FormViewInCome.SharedLayouts.DetailColumnsCache = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.SharedLayouts.Instance.ComposeDetailColumns)));
                 // When GlobalState.pdfkomu is set, the item headers read "subject - summary"
                 // instead of just "item"; the colours and the six-cell layout stay the same in
                 // both branches.
@@ -134,14 +134,14 @@ namespace TalmeRio
                 }
                 // The sum row spans all six detail columns so the income and expense totals can
                 // sit side by side under the list.
-                table.Cell().ColumnSpan(6u).Border(0.25f).Table(aiv ?? (aiv = ComposeDetailSumRow));
+                table.Cell().ColumnSpan(6u).Border(0.25f).Table(DetailSumRowCache ?? (DetailSumRowCache = ComposeDetailSumRow));
             }
 
             internal void ComposeDetailSumRow(TableDescriptor x2)
             {
-                x2.ColumnsDefinition(FormViewInCome.bg.acl ?? (FormViewInCome.bg.acl = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.bg.ace.afq)));
-                x2.Cell().PaddingVertical(2f).AlignCenter().Text(ait ?? (ait = ComposeDetailIncomeSumText));
-                x2.Cell().PaddingVertical(2f).AlignCenter().Text(aiu ?? (aiu = ComposeDetailOutlaySumText));
+                x2.ColumnsDefinition(FormViewInCome.SharedLayouts.DetailTotalsColumnsCache ?? (FormViewInCome.SharedLayouts.DetailTotalsColumnsCache = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.SharedLayouts.Instance.ComposeDetailTotalsColumns)));
+                x2.Cell().PaddingVertical(2f).AlignCenter().Text(DetailIncomeSumTextCache ?? (DetailIncomeSumTextCache = ComposeDetailIncomeSumText));
+                x2.Cell().PaddingVertical(2f).AlignCenter().Text(DetailOutlaySumTextCache ?? (DetailOutlaySumTextCache = ComposeDetailOutlaySumText));
             }
 
             internal void ComposeDetailIncomeSumText(TextDescriptor text)
@@ -162,17 +162,17 @@ namespace TalmeRio
             /// </summary>
             internal void ComposeBalanceTable(TableDescriptor table)
             {
-                table.ColumnsDefinition(FormViewInCome.bg.acm ?? (FormViewInCome.bg.acm = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.bg.ace.afr)));
+                table.ColumnsDefinition(FormViewInCome.SharedLayouts.BalanceColumnsCache ?? (FormViewInCome.SharedLayouts.BalanceColumnsCache = new Action<TableColumnsDefinitionDescriptor>(FormViewInCome.SharedLayouts.Instance.ComposeBalanceColumns)));
                 table.Cell().Border(0.25f).Background("#bdd7ee").AlignCenter().Text("欠款戶數").FontSize(10f);
                 table.Cell().Border(0.25f).Background("#bdd7ee").AlignCenter().Text("暫收合計").FontSize(10f);
                 table.Cell().Border(0.25f).Background("#bdd7ee").AlignCenter().Text("未兌支票").FontSize(10f);
                 table.Cell().Border(0.25f).Background("#bdd7ee").AlignCenter().Text("未結算款").FontSize(10f);
                 table.Cell().Border(0.25f).Background("#bdd7ee").AlignCenter().Text("零用金餘額").FontSize(10f);
-                table.Cell().Border(0.25f).AlignCenter().Table(aix ?? (aix = ComposeDebtorCountCell));
-                table.Cell().Border(0.25f).AlignCenter().Table(aiy ?? (aiy = ComposeSuspenseSumCell));
-                table.Cell().Border(0.25f).AlignCenter().Table(aiz ?? (aiz = ako));
-                table.Cell().Border(0.25f).AlignCenter().Table(aja ?? (aja = akp));
-                table.Cell().Border(0.25f).AlignCenter().Table(ajb ?? (ajb = akq));
+                table.Cell().Border(0.25f).AlignCenter().Table(DebtorCountCellCache ?? (DebtorCountCellCache = ComposeDebtorCountCell));
+                table.Cell().Border(0.25f).AlignCenter().Table(SuspenseSumCellCache ?? (SuspenseSumCellCache = ComposeSuspenseSumCell));
+                table.Cell().Border(0.25f).AlignCenter().Table(UncashedChequeCellCache ?? (UncashedChequeCellCache = ComposeUncashedChequeCell));
+                table.Cell().Border(0.25f).AlignCenter().Table(UnsettledSumCellCache ?? (UnsettledSumCellCache = ComposeUnsettledSumCell));
+                table.Cell().Border(0.25f).AlignCenter().Table(PettyCashCellCache ?? (PettyCashCellCache = ComposePettyCashCell));
             }
 
             internal void ComposeDebtorCountCell(TableDescriptor handler)

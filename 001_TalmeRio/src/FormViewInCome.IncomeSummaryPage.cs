@@ -7,7 +7,7 @@ namespace TalmeRio
 {
     public partial class FormViewInCome : Form
     {
-        private sealed partial class bj
+        private sealed partial class IncomeSummaryPage
         {
             internal void ComposePage(PageDescriptor page)
             {
@@ -29,8 +29,8 @@ namespace TalmeRio
                     // datMains[0] supplies the report month for the title. datMains[1] and
                     // datMains[2] are the start and end of the accounting period shown on the next
                     // line.
-                    x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(alm.aio.datMains[0]) + "收入總表").FontSize(22);
-                    x.Item().AlignRight().PaddingRight(20).Text("帳務期間" + SqlFunc.TimeToRocYMD(alm.aio.datMains[1]) + "-" + SqlFunc.TimeToRocYMD(alm.aio.datMains[2])).FontSize(12);
+                    x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(ReportData.Owner.datMains[0]) + "收入總表").FontSize(22);
+                    x.Item().AlignRight().PaddingRight(20).Text("帳務期間" + SqlFunc.TimeToRocYMD(ReportData.Owner.datMains[1]) + "-" + SqlFunc.TimeToRocYMD(ReportData.Owner.datMains[2])).FontSize(12);
 
                     //住戶絀額 與 機械車位
                     x.Item().PaddingHorizontal(10).PaddingTop(5).Border(0).Table(table =>
@@ -47,14 +47,14 @@ namespace TalmeRio
                         table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text("住戶絀額(暫收)(欠款)").FontSize(10);
                         // c2Sums[1] is shown as the advance payment and c2Sums[0] as the arrears,
                         // so the cells come in the reverse order of the array indexes.
-                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text("暫收" + SqlFunc.GetNumTag(alm.c2Sums[1], false)).FontSize(10);
-                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text("欠款" + SqlFunc.GetNumTag(alm.c2Sums[0], false)).FontSize(10);
+                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text("暫收" + SqlFunc.GetNumTag(ReportData.c2Sums[1], false)).FontSize(10);
+                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text("欠款" + SqlFunc.GetNumTag(ReportData.c2Sums[0], false)).FontSize(10);
 
                         table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text("機械車位專項統計").FontSize(10);
                         // In c2SeatGGSums, index 0 is a count shown with the 筆 suffix and index 1
                         // is an amount formatted through GetNumTag.
-                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text(alm.c2SeatGGSums[0].ToString() + "筆").FontSize(10);
-                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text(SqlFunc.GetNumTag(alm.c2SeatGGSums[1], false)).FontSize(10);
+                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text(ReportData.c2SeatGGSums[0].ToString() + "筆").FontSize(10);
+                        table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(3).Text(SqlFunc.GetNumTag(ReportData.c2SeatGGSums[1], false)).FontSize(10);
                     });
 
                     //傳票
@@ -74,7 +74,7 @@ namespace TalmeRio
 
                         // The count in this heading comes from sumC1Part1, not from c1Part1.Count,
                         // so the two can differ.
-                        table.Cell().ColumnSpan(6).Border(0.25f).AlignCenter().PaddingVertical(3).Text("本月收入共計" + alm.sumC1Part1.ToString() + "筆");
+                        table.Cell().ColumnSpan(6).Border(0.25f).AlignCenter().PaddingVertical(3).Text("本月收入共計" + ReportData.sumC1Part1.ToString() + "筆");
 
                         table.Cell().Border(0.25f).Background("#eeeeee").AlignCenter().Text("項目").FontSize(10);
                         table.Cell().Border(0.25f).Background("#eeeeee").AlignCenter().Text("項次").FontSize(10);
@@ -86,19 +86,19 @@ namespace TalmeRio
                         // The first column must be placed before the loop, because each loop pass
                         // adds only the five remaining cells of a row. This label spans one row
                         // more than c1Part1 has entries.
-                        table.Cell().RowSpan((uint)(alm.c1Part1.Count + 1)).Border(0.25f).AlignCenter().PaddingVertical(2).Text("傳\r\n票");
+                        table.Cell().RowSpan((uint)(ReportData.c1Part1.Count + 1)).Border(0.25f).AlignCenter().PaddingVertical(2).Text("傳\r\n票");
 
-                        // The shared counter alm.n is reset here because the income list below
+                        // The shared counter ReportData.n is reset here because the income list below
                         // reuses it for its own numbering.
-                        alm.n = 1;
-                        foreach (string[] f in alm.c1Part1)
+                        ReportData.n = 1;
+                        foreach (string[] f in ReportData.c1Part1)
                         {
-                            table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(paddingVerticalSize).Text(alm.n.ToString()).FontSize(fontSizeForPart1and2);
+                            table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(paddingVerticalSize).Text(ReportData.n.ToString()).FontSize(fontSizeForPart1and2);
                             table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(paddingVerticalSize).Text(f[0]).FontSize(fontSizeForPart1and2);
                             table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(paddingVerticalSize).Text(SqlFunc.GetNumTag(f[1], false)).FontSize(fontSizeForPart1and2);
                             table.Cell().Border(0.25f).PaddingHorizontal(2).AlignRight().AlignMiddle().PaddingVertical(paddingVerticalSize).Text(SqlFunc.GetNumTag(f[2], false)).FontSize(fontSizeForPart1and2);
                             table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(paddingVerticalSize).Text(f[3]).FontSize(fontSizeForPart1and2);
-                            alm.n++;
+                            ReportData.n++;
                         }
                     });
 
@@ -124,13 +124,13 @@ namespace TalmeRio
 
                         // This label spans exactly c1Part2.Count rows and sits beside the five
                         // cells each loop pass adds.
-                        table.Cell().RowSpan((uint)alm.c1Part2.Count).Border(0.25f).AlignCenter().PaddingVertical(2).Text("收\r\n入\r\n項\r\n目");
+                        table.Cell().RowSpan((uint)ReportData.c1Part2.Count).Border(0.25f).AlignCenter().PaddingVertical(2).Text("收\r\n入\r\n項\r\n目");
 
-                        alm.n = 1;
+                        ReportData.n = 1;
                         int sum = 0;
-                        foreach (string[] e in alm.c1Part2)
+                        foreach (string[] e in ReportData.c1Part2)
                         {
-                            table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(1).Text(alm.n.ToString()).FontSize(fontSizeForPart1and2);
+                            table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(1).Text(ReportData.n.ToString()).FontSize(fontSizeForPart1and2);
 
                             string itemName = e[0];
                             // The 管理費收入- prefix is added only when the global pdfkomu switch is on
@@ -150,7 +150,7 @@ namespace TalmeRio
                             // The remarks column is always blank, but the cell is still needed so
                             // that each row fills all six columns.
                             table.Cell().Border(0.25f).AlignCenter().AlignMiddle().PaddingVertical(1).Text("").FontSize(fontSizeForPart1and2);
-                            alm.n++;
+                            ReportData.n++;
                             // The total is built from the same e[2] strings that are displayed.
                             // For example, rows of 1200 and 300 give a total of 1500. Values that
                             // GetNumIntNoErr cannot read are taken as whatever it returns, without

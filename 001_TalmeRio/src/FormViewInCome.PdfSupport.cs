@@ -12,7 +12,7 @@ namespace TalmeRio
 {
     /// <summary>
     /// FormViewInCome 其餘的欄位、版面常數與儲存格輔助方法 (財務報表 A1 分攤表、住戶絀額明細表、
-    /// 外來的收入明細表), 以及反編譯閉包類別 (bg, bh, bj, bs, bt) 缺少的成員。
+    /// 外來的收入明細表), 以及反編譯閉包類別 (SharedLayouts, A1SummaryReport, IncomeSummaryPage, VoucherKindList, VoucherPage) 缺少的成員。
     /// </summary>
     public partial class FormViewInCome : Form
     {
@@ -363,20 +363,20 @@ namespace TalmeRio
         /// <summary>
         /// 共用的表格欄位定義與固定表格 (原為編譯器產生的 lambda 快取類別)。
         /// </summary>
-        private sealed class bg
+        private sealed class SharedLayouts
         {
-            public static readonly bg ace = new bg();
+            public static readonly SharedLayouts Instance = new SharedLayouts();
 
-            public static Action<TableColumnsDefinitionDescriptor> aci;
-            public static Action<TableColumnsDefinitionDescriptor> acj;
-            public static Action<TableColumnsDefinitionDescriptor> ack;
-            public static Action<TableColumnsDefinitionDescriptor> acl;
-            public static Action<TableColumnsDefinitionDescriptor> acm;
-            public static Action<TableDescriptor> aed;
-            public static Action<TableDescriptor> aeg;
+            public static Action<TableColumnsDefinitionDescriptor> SummaryColumnsCache;
+            public static Action<TableColumnsDefinitionDescriptor> SummaryTotalsColumnsCache;
+            public static Action<TableColumnsDefinitionDescriptor> DetailColumnsCache;
+            public static Action<TableColumnsDefinitionDescriptor> DetailTotalsColumnsCache;
+            public static Action<TableColumnsDefinitionDescriptor> BalanceColumnsCache;
+            public static Action<TableDescriptor> SignatureTableCache;
+            public static Action<TableDescriptor> ReceiptPasteTableCache;
 
             /// <summary>收支總表 9 欄: (項次, 收入項目, 金額) + 2 × (項次, 支出項目, 金額)。</summary>
-            internal void afn(TableColumnsDefinitionDescriptor columns)
+            internal void ComposeSummaryColumns(TableColumnsDefinitionDescriptor columns)
             {
                 for (int i = 0; i < 3; i++)
                 {
@@ -387,14 +387,14 @@ namespace TalmeRio
             }
 
             /// <summary>收入合計與支出合計並排 2 欄。</summary>
-            internal void afo(TableColumnsDefinitionDescriptor columns)
+            internal void ComposeSummaryTotalsColumns(TableColumnsDefinitionDescriptor columns)
             {
                 columns.RelativeColumn(1);
                 columns.RelativeColumn(1);
             }
 
             /// <summary>收支明細 6 欄: (項次, 收入項目, 金額) + (項次, 支出項目, 金額)。</summary>
-            internal void afp(TableColumnsDefinitionDescriptor columns)
+            internal void ComposeDetailColumns(TableColumnsDefinitionDescriptor columns)
             {
                 for (int i = 0; i < 2; i++)
                 {
@@ -405,14 +405,14 @@ namespace TalmeRio
             }
 
             /// <summary>收支明細的合計 2 欄。</summary>
-            internal void afq(TableColumnsDefinitionDescriptor columns)
+            internal void ComposeDetailTotalsColumns(TableColumnsDefinitionDescriptor columns)
             {
                 columns.RelativeColumn(1);
                 columns.RelativeColumn(1);
             }
 
             /// <summary>結存表 5 欄: 欠款戶數, 暫收合計, 未兌支票, 未結算款, 零用金餘額。</summary>
-            internal void afr(TableColumnsDefinitionDescriptor columns)
+            internal void ComposeBalanceColumns(TableColumnsDefinitionDescriptor columns)
             {
                 for (int i = 0; i < 5; i++) columns.RelativeColumn(1);
             }
@@ -420,7 +420,7 @@ namespace TalmeRio
             /// <summary>
             /// 傳票的委員簽章欄: cfgapp[11] 以 "/" 分隔的職稱, 每格 80 點高留簽名空間。
             /// </summary>
-            internal void ahh(TableDescriptor table)
+            internal void ComposeSignatureTable(TableDescriptor table)
             {
                 string cfg = GlobalState.cfgapp != null && GlobalState.cfgapp.Length > 11 ? GlobalState.cfgapp[11] ?? "" : "";
                 string[] rs = cfg.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
@@ -441,7 +441,7 @@ namespace TalmeRio
             /// <summary>
             /// 傳票下方的單據黏貼處。
             /// </summary>
-            internal void ahi(TableDescriptor table)
+            internal void ComposeReceiptPasteTable(TableDescriptor table)
             {
                 table.ColumnsDefinition(columns =>
                 {
@@ -456,7 +456,7 @@ namespace TalmeRio
         }
 
         /// <summary>收支總表的資料 (閉包狀態)。</summary>
-        private sealed partial class bh
+        private sealed partial class A1SummaryReport
         {
             public string[,] a1PartTop = new string[0, 9];
             public Dictionary<int, string> a1PartTopForBackColor = new Dictionary<int, string>();
@@ -465,20 +465,20 @@ namespace TalmeRio
             public int a1Part2Sum;
             public int limitCount;
 
-            public Action<TextDescriptor> aip;
-            public Action<TextDescriptor> aiq;
-            public Action<TextDescriptor> ait;
-            public Action<TextDescriptor> aiu;
-            public Action<TableDescriptor> air;
-            public Action<TableDescriptor> aiv;
-            public Action<TableDescriptor> aix;
-            public Action<TableDescriptor> aiy;
-            public Action<TableDescriptor> aiz;
-            public Action<TableDescriptor> aja;
-            public Action<TableDescriptor> ajb;
+            public Action<TextDescriptor> IncomeSumTextCache;
+            public Action<TextDescriptor> OutlaySumTextCache;
+            public Action<TextDescriptor> DetailIncomeSumTextCache;
+            public Action<TextDescriptor> DetailOutlaySumTextCache;
+            public Action<TableDescriptor> SummarySumRowCache;
+            public Action<TableDescriptor> DetailSumRowCache;
+            public Action<TableDescriptor> DebtorCountCellCache;
+            public Action<TableDescriptor> SuspenseSumCellCache;
+            public Action<TableDescriptor> UncashedChequeCellCache;
+            public Action<TableDescriptor> UnsettledSumCellCache;
+            public Action<TableDescriptor> PettyCashCellCache;
 
             /// <summary>收支總表下方的收入合計與支出合計。</summary>
-            internal void ake(TableDescriptor table)
+            internal void ComposeSummarySumRow(TableDescriptor table)
             {
                 ComposeSumRow(table);
             }
@@ -494,28 +494,28 @@ namespace TalmeRio
             }
 
             /// <summary>未兌支票: 金額與筆數 (a1Part3[4], [5])。</summary>
-            internal void ako(TableDescriptor handler)
+            internal void ComposeUncashedChequeCell(TableDescriptor handler)
             {
                 TwoLines(handler, 4);
             }
 
             /// <summary>未結算款: 金額與筆數 (a1Part3[6], [7])。</summary>
-            internal void akp(TableDescriptor handler)
+            internal void ComposeUnsettledSumCell(TableDescriptor handler)
             {
                 TwoLines(handler, 6);
             }
 
             /// <summary>零用金餘額: 金額與額度 (a1Part3[8], [9])。</summary>
-            internal void akq(TableDescriptor handler)
+            internal void ComposePettyCashCell(TableDescriptor handler)
             {
                 TwoLines(handler, 8);
             }
         }
 
         /// <summary>收入總表的共用資料 (閉包狀態)。</summary>
-        private sealed class bl
+        private sealed class IncomeReportData
         {
-            public FormViewInCome aio;
+            public FormViewInCome Owner;
             public List<string[]> c1Part1 = new List<string[]>();
             public List<string[]> c1Part2 = new List<string[]>();
             public List<string[]> c8Part = new List<string[]>();
@@ -524,43 +524,43 @@ namespace TalmeRio
             public int[] c2SeatGGSums = new int[2];
             public int n;
             public int sumC1Part1;
-            public Action<TableDescriptor> ajz;
+            public Action<TableDescriptor> ManualStorePaymentsTableCache;
         }
 
-        /// <summary>傳票的外層閉包 (持有 bl)。</summary>
-        private sealed class bq
+        /// <summary>傳票的外層閉包 (持有 IncomeReportData)。</summary>
+        private sealed class VoucherClosure
         {
-            public bl alm;
+            public IncomeReportData ReportData;
         }
 
         /// <summary>傳票種類的閉包: kindTypeNo 0 現金(收據), 1 匯款, 2 超商。</summary>
-        private sealed class br
+        private sealed class VoucherKindClosure
         {
-            public bq amd;
+            public VoucherClosure Voucher;
             public int kindTypeNo;
         }
 
-        private sealed partial class bj
+        private sealed partial class IncomeSummaryPage
         {
-            public bl alm;
+            public IncomeReportData ReportData;
             public float fontSizeForPart1and2 = 12f;
             public float paddingVerticalSize = 5f;
         }
 
-        private sealed partial class bs
+        private sealed partial class VoucherKindList
         {
             public string typeName = "";
-            public br ame;
+            public VoucherKindClosure Kind;
             public List<string[]> sortedList = new List<string[]>();
         }
 
-        private sealed partial class bt
+        private sealed partial class VoucherPage
         {
             /// <summary>
-            /// 傳票明細: 項次、項目、內容與金額 (千萬到元 8 位), 資料為 amo.sortedList
+            /// 傳票明細: 項次、項目、內容與金額 (千萬到元 8 位), 資料為 KindList.sortedList
             /// (繳款日期, 繳費, 戶號, 住戶, 銷帳編號, 應收, 手續費, 實收, 備註), 金額取實收。
             /// </summary>
-            internal void ams(TableDescriptor table)
+            internal void ComposeVoucherDetailTable(TableDescriptor table)
             {
                 table.ColumnsDefinition(columns =>
                 {
@@ -579,7 +579,7 @@ namespace TalmeRio
                 }
                 int total = 0;
                 int no = 1;
-                IEnumerable<string[]> rows = amo != null && amo.sortedList != null ? amo.sortedList : new List<string[]>();
+                IEnumerable<string[]> rows = KindList != null && KindList.sortedList != null ? KindList.sortedList : new List<string[]>();
                 foreach (string[] r in rows)
                 {
                     string F(int i) => r != null && r.Length > i ? (r[i] ?? "") : "";

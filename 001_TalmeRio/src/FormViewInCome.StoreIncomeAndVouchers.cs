@@ -10,22 +10,22 @@ namespace TalmeRio
 {
 	public partial class FormViewInCome : Form
 	{
-		private sealed partial class bs
+		private sealed partial class VoucherKindList
 		{
 			/// <summary>
 			/// Builds the store-payment report body: a title with the period, the detail table with
 			/// totals, and the manually entered store payments.
 			/// </summary>
-			internal void amn(ColumnDescriptor x)
+			internal void ComposeStoreIncomeDetail(ColumnDescriptor x)
 			{
 				x.Item().Padding(10f).Text("");
-				x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(ame.amd.alm.aio.datMains[0]) + "超商繳款收入明細表").FontSize(22f);
+				x.Item().AlignCenter().Text(GlobalState.cfgapp[3] + " " + SqlFunc.TimeToRocCYM(Kind.Voucher.ReportData.Owner.datMains[0]) + "超商繳款收入明細表").FontSize(22f);
 				x.Item().AlignRight().PaddingRight(20f)
-					.Text("帳務期間" + SqlFunc.TimeToRocYMD(ame.amd.alm.aio.datMains[1]) + "-" + SqlFunc.TimeToRocYMD(ame.amd.alm.aio.datMains[2]))
+					.Text("帳務期間" + SqlFunc.TimeToRocYMD(Kind.Voucher.ReportData.Owner.datMains[1]) + "-" + SqlFunc.TimeToRocYMD(Kind.Voucher.ReportData.Owner.datMains[2]))
 					.FontSize(12f);
 				// The detail table and the print-date line are drawn only when c8Part has entries.
 				// The rows themselves come from sortedList.
-				if (ame.amd.alm.c8Part.Count > 0)
+				if (Kind.Voucher.ReportData.c8Part.Count > 0)
 				{
 					x.Item().PaddingHorizontal(10f).PaddingTop(5f)
 						.Border(0f, Unit.Point)
@@ -151,14 +151,14 @@ namespace TalmeRio
 				}
 				// With no manual entries, the whole second section is left out, including its
 				// heading.
-				if (ame.amd.alm.c711Part.Count <= 0)
+				if (Kind.Voucher.ReportData.c711Part.Count <= 0)
 				{
 					return;
 				}
 				x.Item().AlignCenter().PaddingTop(5f).Text("手動輸入超商繳款")
 					.FontSize(20f);
 				x.Item().PaddingHorizontal(10f).PaddingTop(5f).Border(0f, Unit.Point)
-					.Table(ame.amd.alm.ajz ?? (ame.amd.alm.ajz = delegate(TableDescriptor table)
+					.Table(Kind.Voucher.ReportData.ManualStorePaymentsTableCache ?? (Kind.Voucher.ReportData.ManualStorePaymentsTableCache = delegate(TableDescriptor table)
 					{
 						// Seven columns, matching the seven header cells and the seven cells added
 						// per row.
@@ -200,7 +200,7 @@ namespace TalmeRio
 							.AlignCenter()
 							.Text("手續費")
 							.FontSize(10f);
-						foreach (string[] item in ame.amd.alm.c711Part)
+						foreach (string[] item in Kind.Voucher.ReportData.c711Part)
 						{
 							table.Cell().Border(0.25f, Unit.Point).AlignCenter()
 								.AlignMiddle()
@@ -229,15 +229,15 @@ namespace TalmeRio
 			}
 		}
 
-		private sealed partial class bt
+		private sealed partial class VoucherPage
 		{
 			public string titleSub;
 
-			public bs amo;
+			public VoucherKindList KindList;
 
-			public Action<TableDescriptor> amp;
+			public Action<TableDescriptor> VoucherDetailTableCache;
 
-			public bt()
+			public VoucherPage()
 			{
 			}
 
@@ -246,27 +246,27 @@ namespace TalmeRio
 			/// payments). Any other value leaves typeName and titleSub unchanged and adds no
 			/// page-variable item.
 			/// </summary>
-			internal void amq(ColumnDescriptor column)
+			internal void ComposeVoucherHeader(ColumnDescriptor column)
 			{
-				if (amo.ame.kindTypeNo == 0)
+				if (KindList.Kind.kindTypeNo == 0)
 				{
-					// amr builds its title from typeName, so this assignment has to happen before
+					// ComposeVoucherContent builds its title from typeName, so this assignment has to happen before
 					// that title is rendered.
-					amo.typeName = "現金(收據)收入";
+					KindList.typeName = "現金(收據)收入";
 					titleSub = "現金(收據)(含全部收據明細)";
 					column.Item().Dynamic((IDynamicComponent<int>)new PageVars("現金(收據)收入傳票", FormViewInCome_BNV130));
 				}
-				else if (amo.ame.kindTypeNo == 1)
+				else if (KindList.Kind.kindTypeNo == 1)
 				{
-					amo.typeName = "匯款收入";
-					titleSub = amo.typeName + "(含全部匯款明細)";
-					column.Item().Dynamic((IDynamicComponent<int>)new PageVars(amo.typeName + "傳票", 60));
+					KindList.typeName = "匯款收入";
+					titleSub = KindList.typeName + "(含全部匯款明細)";
+					column.Item().Dynamic((IDynamicComponent<int>)new PageVars(KindList.typeName + "傳票", 60));
 				}
-				else if (amo.ame.kindTypeNo == 2)
+				else if (KindList.Kind.kindTypeNo == 2)
 				{
-					amo.typeName = "超商收入";
-					titleSub = amo.typeName;
-					column.Item().Dynamic((IDynamicComponent<int>)new PageVars(amo.typeName + "傳票", 70));
+					KindList.typeName = "超商收入";
+					titleSub = KindList.typeName;
+					column.Item().Dynamic((IDynamicComponent<int>)new PageVars(KindList.typeName + "傳票", 70));
 				}
 				// ShowOnce gives the first page a 10pt spacer. SkipOnce gives every later page
 				// 50pt instead.
@@ -275,30 +275,30 @@ namespace TalmeRio
 			}
 
 			/// <summary>
-			/// Voucher body: the title, the detail table from ams, then two fixed tables from bg.
+			/// Voucher body: the title, the detail table from ComposeVoucherDetailTable, then two fixed tables from SharedLayouts.
 			/// The second of these is 80pt high.
 			/// </summary>
-			internal void amr(ColumnDescriptor x)
+			internal void ComposeVoucherContent(ColumnDescriptor x)
 			{
 				x.Item().Padding(10f).Text("");
 				x.Item()
 					.AlignCenter()
-					.Text(amo.typeName + "傳票")
+					.Text(KindList.typeName + "傳票")
 					.FontSize(22f);
-				// The ams delegate is stored in amp on first use, so later renders reuse the same
-				// instance. The bg tables follow the same pattern.
-				x.Item().PaddingHorizontal(10f).Table(amp ?? (amp = ams));
+				// The ComposeVoucherDetailTable delegate is stored in VoucherDetailTableCache on first use, so later renders reuse the same
+				// instance. The SharedLayouts tables follow the same pattern.
+				x.Item().PaddingHorizontal(10f).Table(VoucherDetailTableCache ?? (VoucherDetailTableCache = ComposeVoucherDetailTable));
 				x.Item()
 					.PaddingHorizontal(10f)
 					.Border(0.25f, Unit.Point)
 					.BorderColor("#000000")
 					.Height(80f)
-					.Table(bg.aed ?? (bg.aed = bg.ace.ahh));
+					.Table(SharedLayouts.SignatureTableCache ?? (SharedLayouts.SignatureTableCache = SharedLayouts.Instance.ComposeSignatureTable));
 				x.Item()
 					.PaddingHorizontal(10f)
 					.Border(0.25f, Unit.Point)
 					.BorderColor("#000000")
-					.Table(bg.aeg ?? (bg.aeg = bg.ace.ahi));
+					.Table(SharedLayouts.ReceiptPasteTableCache ?? (SharedLayouts.ReceiptPasteTableCache = SharedLayouts.Instance.ComposeReceiptPasteTable));
 			}
 		}
 	}

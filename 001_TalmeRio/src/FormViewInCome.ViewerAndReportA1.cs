@@ -1344,13 +1344,13 @@ namespace TalmeRio
                         });
                     });
                 });
-                // A1 收支總表: the income items beside the outlays of a1Part2, with both totals (bh.akd, ake).
+                // A1 收支總表: the income items beside the outlays of a1Part2, with both totals (A1SummaryReport.ComposeSummaryTable, ComposeSummarySumRow).
                 container.Page(page =>
                 {
                     page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
                     page.Header().Dynamic(new PageVars("收支總表", 2));
-                    page.Content().Padding(10).Table(new bh { a1PartTop = a1PartTop, a1PartTopForBackColor = a1PartTopForBackColor,
-                        a1Part1Sum = a1Part1Sum, a1Part2Sum = a1Part2Sum, limitCount = limitCount }.akd);
+                    page.Content().Padding(10).Table(new A1SummaryReport { a1PartTop = a1PartTop, a1PartTopForBackColor = a1PartTopForBackColor,
+                        a1Part1Sum = a1Part1Sum, a1Part2Sum = a1Part2Sum, limitCount = limitCount }.ComposeSummaryTable);
                 });
             });
             return document;
