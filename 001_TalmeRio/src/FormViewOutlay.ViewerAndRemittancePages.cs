@@ -388,7 +388,7 @@ namespace TalmeRio
             // This limit is checked after both queries have filled the shared lists, and before
             // any layout is built.
             if (outlayM.Count() > FormViewOutlay.FormViewOutlay_BNV140) return null;
-            var doc2 = QuestPDF.Fluent.Document.Create(asr =>
+            var doc2 = QuestPDF.Fluent.Document.Create(document =>
             {
                 int pcnt1 = 0;
                 int pcntused = 0;
@@ -545,7 +545,7 @@ namespace TalmeRio
             var sumGolds = 0; //合計金額
 
             int cntdo = SqliteFunc.GetPdfOutlayMemo(idxNow, ref outlayM, false);
-            var doc2 = QuestPDF.Fluent.Document.Create(ate =>
+            var doc2 = QuestPDF.Fluent.Document.Create(document =>
             {
                 int pcnt1 = 0;
                 int pcntused = 0;

@@ -19,7 +19,7 @@ namespace TalmeRio
         /// This composes the monthly deduction page. It reads the form's outlayM, comInfos and
         /// datMains, which must be loaded before it is called.
         /// </summary>
-        public void fun23(IDocumentContainer document, Dictionary<int, int> comGolds, int[] sumGolds)
+        public void funDeductions(IDocumentContainer document, Dictionary<int, int> comGolds, int[] sumGolds)
         {
             document.Page(page =>
             {

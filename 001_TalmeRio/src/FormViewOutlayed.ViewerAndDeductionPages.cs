@@ -415,7 +415,7 @@ namespace TalmeRio
             var document = QuestPDF.Fluent.Document.Create(container =>
             {
                 // 扣款明細表 first, then the 著領明細表 page below, both from the rows fetched above.
-                fun23(container, comGolds, sumGolds);
+                funDeductions(container, comGolds, sumGolds);
                 container.Page(page =>
                 {
                     page.DefaultTextStyle(x => x.FontFamily("chinesfont"));
