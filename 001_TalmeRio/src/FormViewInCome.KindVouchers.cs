@@ -232,7 +232,7 @@ namespace TalmeRio
                     // Groups are matched on the thousands part of their key. With integer keys,
                     // 3012 / 1000 = 3 puts key 3012 under kind 3. Ordering by key fixes the page
                     // order.
-                    var nRows = from a in FormViewInKind.amy.onrms
+                    var nRows = from a in FormViewInKind.Core.onrms
                                 where SqlFunc.GetNumInt((a.Key / 1000).ToString()) == kindNo
                                 orderby a.Key
                                 select a;

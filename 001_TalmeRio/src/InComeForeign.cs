@@ -114,7 +114,7 @@ namespace TalmeRio
     }
 
     /// <summary>
-    /// 依科目分類的收入明細: amy 為共用的實例, onrms 的鍵為科目編號 (千位為類別, 例如 3012 屬類別 3),
+    /// 依科目分類的收入明細: Core 為共用的實例, onrms 的鍵為科目編號 (千位為類別, 例如 3012 屬類別 3),
     /// 值為該科目的明細列 (項目, 筆數, 金額)。
     /// </summary>
     public class FormViewInKind : Form
@@ -122,7 +122,7 @@ namespace TalmeRio
         private static FormViewInKind core;
         public Dictionary<int, List<string[]>> onrms = new Dictionary<int, List<string[]>>();
 
-        public static FormViewInKind amy
+        public static FormViewInKind Core
         {
             get
             {
