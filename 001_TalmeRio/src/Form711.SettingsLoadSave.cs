@@ -873,17 +873,7 @@ namespace TalmeRio
 			// Starts whatever path is typed in the folder box through the shell; an empty box does
 			// nothing.
 			string hh = txsB6[0].GetValue();
-			if (hh.Length > 0)
-			{
-				try
-				{
-					Process.Start(hh);
-				}
-				catch (Exception)
-				{
-					FormAlert.Show("連結開啟失敗!!", true);
-				}
-			}
+			StartLink(hh);
 		}
 	}
 }

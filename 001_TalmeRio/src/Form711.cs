@@ -624,22 +624,28 @@ namespace TalmeRio
 
         /// <summary>
         /// This opens the stored address through the shell, with its default handler, not in wv1.
-        /// An empty first setting skips the call. Process.Start throws if the string cannot be
-        /// launched.
+        /// An empty first setting skips the call.
         /// </summary>
         public void WebShow()
         {
             string[] sm6  = SqliteFunc.GetSM6();
-            if (sm6[0].Length > 0)
+            StartLink(sm6[0]);
+        }
+
+        /// <summary>
+        /// Opens a link or path through the shell; an empty one does nothing, and one that cannot
+        /// be opened shows 連結開啟失敗.
+        /// </summary>
+        internal static void StartLink(string target)
+        {
+            if (target.Length == 0) return;
+            try
             {
-                try
-                {
-                    System.Diagnostics.Process.Start(sm6[0]);
-                }
-                catch (Exception)
-                {
-                    FormAlert.Show("連結開啟失敗!!", true);
-                }
+                System.Diagnostics.Process.Start(target);
+            }
+            catch (Exception)
+            {
+                FormAlert.Show("連結開啟失敗!!", true);
             }
         }
 

@@ -172,17 +172,7 @@ namespace TalmeRio
 		{
 			string target = txsB6[0].GetValue();
 			// An empty link does nothing.
-			if (target.Length > 0)
-			{
-				try
-				{
-					System.Diagnostics.Process.Start(target);
-				}
-				catch (Exception)
-				{
-					FormAlert.Show("連結開啟失敗!!", true);
-				}
-			}
+			Form711.StartLink(target);
 		}
 	}
 }
