@@ -84,6 +84,29 @@ namespace TalmeRio.Tests
             return path;
         }
 
+        // A bank statement with the store payment Q100 (1,000), then the hand entry of Form711Keyin
+        // for this month's fee, typing each pay number in turn.
+        static (TextBoxPro[] tx, ImgBn[] bn) HandEntry(params string[] payNos)
+        {
+            Community();
+            var fn = MakeBills();
+            ImportStatement(fn, false, new[] { Today, Today, "7-11", "11", "Q100", "1000", "1000" });
+            Dialogs(() => F<ImgBn[]>(fn, "bns")[15].PerformClick());
+            var k = Form711Keyin.Core;
+            var tx = F<TextBoxPro[]>(k, "txsB11");
+            var bn = F<ImgBn[]>(k, "bnsB11");
+            Dialogs(() =>
+            {
+                bn[1].PerformClick();
+                bn[7].PerformClick();
+                tx[7].Text = SqlFunc.GetRocYMD();
+                tx[8].Text = SqlFunc.GetRocYMD();
+                tx[11].Text = Month;
+                foreach (string p in payNos) tx[10].Text = p;
+            });
+            return (tx, bn);
+        }
+
         /// <summary>Bills for all households this month through Form711Func (產生繳費單).</summary>
         static Form711Func MakeBills()
         {
@@ -323,22 +346,7 @@ namespace TalmeRio.Tests
         [Fact]
         public void StorePaymentKeyedInViewedAndDeleted()
         {
-            Community();
-            var fn = MakeBills();
-            ImportStatement(fn, false, new[] { Today, Today, "7-11", "11", "Q100", "1000", "1000" });
-            Dialogs(() => F<ImgBn[]>(fn, "bns")[15].PerformClick());
-            var k = Form711Keyin.Core;
-            var tx = F<TextBoxPro[]>(k, "txsB11");
-            var bn = F<ImgBn[]>(k, "bnsB11");
-            Dialogs(() =>
-            {
-                bn[1].PerformClick();
-                bn[7].PerformClick();
-                tx[7].Text = SqlFunc.GetRocYMD();
-                tx[8].Text = SqlFunc.GetRocYMD();
-                tx[11].Text = Month;
-                tx[10].Text = "Q100";
-            });
+            var (tx, bn) = HandEntry("Q100");
             Assert.Equal("A1", tx[9].Text);
             Dialogs(() => bn[14].PerformClick());
             string icno = Q("select idx from income where vno='Q100'");
@@ -355,24 +363,7 @@ namespace TalmeRio.Tests
         [Fact]
         public void RefusedPayNumberIsNotBookedOnTheBillLookedUpBefore()
         {
-            Community();
-            var fn = MakeBills();
-            ImportStatement(fn, false, new[] { Today, Today, "7-11", "11", "Q100", "1000", "1000" });
-            Dialogs(() => F<ImgBn[]>(fn, "bns")[15].PerformClick());
-            var k = Form711Keyin.Core;
-            var tx = F<TextBoxPro[]>(k, "txsB11");
-            var bn = F<ImgBn[]>(k, "bnsB11");
-            Dialogs(() =>
-            {
-                bn[1].PerformClick();
-                bn[7].PerformClick();
-                tx[7].Text = SqlFunc.GetRocYMD();
-                tx[8].Text = SqlFunc.GetRocYMD();
-                tx[11].Text = Month;
-                tx[10].Text = "Q100";
-                tx[10].Text = "X999";     // refused
-                tx[10].Text = "X999 ";    // previewed again
-            });
+            var (tx, bn) = HandEntry("Q100", "X999", "X999 ");   // X999 refused, then previewed again
             Assert.Equal(new[] { "資料不齊全!!" }, Dialogs(() => bn[14].PerformClick()));
             Assert.Equal("0", Q("select count(*) from income"));
         }
