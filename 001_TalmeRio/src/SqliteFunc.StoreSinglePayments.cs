@@ -47,17 +47,16 @@ namespace TalmeRio
 
 
                     //新增hl2(退款)
-                    int hdePay2 = hdePay;
                     // The refund is xlsDats[5], the amount written to hde above: the balance below
                     // grows by it and the log row stores it. When it is zero, neither housemain
                     // nor houselog is touched.
-                    if (hdePay2 != 0)
+                    if (hdePay != 0)
                     {
                         sSql = "update housemain set gold=gold+@hde where idx=@hhni";
                         SqliteCommand updCmd = new SqliteCommand(sSql, conn);
                         updCmd.Transaction = transaction;
                         updCmd.Parameters.AddWithValue("@hhni", hhni);
-                        updCmd.Parameters.AddWithValue("@hde", hdePay2);
+                        updCmd.Parameters.AddWithValue("@hde", hdePay);
                         updCmd.ExecuteNonQuery();
 
                         // t=7 is the same log type SmSaveHand writes for its store payment entry.
@@ -65,9 +64,9 @@ namespace TalmeRio
                         sqlCmd2.Transaction = transaction;
                         // The note reads like "【x1】A退絀額(x3)(銷帳x6)[tag]", built from the raw sheet
                         // strings.
-                        string noTx = "【" + xlsDats[1] + "】A退絀額(" + xlsDats[3] + ")(銷帳" + xlsDats[6] + ")[" + SqlFunc.GetNumTag(hdePay2, true) + "]";
+                        string noTx = "【" + xlsDats[1] + "】A退絀額(" + xlsDats[3] + ")(銷帳" + xlsDats[6] + ")[" + SqlFunc.GetNumTag(hdePay, true) + "]";
                         sqlCmd2.Parameters.AddWithValue("@hhni", hhni);
-                        sqlCmd2.Parameters.AddWithValue("@hde", hdePay2);
+                        sqlCmd2.Parameters.AddWithValue("@hde", hdePay);
                         sqlCmd2.Parameters.AddWithValue("@note", noTx);
                         sqlCmd2.Parameters.AddWithValue("@icno", icno);
                         sqlCmd2.ExecuteNonQuery();
