@@ -269,6 +269,21 @@ namespace TalmeRio.Tests
         }
 
         [Fact]
+        public void OwnBikeSeatIsAddedThenSavedAgainWithF2()
+        {
+            Fresh();
+            FormSeatBike f = GlobalState.formSeatBike = new FormSeatBike();
+            f.ShowAdd();
+            Tx(f)[3].Text = "M7";
+            Tx(f)[16].Text = "10";
+            var f2 = new KeyEventArgs(Keys.F2);
+            Alerts(() => Call(f, "Form_KeyDown", f, f2));       // 存檔, the form stays open
+            Tx(f)[16].Text = "20";
+            Assert.Equal(new[] { "無戶號 或 此戶號不存在!! 確定不設定戶號嗎?" }, Alerts(() => Call(f, "Form_KeyDown", f, f2)));
+            Assert.Equal("1|20", Q("select count(*)||'|'||max(plus) from cfgseat where sno='M7'"));
+        }
+
+        [Fact]
         public void OtherSeatIsStopped()
         {
             Fresh();

@@ -677,6 +677,8 @@ namespace TalmeRio
                 FormAlert.Show("存檔失敗!!", true);
                 return -1;
             }
+            // A new space keeps the id it was stored under, so a later save (F2) updates it.
+            snoIdx = ret;
             // The household list, bike view and right panel are refreshed only after a successful
             // save.
             FormHouseAdd.ForceRefreshNext();

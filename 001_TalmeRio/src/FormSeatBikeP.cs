@@ -710,6 +710,8 @@ namespace TalmeRio
                 FormAlert.Show("存檔失敗!!", true);
                 return -1;
             }
+            // A new spot keeps the id it was stored under, so a later save (F2) updates it.
+            snoIdx = ret;
 
             // The other views are refreshed after every save, so they show the new household link
             // and plates.

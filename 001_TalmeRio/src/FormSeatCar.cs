@@ -652,6 +652,8 @@ namespace TalmeRio
                 FormAlert.Show("存檔失敗!!", true);
                 return -1;
             }
+            // A new space keeps the id it was stored under, so a later save (F2) updates it.
+            snoIdx = res;
             // After a save, the household list, the car view and the right panel are refreshed so
             // they show the stored data.
             FormHouseAdd.ForceRefreshNext();

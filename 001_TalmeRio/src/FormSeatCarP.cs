@@ -794,6 +794,8 @@ namespace TalmeRio
                 FormAlert.Show("存檔失敗!!", true);
                 return -1;
             }
+            // A new space keeps the id it was stored under, so a later save (F2) updates it.
+            snoIdx = ret;
 
             // These refreshes run only after a successful write.
             FormHouseAdd.ForceRefreshNext();
