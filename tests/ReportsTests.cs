@@ -255,6 +255,10 @@ namespace TalmeRio.Tests
             Houses();
             Outlays();   // last month's outlays: the month report lists them
             int pno = Income(true);
+            FormViewInCome.Core = null;
+            var seen = Dialogs(() => new HtmlCall().FormPdfIncomeShow(pno));   // a page's call opens this viewer
+            Assert.Contains(seen, d => d.Contains(ATLock.msg));
+            Assert.NotNull(FormViewInCome.Core);
             var form = new FormViewInCome();
             string s = Build(form, "SetInfo", pno);
             Assert.Equal(1, (int)Call(form, "SetInfo", pno));

@@ -383,10 +383,10 @@ namespace TalmeRio
 
         public void FormPdfIncomeShow(int idx)
         {
-            // Opens the outlay PDF viewer with the given idx.
-            if (FormViewOutlay.Core == null) FormViewOutlay.Core = new FormViewOutlay();
+            // Opens the monthly income report viewer for the income pack idx.
+            if (FormViewInCome.Core == null) FormViewInCome.Core = new FormViewInCome();
 
-            FormViewOutlay.Core.ShowWindow(idx);
+            FormViewInCome.Core.ShowWindow(idx);
         }
 
         public void FormMeetlogShow(int idx)
