@@ -990,7 +990,6 @@ namespace TalmeRio
                                                         hbIdx -= 2;
                                                         MinusRow = 3;
                                                         hb.RemoveAt(j);
-                                                        i--;
                                                     }
                                                 }
                                             }
